@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class AboutBackButton : MonoBehaviour {
+	
+	
+	void OnClick()
+	{
+		UIManager.GetInstance().ShowView(1);
+	}
+}

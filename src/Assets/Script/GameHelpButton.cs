@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class GameHelpButton : MonoBehaviour {
+	
+	void OnClick()
+	{		
+	}
+}

@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class DestroyMe2S : MonoBehaviour {
+	
+	private int _frames;
+	
+	private const int LIFE_TIME_BY_FRAME_COUNT = 50;
+	
+	// Use this for initialization
+	void Start () {
+		_frames = 0;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		_frames++;
+		if (_frames > LIFE_TIME_BY_FRAME_COUNT) {
+			Destroy(gameObject);
+		}
+	}
+}

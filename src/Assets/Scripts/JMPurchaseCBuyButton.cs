@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class JMPurchaseCBuyButton : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	private void OnClick()
+	{
+		MusicManager.GetInstance().PlayButtonClickSound();
+	}
+
+	public JMPurchaseCoinsWindow purchaseWindow;
+}

@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class JMPurchaseCItemScript : MonoBehaviour
+{
+	private void Start()
+	{
+		string text = base.transform.parent.parent.name;
+		this.itemIndex = int.Parse(text.Substring(12));
+		this.purchaseWindow = (JMPurchaseCoinsWindow)base.transform.parent.parent.parent.GetComponent(typeof(JMPurchaseCoinsWindow));
+		this._sprite = (UISprite)base.GetComponent(typeof(UISprite));
+	}
+
+	private void OnClick()
+	{
+		MusicManager.GetInstance().PlayButtonClickSound();
+		this.purchaseWindow.NotifyBuyButtonClicked(this.itemIndex);
+	}
+
+	public void UnSelect()
+	{
+		if (this.itemIndex < 1)
+		{
+			return;
+		}
+		this._sprite.color = new Color(1f, 1f, 1f, 1f);
+	}
+
+	public void Select()
+	{
+		if (this.itemIndex < 1)
+		{
+			return;
+		}
+		this._sprite.color = new Color(1f, 0.8f, 0f, 1f);
+	}
+
+	private JMPurchaseCoinsWindow purchaseWindow;
+
+	private UISprite _sprite;
+
+	private int itemIndex = 1;
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+public class KingCubeColumPowerDisplay : MonoBehaviour {
+
+
+	private UISprite _arrow1;
+	private UISprite _arrow2;
+
+	private int frameIndex;
+	private const int TOTOAL_FRAMES = 40;
+	private const int POS_START = 16;
+	private const int POS_END = 30;
+	private const float ALPHA_START = 1.0f;
+	private const float ALPHA_STEP = 0.01f;
+
+	private int powerType;
+
+	public int PowerType{
+		set{ powerType = value; }
+		get{ return powerType; }
+	}
+
+	// Use this for initialization
+	void Start () {
+		this._arrow1 = (this.transform.Find ("arrow1").GetComponent (typeof(UISprite)) as UISprite);	
+		this._arrow2 = (this.transform.Find ("arrow2").GetComponent (typeof(UISprite)) as UISprite);
+
+		this.frameIndex = 0;
+		this._arrow1.depth = 100;
+		this._arrow2.depth = 100;
+
+		this._arrow1.alpha = ALPHA_START;
+		this._arrow2.alpha = ALPHA_START;
+
+		switch (powerType) {
+		case (3):
+			this.transform.Rotate(new Vector3(0.0f,0.0f,-1.0f), 90.0f);
+			break;
+		default:
+			break;
+		}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		this._arrow1.transform.localPosition = new Vector3(POS_START + (POS_END-POS_START)*frameIndex*1.0f/TOTOAL_FRAMES,this._arrow1.transform.localPosition.y,this._arrow1.transform.localPosition.z);
+		this._arrow2.transform.localPosition = new Vector3(-this._arrow1.transform.localPosition.x,this._arrow2.transform.localPosition.y,this._arrow2.transform.localPosition.z);
+
+		this.frameIndex ++;
+
+		this._arrow1.alpha = this._arrow1.alpha - ALPHA_STEP;
+		this._arrow2.alpha = this._arrow2.alpha - ALPHA_STEP;
+
+		if (this.frameIndex > TOTOAL_FRAMES) {
+			this.frameIndex = 0;
+			this._arrow1.alpha = ALPHA_START;
+			this._arrow2.alpha = ALPHA_START;
+		}
+	}
+}

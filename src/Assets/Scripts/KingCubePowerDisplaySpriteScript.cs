@@ -1,0 +1,69 @@
+using UnityEngine;
+
+public class KingCubePowerDisplaySpriteScript : MonoBehaviour {
+
+	private UISprite _sprite;
+
+	private int frameIndex;
+	private int rateControl;
+	public const int RATE_CONTROL_GAP = 5;
+
+	public const int POWER_BOMB_FRAME_MAX = 15;
+	public const int POWER_ROW_FRAME_MAX = 5;
+	public const int POWER_COLUM_FRAME_MAX = 6;
+	public const int POWER_TYPE_FRAME_MAX = 16;
+
+	private int powerType = 1;
+	public int PowerType{
+		set{ powerType = value; }
+	}
+
+	// Use this for initialization
+	void Start () {
+		this._sprite = GetComponent (typeof(UISprite)) as UISprite;
+		this._sprite.MakePixelPerfect ();
+		this._sprite.depth = 100;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		this.rateControl ++;
+
+		if (this.rateControl % RATE_CONTROL_GAP != 1) {
+			return;
+		}
+		switch (powerType) {
+		case(1):
+			this._sprite.spriteName = "yellow_000"+this.frameIndex.ToString("00");
+			this.frameIndex ++;
+			if (this.frameIndex >= POWER_BOMB_FRAME_MAX) {
+				this.frameIndex = 0;
+			}
+			break;
+		case(2):
+			this._sprite.spriteName = "red_000"+this.frameIndex.ToString("00");
+			this.frameIndex ++;
+			if (this.frameIndex >= POWER_ROW_FRAME_MAX) {
+				this.frameIndex = 0;
+			}
+			break;
+		case(3):
+			this._sprite.spriteName = "blue_000"+this.frameIndex.ToString("00");
+			this.frameIndex ++;
+			if (this.frameIndex >= POWER_COLUM_FRAME_MAX) {
+				this.frameIndex = 0;
+			}
+			break;
+		case(5):
+			this._sprite.spriteName = "dark_000"+this.frameIndex.ToString("00");
+			this.frameIndex ++;
+			if (this.frameIndex >= POWER_TYPE_FRAME_MAX) {
+				this.frameIndex = 0;
+			}
+			break;
+		}
+
+		this._sprite.MakePixelPerfect ();
+	}
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class StageFailHomeButton : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {	
+	}
+	
+	void OnClick() {	
+		//Play music
+		MusicManager.GetInstance().PlayButtonClickSound();
+		
+		GameEngine.GetInstance().GameDestroy();
+		MessageWindow.GetInstance().StageFailedClose();
+		
+		UIManager.GetInstance().ShowView(1);
+	}
+}

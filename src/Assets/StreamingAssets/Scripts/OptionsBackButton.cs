@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class OptionsBackButton : MonoBehaviour {
+	
+	private void OnClick()
+	{
+	}
+	
+	
+}

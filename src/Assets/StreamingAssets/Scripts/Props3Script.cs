@@ -1,0 +1,48 @@
+using UnityEngine;
+
+public class Props3Script : MonoBehaviour {
+	
+	private int _xCo;
+	private int _yCo;
+	
+	private const float TWEEN_TIME = 0.8f;
+	private const int SPEED = 450;
+	private const int MAGIC_NUM = 40;
+	
+	// Use this for initialization
+	
+	void Start () {
+		GameEngine.GetInstance().FlyingPropsNum ++;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		
+		transform.localPosition = new Vector3(transform.localPosition.x + SPEED * Time.deltaTime,
+												transform.localPosition.y,
+												transform.localPosition.z);
+		
+		if(transform.localPosition.x > (GameEngine.GetInstance().tileWidth * GameEngine.GetInstance().colum + MAGIC_NUM))
+		{
+			GameBottomBannerView.GetInstance().UseBoost(2);
+			Destroy(this.gameObject);
+			
+			GameBottomBannerView.GetInstance().ResetAllBoosters();
+			GameEngine.GetInstance().FlyingPropsNum --;
+			
+			GameEngine.GetInstance().ResetBackgroundBlockFlags();
+		}
+		else 
+		{
+			GameEngine.GetInstance().DestroyCubeByBooster((int)(transform.localPosition.y/GameEngine.GetInstance().tileHeight),
+					(int)(transform.localPosition.x/GameEngine.GetInstance().tileWidth));
+		}
+		
+	}
+	
+	public void SetXY(int xx, int yy)
+	{
+		this._xCo = xx;
+		this._yCo = yy;
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class OptionsButton : MonoBehaviour {
+		
+	void OnClick(){
+	}
+
+}

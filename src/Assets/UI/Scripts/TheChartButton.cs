@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class TheChartButton : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	}
+
+	void OnClick(){
+		UIManager.GetInstance().ShowView(5);
+	}
+}

@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class FacebookPlayerRingEffect : MonoBehaviour {
+	
+	private UISprite _sprite;
+	
+	private const int MIN_SIZE = 80;
+	
+	private const int MAX_SIZE = 120;
+	
+	private float alphaStep;
+	
+	private const float ALPHA_INIT_STEP = 0.15f;
+	
+	private const float ALPHA_MIN_STEP = 0.02f;
+	
+	private const float ALPHA_MAGIC = 0.4f;
+	
+	private const float SCALE_STEP = 1.015f;
+	
+	// Use this for initialization
+	void Start () {
+		_sprite = GetComponent (typeof(UISprite)) as UISprite;
+		_sprite.alpha = 1;
+		alphaStep = ALPHA_INIT_STEP;
+		_sprite.MakePixelPerfect();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		_sprite.alpha -= alphaStep;
+		alphaStep *= ALPHA_MAGIC;
+		if (alphaStep < ALPHA_MIN_STEP) {
+			alphaStep = ALPHA_MIN_STEP;	
+		}
+		_sprite.transform.localScale = _sprite.transform.localScale * SCALE_STEP;
+		if (_sprite.alpha <= 0.05f) {
+			_sprite.alpha = 1f;
+			alphaStep = ALPHA_INIT_STEP;
+			_sprite.MakePixelPerfect();
+		}else if (_sprite.alpha <= 0.2f) {
+			alphaStep = 0.01f;	
+		}
+	}
+}

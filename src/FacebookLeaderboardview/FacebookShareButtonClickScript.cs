@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class FacebookShareButtonClickScript : MonoBehaviour {
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+	
+	private void OnClick() {
+		
+		MusicManager.GetInstance().PlayButtonClickSound();
+		
+		FacebookLeaderboardPannel.GetInstance().NotifyShareButtonClicked();
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// 乘机附械光。
+/// </summary>
+public class AIRandomAttack : MonoBehaviour
+{
+}
