@@ -60,9 +60,11 @@ namespace UnityEngine {
 		// Unity's order: z, then x, then y.
 		public static Quaternion Euler(float ex, float ey, float ez) => AngleAxis(ey, 1) * AngleAxis(ex, 0) * AngleAxis(ez, 2);
 		public static Quaternion Euler(Vector3 e) => Euler(e.x, e.y, e.z);
-		static Quaternion AngleAxis(float deg, int axis) {
+		static Quaternion AngleAxis(float deg, int axis) => AngleAxis(deg, new Vector3(axis == 0 ? 1 : 0, axis == 1 ? 1 : 0, axis == 2 ? 1 : 0));
+		public static Quaternion AngleAxis(float deg, Vector3 axis) {
+			Vector3 n = axis.normalized;
 			float h = deg * Mathf.Deg2Rad / 2, s = (float)Math.Sin(h);
-			return new Quaternion(axis == 0 ? s : 0, axis == 1 ? s : 0, axis == 2 ? s : 0, (float)Math.Cos(h));
+			return new Quaternion(n.x * s, n.y * s, n.z * s, (float)Math.Cos(h));
 		}
 		public Vector3 eulerAngles {
 			get {

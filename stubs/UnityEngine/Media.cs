@@ -1,0 +1,24 @@
+// Stand-ins for Unity's rendering and audio objects. Nothing is drawn or heard here: they hold the state the game
+// sets (clip, volume, playing) and the camera size the UI code reads.
+namespace UnityEngine {
+	public class Texture : Object { }
+	public class Texture2D : Texture {
+		public Texture2D(int width, int height) { }
+	}
+	public class Shader : Object {
+		public static Shader Find(string name) => new Shader { name = name };
+	}
+	public class Material : Object {
+		public Shader shader;
+		public Texture mainTexture;
+		public Material(Shader shader) { this.shader = shader; }
+	}
+	public class AudioClip : Object { }
+	public class Camera : Behaviour {
+		public float orthographicSize = 1;
+	}
+	public class ParticleEmitter : Component {
+		public bool emit;
+		public float minEmission, maxEmission;
+	}
+}
