@@ -22,6 +22,7 @@ namespace UnityEngine {
 	public class Behaviour : Component {
 		bool _enabled = true;
 		internal bool awoken, enabledCalled, started;
+		internal bool enabledRaw { set => _enabled = value; }
 		public bool enabled {
 			get => _enabled;
 			set {

@@ -81,10 +81,11 @@ namespace UnityEngine {
 
 		// Unity copies the serialized fields: public ones and [SerializeField] ones.
 		static void CopyFields(Component src, Component dst, Dictionary<object, object> map) {
-			for (Type t = src.GetType(); t != null && t != typeof(Component) && t != typeof(Object); t = t.BaseType) {
+			if (src is Behaviour sb) ((Behaviour)dst).enabledRaw = sb.enabled;
+			for (Type t = src.GetType(); t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType) {
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
 					if (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null && !f.DeclaringType.Assembly.Equals(typeof(Object).Assembly)) continue;
-					if (f.IsInitOnly || f.IsNotSerialized) continue;
+					if (f.IsInitOnly) continue;
 					f.SetValue(dst, Remap(f.GetValue(src), map));
 				}
 			}
