@@ -14,6 +14,17 @@ namespace UnityEngine {
 		public Material(Shader shader) { this.shader = shader; }
 	}
 	public class AudioClip : Object { }
+	/// <summary>Silent: keeps the clip, volume and whether it plays.</summary>
+	public class AudioSource : Behaviour {
+		public AudioClip clip;
+		public float volume = 1;
+		public bool loop, mute;
+		public bool isPlaying { get; private set; }
+		public AudioClip lastOneShot { get; private set; }
+		public void Play() { isPlaying = clip != null; }
+		public void Stop() { isPlaying = false; }
+		public void PlayOneShot(AudioClip c, float volumeScale = 1) { lastOneShot = c; }
+	}
 	public class Camera : Behaviour {
 		public float orthographicSize = 1;
 	}
