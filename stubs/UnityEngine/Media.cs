@@ -28,6 +28,9 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float orthographicSize = 1;
 	}
+	public class TrailRenderer : Component {
+		public float startWidth, endWidth;
+	}
 	public class ParticleEmitter : Component {
 		public bool emit;
 		public float minEmission, maxEmission;
