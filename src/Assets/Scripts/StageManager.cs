@@ -111,6 +111,7 @@ public class StageManager
 		}
 	}
 
+	// called by GameEngine every frame; the stage keeps no timer of its own
 	public void Update()
 	{
 	}
