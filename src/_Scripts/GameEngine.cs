@@ -3,8 +3,6 @@ using System.Collections;
 using UnityEngine;
 
 public partial class GameEngine : MonoBehaviour {
-    private int[,] cubesTypeReflection;
-    private GameCube[,] cubesScriptReflection;
 
     public void DestroyCubeByBooster(int xCo, int yCo) {
         // 检查是否在列内 20121018

@@ -54,6 +54,7 @@ public class MusicManager : MonoBehaviour {
     public const int SE_CLIP_SHOOT = 50;
     public const int SE_CLIP_SHOOT_AIM = 51;
     public const int SE_CLIP_ICE = 52;
+    public const int SE_JELLY_BREAK = SE_CLIP_DESTROY, SE_BOWLING_BALL_DROP = SE_CLIP_FALL_GROUND, SOUND_BULLET = SE_CLIP_CORNS;
 
     public AudioClip seClipDestroying;
     public AudioClip seClipFallGround;
@@ -160,7 +161,7 @@ public class MusicManager : MonoBehaviour {
         SoundTool.PlaySoundSE(seButton, 100*0.36f, 1, false);
     }
 
-    public void PlaySE(int id, int volume, int source=1) {
+    public void PlaySE(int id, int volume=100, int source=1) {
         if (!SettingManager.GetInstance().IsSEEnable()) {
             return;
         }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using LevelSelectScene;
 
 public partial class GameEngine : MonoBehaviour
 {
