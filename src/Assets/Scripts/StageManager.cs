@@ -162,7 +162,8 @@ public class StageManager
 	}
 
 	// 目标物
-	public bool GatherTargetEnable(int index) { return _gatherType[index] > 0 && _gatherTarget[index] > 0; }
+	// a boss stage keeps its boss colours where the gather types are
+	public bool GatherTargetEnable(int index) { return StageMode != STAGE_13 && _gatherType[index] > 0 && _gatherTarget[index] > 0; }
 	public int GetGatherType(int index) { return _gatherType[index]; }
 	public int GetGatherTarget(int index) { return _gatherTarget[index]; }
 	public int GetGatherNum(int index) { return _gatherNum[index]; }
