@@ -14,6 +14,7 @@ namespace UnityEngine {
 		public bool isDone => true;
 		public string error { get; }
 		public string text { get; } = "";
+		public Texture2D texture => null;
 
 		public WWW(string url) : this(url, null) { }
 		public WWW(string url, WWWForm form) {
