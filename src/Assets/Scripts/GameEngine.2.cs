@@ -404,6 +404,7 @@ public partial class GameEngine : MonoBehaviour {
 			bulletScr.TargetCubeScript = clickedCubeScript;
 			bulletScr.PowerType = resPower;
 		}
+		cubeScript.FruitScore = VIEW_WINDOW_MOVE_INIT_SPEED+10*scoreFactor;
 		cubeScript.DestroyMeNormal(0);
 	}
 

@@ -137,6 +137,7 @@ public partial class GameEngine : MonoBehaviour {
   
 
         allCubes.Remove(cube);
+        GameView.GetInstance().Score += gameCube.FruitScore;
 
         GetInstance().NotifyDestroyCubes(xCo, yCo, cube);
 
