@@ -84,6 +84,7 @@ public partial class GameEngine : MonoBehaviour {
 		CheckSunOutput ();
 		CheckBombCounter ();
 		if (StageManager.GetInstance ().StageMode == BLOCKS_POWER_BOMB3) {
+			CheckBossAttack ();
 			return;
 		}
 		GameCube tempGSript;

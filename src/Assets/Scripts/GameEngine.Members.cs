@@ -100,4 +100,30 @@ public partial class GameEngine : MonoBehaviour
 	int[,] stage42 { get { return TutorialBoard(1, 3, 1, 4, 2, 3, 2, 4); } }
 	int[,] stage68 { get { return TutorialBoard(7, 5, 7, 6, 6, 5, 6, 6); } }
 	int[,] stage121 { get { return TutorialBoard(2, 4, 2, 5, 1, 4); } }
+
+	// The boss strikes after every GetBossAttackGap() moves: GetBossAttackTargetNum() fruits, one after another, become
+	// a mushroom or (with two attack kinds) maybe a cloud wall. Input waits while a strike flies (BossAtttacking).
+	void CheckBossAttack()
+	{
+		StageData data = StageData.GetInstance();
+		int used = StageManager.GetInstance().TargetMoves - StageManager.GetInstance().StageMoves;
+		if (data.GetBossAttackGap() <= 0 || used <= 0 || used % data.GetBossAttackGap() != 0) return;
+		StartCoroutine(BossAttackCo(data.GetBossAttackTargetNum(), data.GetBossAttackTypeNum()));
+	}
+
+	IEnumerator BossAttackCo(int num, int kinds)
+	{
+		for (int i = 0; i < num; i++) {
+			int x, y;
+			GameObject fruit = GetARandomFruitForBoss(out x, out y);
+			if (fruit == null) yield break;
+			flyingBossBullet++;
+			yield return new WaitForSeconds(0.3f);
+			flyingBossBullet--;
+			if (fruit == null) continue;
+			GameCube cube = fruit.GetComponent(typeof(GameCube)) as GameCube;
+			if (Random.Range(1, System.Math.Max(kinds, 1) + 1) == 2) cube.ChangeToCloudWall();
+			else cube.ChangeToMushroom();
+		}
+	}
 }
