@@ -85,7 +85,6 @@ public partial class GameCube : MonoBehaviour
 
 	// sprites of the objects that a prefab would hold: the background's own place, and children made when first read
 	private Quaternion origRotation, _washerOrigRotation, _bowlingBallOrigRotation;
-	private Vector3 _bearOrigPosition, _panOrigPosition, _bowlingOrigPosition;
 	private UISprite __washerSprite, __piggySprite, __ballSpotSprite, __bearLifeBarBg_1, __bearLifeBarBg_2, __bearLifeBarBg_3, __bearLifeBarBg_4;
 	private UISprite __windmillSec1, __windmillSec2, __windmillSec3, __windmillSec4, __windmillSec5_1, __windmillSec5_2, __windmillSec6;
 	private UIFilledSprite __bearLifeBarFg_1, __bearLifeBarFg_2, __bearLifeBarFg_3, __bearLifeBarFg_4;
@@ -98,8 +97,14 @@ public partial class GameCube : MonoBehaviour
 		if (bg == null) return;
 		_cubeBackgroundSprite = bg.GetComponent(typeof(UISprite)) as UISprite;
 		origRotation = _washerOrigRotation = _bowlingBallOrigRotation = bg.localRotation;
-		_bearOrigPosition = _panOrigPosition = _bowlingOrigPosition = bg.localPosition;
 	}
+
+	// where the background sits before a 2x2 object first shakes it (SetCubeType has placed it by then)
+	private Vector3? __origPosition;
+	private Vector3 OrigPosition { get { if (__origPosition == null) __origPosition = _cubeBackgroundSprite.transform.localPosition; return __origPosition.Value; } }
+	private Vector3 _bearOrigPosition { get { return OrigPosition; } }
+	private Vector3 _panOrigPosition { get { return OrigPosition; } }
+	private Vector3 _bowlingOrigPosition { get { return OrigPosition; } }
 
 	T Child<T>(ref T field, string name) where T : UISprite
 	{
@@ -164,7 +169,8 @@ public partial class GameCube : MonoBehaviour
 	public void HideOutputNum() { }
 	public void OutputUpdate() { }
 
-	public void ShowHint() { ShowHintSniff(0, 3); }
+	// the idle hint: the cubes of a group that can pop jump
+	public void ShowHint() { SniffSelectJump(); }
 
 	public void UpdateDragHighlightScale() { }
 
