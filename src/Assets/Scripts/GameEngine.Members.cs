@@ -33,6 +33,21 @@ public partial class GameEngine : MonoBehaviour
 		return (go.GetComponent(typeof(UIPanel)) as UIPanel) ?? (go.AddComponent(typeof(UIPanel)) as UIPanel);
 	}
 
+	// the power shadow of each cell (SetCubePowerShadow colours it): a blank sprite on the background panel
+	UISprite[,] NewShadowBlocks(int rows, int colums)
+	{
+		UISprite[,] blocks = new UISprite[rows, colums];
+		for (int x = 0; x < rows; x++)
+			for (int y = 0; y < colums; y++) {
+				GameObject go = new GameObject("Shadow");
+				go.transform.parent = _backgroundPanel.transform;
+				go.transform.localScale = new Vector3(tileWidth, tileHeight, 1);
+				go.transform.localPosition = new Vector3(y * tileWidth, x * tileHeight, 0);
+				blocks[x, y] = go.AddComponent(typeof(UISprite)) as UISprite;
+			}
+		return blocks;
+	}
+
 	public UIPanel GamePanel { get { return _gamePanel; } }
 	public int PowerTipsFrameIndex { get { return _powerTipsFrameIndex; } }
 	public bool BombPressed { get { return bombPressed; } set { bombPressed = value; } }

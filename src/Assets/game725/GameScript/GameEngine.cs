@@ -38,6 +38,7 @@ public partial class GameEngine : MonoBehaviour
         _backgroundFrameBorderRightDestroyFlag = new bool[tempRow + 1, tempColum + 1];
         shadowRowFlag = new bool[tempRow];
         shadowColumFlag = new bool[tempColum];
+        _backgroundShadowBlock = NewShadowBlocks(tempRow, tempColum);
         GenerateGameFrameBackground();
         for (i = 0; i < row; i++)
             for (j = 0; j < colum; j++)
