@@ -332,14 +332,15 @@ public partial class GameCube : MonoBehaviour
 	public bool IsNonCanReinitCube() { return IsObjectCube() || IsHeldCube() || _type > GameEngine.GetInstance()._cubeTypeCount; }
 	public bool IsNonCanChangeToMushroom() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonCanDestroyMudCube() { return IsFixedCubeAndCanNotDestroy(); }
-	public bool IsNonNormalTargetCube() { return IsObjectCube() || IsHeldCube() || IsMoving() || _pendingDestroy; }
+	public bool IsNonNormalTargetCube() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonMudTargetCube() { return IsFixedCubeAndCanNotDestroy() || IsDiamondCube(); }
 	public bool IsNonBossTargetCube() { return IsNonNormalTargetCube(); }
 	public bool IsNonMuskCanMoveCube() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonPiggyCanMoveCube() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonSpreadIceCanSpreadCube() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonBugCanDuplicateCube() { return IsObjectCube() || IsHeldCube(); }
-	public bool IsNonNormalCubeWithTarget() { return IsObjectCube(); }
+	// a cube on its way out does not hold its cell
+	public bool IsNonNormalCubeWithTarget() { return _pendingDestroy || _destroying || _fallingClear; }
 	public bool IsNonNormalMuskCube() { return IsObjectCube() || IsPowerCube(); }
 	// a power cube met by a rocket fires and so counts as the power that disappears
 	public bool IsNonRocketPowerObstacle() { return IsPowerCube(); }
