@@ -106,14 +106,15 @@ public partial class GameCube : MonoBehaviour
 	private Vector3 _panOrigPosition { get { return OrigPosition; } }
 	private Vector3 _bowlingOrigPosition { get { return OrigPosition; } }
 
-	T Child<T>(ref T field, string name) where T : UISprite
+	T Child<T>(ref T field, string name, float alpha = 1f) where T : UISprite
 	{
 		if (field != null) return field;
 		Transform t = transform.Find(name);
-		GameObject go = t != null ? t.gameObject : new GameObject(name);
+		if (t != null) return field = t.GetComponent(typeof(T)) as T;
+		GameObject go = new GameObject(name);
 		go.transform.parent = transform;
-		field = (go.GetComponent(typeof(T)) as T) ?? (go.AddComponent(typeof(T)) as T);
-		field.alpha = 0f;
+		field = go.AddComponent(typeof(T)) as T;
+		field.alpha = alpha;
 		return field;
 	}
 
@@ -136,13 +137,13 @@ public partial class GameCube : MonoBehaviour
 	private UIFilledSprite _bearLifeBarFg_2 { get { return Child(ref __bearLifeBarFg_2, "BearLifeBarFg2"); } }
 	private UIFilledSprite _bearLifeBarFg_3 { get { return Child(ref __bearLifeBarFg_3, "BearLifeBarFg3"); } }
 	private UIFilledSprite _bearLifeBarFg_4 { get { return Child(ref __bearLifeBarFg_4, "BearLifeBarFg4"); } }
-	private UISprite _windmillSec1 { get { return Child(ref __windmillSec1, "WindmillSec1"); } }
-	private UISprite _windmillSec2 { get { return Child(ref __windmillSec2, "WindmillSec2"); } }
-	private UISprite _windmillSec3 { get { return Child(ref __windmillSec3, "WindmillSec3"); } }
-	private UISprite _windmillSec4 { get { return Child(ref __windmillSec4, "WindmillSec4"); } }
-	private UISprite _windmillSec5_1 { get { return Child(ref __windmillSec5_1, "WindmillSec5_1"); } }
-	private UISprite _windmillSec5_2 { get { return Child(ref __windmillSec5_2, "WindmillSec5_2"); } }
-	private UISprite _windmillSec6 { get { return Child(ref __windmillSec6, "WindmillSec6"); } }
+	private UISprite _windmillSec1 { get { return Child(ref __windmillSec1, "WindmillSec1", 0f); } }
+	private UISprite _windmillSec2 { get { return Child(ref __windmillSec2, "WindmillSec2", 0f); } }
+	private UISprite _windmillSec3 { get { return Child(ref __windmillSec3, "WindmillSec3", 0f); } }
+	private UISprite _windmillSec4 { get { return Child(ref __windmillSec4, "WindmillSec4", 0f); } }
+	private UISprite _windmillSec5_1 { get { return Child(ref __windmillSec5_1, "WindmillSec5_1", 0f); } }
+	private UISprite _windmillSec5_2 { get { return Child(ref __windmillSec5_2, "WindmillSec5_2", 0f); } }
+	private UISprite _windmillSec6 { get { return Child(ref __windmillSec6, "WindmillSec6", 0f); } }
 	private UISprite[] _panSprites { get { return Children(ref __panSprites, "PanBall", 6); } }
 	private UISprite[] _bowlingBallSprites { get { return Children(ref __bowlingBallSprites, "BowlingBall", 10); } }
 	private Vector3[] __panBallOrigPosition, __bowlingBallOrigPosition;
