@@ -274,7 +274,7 @@ public class LangManager
 	
 	private void readAchievementStr(string filename)
 	{
-		TextAsset mapAsset = Resources.Load(filename) as TextAsset;
+		TextAsset mapAsset = Resources.Load(filename.Replace(".txt", "")) as TextAsset;
 		string fileContent = (string)mapAsset.text;
 		if (fileContent != null)
 		{
@@ -284,7 +284,7 @@ public class LangManager
 
 	private void readHeroStr(string filename)
 	{
-		TextAsset mapAsset = Resources.Load(filename) as TextAsset;
+		TextAsset mapAsset = Resources.Load(filename.Replace(".txt", "")) as TextAsset;
 		string fileContent = (string)mapAsset.text;
 		if (fileContent != null)
 		{
@@ -294,7 +294,7 @@ public class LangManager
 
 	private void readLevelStr(string filename)
 	{
-		TextAsset mapAsset = Resources.Load(filename) as TextAsset;
+		TextAsset mapAsset = Resources.Load(filename.Replace(".txt", "")) as TextAsset;
 		string fileContent = (string)mapAsset.text;
 		if (fileContent != null)
 		{
@@ -304,7 +304,7 @@ public class LangManager
 
     private void readStr(string filename)
     {
-        TextAsset mapAsset = Resources.Load(filename) as TextAsset;
+        TextAsset mapAsset = Resources.Load(filename.Replace(".txt", "")) as TextAsset;
         string fileContent = (string)mapAsset.text;
         if (fileContent != null)
         {
