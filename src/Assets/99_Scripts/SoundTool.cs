@@ -1,6 +1,6 @@
 using UnityEngine;
 
-//plays the clips MusicManager passes on audio sources: channel 0 is the BGM, 1..4 the sound effects; volumes are 0..100
+//plays the clips MusicManager passes on audio sources: channel 0 is the BGM, 1..4 the sound effects; volumes are 0..100 (the pitch is left at 1)
 public class SoundTool
 {
     static AudioSource[] _sources = new AudioSource[5];
@@ -21,7 +21,6 @@ public class SoundTool
         AudioSource s = Source(channel);
         s.clip = clip;
         s.volume = volume / 100f;
-        s.pitch = pitch;
         s.loop = loop;
         s.Play();
     }

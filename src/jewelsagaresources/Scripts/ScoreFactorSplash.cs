@@ -17,7 +17,7 @@ public class ScoreFactorSplash : MonoBehaviour
 	void Update () {
 		if (_splash) {
 			_time += Time.deltaTime;
-			transform.localScale = _origScale * (1 + PULSE_AMT * Mathf.Sin(_time * PULSE_SPEED));
+			transform.localScale = _origScale * (1 + PULSE_AMT * (float)System.Math.Sin(_time * PULSE_SPEED));
 		}
 	}
 	

@@ -1,0 +1,58 @@
+using UnityEngine;
+
+// The game view: the stage being played, its score, and the end of the stage.
+public class GameView : MonoBehaviour
+{
+	private static GameView _instance;
+	
+	public int Score;
+	
+	void Awake ()
+	{
+		_instance = this;
+	}
+	
+	public static GameView GetInstance()
+	{
+		return _instance;
+	}
+	
+	// the stage chosen on the map
+	public int Stage
+	{
+		get { return UserManager.GetInstance().Stage; }
+	}
+	
+	public void AddScoreByCombo(int score)
+	{
+		Score += score;
+	}
+	
+	// out of moves: the window offering more moves (or giving up to the stage-failed window)
+	public void StageLose()
+	{
+		MessageWindow.GetInstance().ShowOutMovesWindow();
+	}
+	
+	// the target is reached: keep the stars and the progress, back to the map with the stage-pass panel
+	public void StageVictory()
+	{
+		int stars = GameTopBannerView.GetInstance().GetStageStars();
+		if (Stage > StageManager.HighestStage)
+		{
+			StageManager.GetInstance().SyncToStageByFacebook(Stage);
+			StageManager.SetStageLocked(Stage + 1, false);
+		}
+		if (stars > StageManager.StageStars(Stage))
+		{
+			StageManager.SetStageStars(Stage, stars);
+		}
+		
+		GameEngine.GetInstance().GameDestroy();
+		UIManager.GetInstance().ShowView((int)UIManager.VIEW_TYPE.MAIN_VIEW);
+		MapPanel.GetInstance().UpdateAllStageStatus();
+		FacebookPlayer.GetInstance().GotoStage(StageManager.HighestStage + 1);
+		MainView.GetInstance().ShowStagePassView();
+		StagePassPanel.GetInstance().ShowStars(stars);
+	}
+}
