@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// A sprite text that rises in from InYOffsetPos (fading in over InTime), stays LastTime, goes back out the same way and destroys itself.
+// A sprite text that comes in from InYOffsetPos fading in (InTime), stays (LastTime), falls out fading (InTime) and destroys itself.
 public class SpriteUpInDownOut1 : MonoBehaviour
 {
 	public string SpriteName = "";
@@ -20,27 +20,27 @@ public class SpriteUpInDownOut1 : MonoBehaviour
 		_sprite.depth = Depth;
 		_sprite.MakePixelPerfect();
 		_y = transform.localPosition.y;
-		Move(1);
+		Place(InYOffsetPos, 0);
 	}
 	
 	void Update ()
 	{
 		_time += Time.deltaTime;
 		if (_time < InTime) {
-			Move(1 - _time / InTime);
+			Place(InYOffsetPos * (1 - _time / InTime), _time / InTime);
 		} else if (_time < InTime + LastTime) {
-			Move(0);
+			Place(0, 1);
 		} else if (_time < InTime * 2 + LastTime) {
-			Move((_time - InTime - LastTime) / InTime);
+			float f = (_time - InTime - LastTime) / InTime;
+			Place(-Mathf.Abs(InYOffsetPos) * f, 1 - f);
 		} else {
 			Destroy(gameObject);
 		}
 	}
 	
-	// f: 1 = out (offset, transparent), 0 = in place
-	void Move(float f)
+	void Place(float yOffset, float alpha)
 	{
-		_sprite.alpha = 1 - f;
-		transform.localPosition = new Vector3(transform.localPosition.x, _y + InYOffsetPos * f, transform.localPosition.z);
+		_sprite.alpha = alpha;
+		transform.localPosition = new Vector3(transform.localPosition.x, _y + yOffset, transform.localPosition.z);
 	}
 }
