@@ -40,13 +40,10 @@ public class GameView : MonoBehaviour
 		int stars = GameTopBannerView.GetInstance().GetStageStars();
 		if (Stage > StageManager.HighestStage)
 		{
-			StageManager.GetInstance().SyncToStageByFacebook(Stage);
+			StageManager.HighestStage = Stage;
 			StageManager.SetStageLocked(Stage + 1, false);
 		}
-		if (stars > StageManager.StageStars(Stage))
-		{
-			StageManager.SetStageStars(Stage, stars);
-		}
+		StageManager.SetStageStars(Stage, stars);
 		
 		GameEngine.GetInstance().GameDestroy();
 		UIManager.GetInstance().ShowView((int)UIManager.VIEW_TYPE.MAIN_VIEW);
