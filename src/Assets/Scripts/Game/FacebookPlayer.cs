@@ -1,7 +1,7 @@
 using UnityEngine;
 
-// The player's icon on the map (Player-Obj, beside the Stage<N> buttons): it stands at the next stage to play and
-// shows the player's Facebook first name and picture (children PlayerName-Label and PlayerProfile-Texture).
+// The player's icon on the map (Player-Obj, beside the Stage<N> buttons, a UITexture): it stands at the next stage to
+// play and shows the player's Facebook picture and first name (child PlayerName-Label).
 public class FacebookPlayer : MonoBehaviour {
 	
 	private static FacebookPlayer _instance;
@@ -18,7 +18,7 @@ public class FacebookPlayer : MonoBehaviour {
 	void Start () {
 		_instance = this;
 		_nameLabel = transform.Find("PlayerName-Label").GetComponent(typeof(UILabel)) as UILabel;
-		_profileTexture = transform.Find("PlayerProfile-Texture").GetComponent(typeof(UITexture)) as UITexture;
+		_profileTexture = GetComponent(typeof(UITexture)) as UITexture;
 		_profileTexture.material = _playerMDefault;
 	}
 	

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// A friend's icon on the map at the friend's stage: shows the friend's picture (child PlayerProfile-Texture) once loaded.
+// A friend's icon on the map at the friend's stage (a UITexture): shows the friend's picture once it is loaded.
 public class FriendIconItemScript : MonoBehaviour {
 	
 	public string FacebookId;
@@ -12,7 +12,7 @@ public class FriendIconItemScript : MonoBehaviour {
 	public void UpdateFriendProfile() {
 		Texture2D t = UserProfileImageManager.GetInstance().GetProfile(FacebookId);
 		if (t) {
-			UITexture pt = transform.Find("PlayerProfile-Texture").GetComponent(typeof(UITexture)) as UITexture;
+			UITexture pt = GetComponent(typeof(UITexture)) as UITexture;
 			pt.material = new Material(Shader.Find("Unlit/Transparent Colored"));
 			pt.material.mainTexture = t;
 		}
