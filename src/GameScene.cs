@@ -1,0 +1,662 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+
+// The game's scene and prefabs, which Unity loads from its own files: the objects the scripts find by name, the
+// scripts on them, their inspector fields, and the prefabs the scripts instantiate (blank art). Load() builds it all
+// inactive, then wakes it, as a scene load does; the host then runs the frame loop.
+public static class GameScene
+{
+	static GameObject prefabs;
+	static readonly Dictionary<string, GameObject> templates = new Dictionary<string, GameObject>();
+
+	public static void Load()
+	{
+		templates.Clear();
+		prefabs = Obj(null, "Prefabs");	// prefabs are assets: their templates sit under this root, which stays inactive
+		BuildPrefabs();
+
+		GameObject uiRoot = Obj(null, "UIRoot", typeof(UIRoot), typeof(MyUIRoot), typeof(UIManager));
+		Obj(uiRoot, "Camera", typeof(Camera));
+		GameObject engine = BuildGameEngine();
+		BuildSplashView(uiRoot);
+		GameObject mainView = BuildMainView(uiRoot);
+		GameObject gameView = BuildGameView(uiRoot);
+		BuildOtherViews(uiRoot);
+		BuildMessageWindow(uiRoot);
+		GameObject managers = BuildManagers(mainView);
+
+		foreach (GameObject root in new GameObject[] { uiRoot, engine, managers })
+			root.SetActive(true);
+
+		// its Start marks its boosters, which must have started first (Unity's script execution order)
+		GameObject banner = gameView.transform.Find("BottomBanner").gameObject;
+		GameBottomBannerView bottom = banner.AddComponent<GameBottomBannerView>();
+		bottom.boosterScripts = banner.GetComponentsInChildren<KingBoosterItemScript>();
+		bottom.boosterBulletPrefab = Template("boosterBulletPrefab");
+	}
+
+	// an object under a parent (a root when null), carrying the given components; roots stay inactive until Load ends
+	static GameObject Obj(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		if (parent == null)
+			go.SetActive(false);
+		else
+			go.transform.SetParent(parent.transform, false);
+		foreach (Type t in components)
+			go.AddComponent(t);
+		return go;
+	}
+
+	static T Add<T>(GameObject parent, string name, params Type[] more) where T : Component
+	{
+		GameObject go = Obj(parent, name, typeof(T));
+		foreach (Type t in more)
+			go.AddComponent(t);
+		return go.GetComponent<T>();
+	}
+
+	static UILabel Label(GameObject parent, string name) { return Add<UILabel>(parent, name); }
+	static UISprite Sprite(GameObject parent, string name) { return Add<UISprite>(parent, name); }
+
+	// a button: a sprite carrying its click script(s)
+	static GameObject Button(GameObject parent, string name, params Type[] scripts)
+	{
+		GameObject go = Obj(parent, name, typeof(UISprite));
+		foreach (Type t in scripts)
+			go.AddComponent(t);
+		return go;
+	}
+
+	// named children: labels where the name says so, sprites otherwise
+	static GameObject Kids(GameObject go, params string[] names)
+	{
+		foreach (string n in names) {
+			if (n.Contains("Label") || n.Contains("label") || n == "message" || n == "bonusAmount" || n == "buttonText")
+				Label(go, n);
+			else
+				Sprite(go, n);
+		}
+		return go;
+	}
+
+	static void At(GameObject go, float x, float y)
+	{
+		go.transform.localPosition = new Vector3(x, y, go.transform.localPosition.z);
+	}
+
+	// ---------------------------------------------------------------- prefabs
+
+	static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject go = Obj(prefabs, name, components);
+		templates[name] = go;
+		return go;
+	}
+
+	// the template a prefab field names; a blank one when no script looks into it
+	static GameObject Template(string field)
+	{
+		GameObject go;
+		return templates.TryGetValue(field, out go) ? go : Prefab(field);
+	}
+
+	// every prefab field of a script still empty gets the template of its name
+	static void FillPrefabs(Component c)
+	{
+		foreach (FieldInfo f in c.GetType().GetFields())
+			if (f.FieldType == typeof(GameObject) && f.GetValue(c) == null)
+				f.SetValue(c, Template(f.Name));
+	}
+
+	static void BuildPrefabs()
+	{
+		// the board: cubes, power cubes, bullets and effects that scripts look into
+		GameObject cube = Prefab("cubePrefab", typeof(GameCube));
+		Kids(cube, "Background");
+		Kids(Prefab("cubePowerPrefab", typeof(UISprite), typeof(CubePowerScript)), "powerLight1", "powerLight2", "powerLight3", "powerLight4");
+		Kids(Prefab("cubePowerPiecePrefab", typeof(CubePowerPieceScript)), "CubePowerPiece");
+		Kids(Prefab("cubeIcePowerPiecePrefab", typeof(CubeIcePowerPieceScript), typeof(CubePowerPieceScript)), "CubePowerPiece");
+		Kids(Prefab("kingCubePowerPiecePrefab", typeof(KingCubePowerPieceScript), typeof(CubeIcePowerPieceScript)), "CubePowerPiece", "CubePowerPiece1", "CubePowerPiece2", "CubePowerPiece3");
+		Prefab("cubePowerGenBulletPrefab", typeof(UISprite), typeof(CubePowerGenBulletScript));
+		Prefab("cubeBackgroundPrefab", typeof(UISprite));
+		Prefab("cubeFramePrefab", typeof(UISprite), typeof(GameCubeBackgroundFrame));
+		Prefab("volutionInPrefab", typeof(UISprite), typeof(GameCubeBackgroundFrame));
+		Prefab("volutionOutPrefab", typeof(UISprite), typeof(GameCubeBackgroundFrame));
+		Prefab("cubeTestPrefab", typeof(CubeTestScript));
+		Prefab("victorySpritePrefab", typeof(UISprite), typeof(SpriteUpInDownOut1));
+		Prefab("gameTextPrefab", typeof(UILabel), typeof(LabelUpInDownOut));
+		Prefab("splashBulletPrefab", typeof(UISprite), typeof(SplashBulletScript));
+		Prefab("gatherGeneralBulletPrefab", typeof(UISprite), typeof(GatherGeneralBulletScript));
+		Kids(Prefab("gatherGeneralSpriteBulletPrefab", typeof(GatherGeneralSpriteBulletScript)), "s");
+		Prefab("gatherCandyBulletPrefab", typeof(UISprite), typeof(GatherCandyBulletScript));
+		Prefab("propBulletPrefab", typeof(UISprite), typeof(PropBulletScript), typeof(RotateMyself));
+		Prefab("pumpkinBulletPrefab", typeof(UISprite), typeof(PumpkinBulletScript));
+		Prefab("ballBulletPrefab", typeof(UISprite), typeof(BallBulletScript));
+		Prefab("eggyBulletPrefab", typeof(UISprite), typeof(EggyBulletScript));
+		Prefab("piggyBulletPrefab", typeof(UISprite), typeof(PiggyBulletScript));
+		Prefab("mudBulletPrefab", typeof(UISprite), typeof(MudBulletScript));
+		Prefab("honeyBulletPrefab", typeof(UISprite), typeof(HoneyBulletScript));
+		Prefab("spreadIceBulletPrefab", typeof(UISprite), typeof(SpreadIceBulletScript));
+		Prefab("superPowerPiecePrefab", typeof(UISprite), typeof(SuperPowerScript));
+		Prefab("magicPowerPiecePrefab", typeof(UISprite), typeof(KingBoosterPowerPieceScript));
+		Prefab("prop3BulletPrefab", typeof(UISprite), typeof(Props3PowerScript1));
+		Prefab("boost3BulletPrefab", typeof(UISprite), typeof(Boost3BulletScript));
+		Prefab("trailPrefab", typeof(TrailRenderer));
+		// the cube's own prefabs
+		Prefab("DestroyingEffectPrefab", typeof(UISprite));
+		Prefab("EggBulletPrefab", typeof(UISprite), typeof(EggBulletScript));
+		Prefab("FruitChainPrefab", typeof(UISprite));
+		Kids(Prefab("GatherBulletPrefab", typeof(GatherBullet)), "s");
+		Prefab("TrappedPrefab", typeof(UIFilledSprite));
+		Prefab("TrappedLabelPrefab", typeof(UILabel));
+		Prefab("bombCounterLabelPrefab", typeof(UILabel));
+		Kids(Prefab("bombPowerStarBurstPrefab", typeof(BombPowerScript)), "Sprite (powerLight1)", "Sprite (powerLight3)", "ring");
+		Kids(Prefab("bombSplashPrefab", typeof(BombPowerScript)), "Sprite (powerLight1)", "Sprite (powerLight3)", "ring");
+		Prefab("boost2BulletPrefab", typeof(UISprite), typeof(Boost2BulletScript));
+		Prefab("cubeLinePrefab", typeof(UISprite));
+		Kids(Prefab("fruitTrappedBulletPrefab", typeof(FruitTrappedBulletScript)), "powerLight1", "powerLight2", "powerLight3");
+		FillPrefabs(cube.GetComponent<GameCube>());
+
+		// the banners, the map and the managers
+		Prefab("boosterBulletPrefab", typeof(UISprite), typeof(BoosterBulletScript));
+		Kids(Prefab("facebookFriendIconPrefab", typeof(UITexture), typeof(FriendIconItemScript)), "PlayerName-Label");
+		Kids(Prefab("floatingTextPrefab", typeof(FloatingText)), "textLabel");
+		Kids(Prefab("adsItemPrefab", typeof(UISprite), typeof(AdsAppClick)), "Name-Label", "Price-Label", "App-Icon", "App-bookmark");
+		Kids(Prefab("waitingWindowPrefab"), "WaitingLabel");
+	}
+
+	// ---------------------------------------------------------------- the board
+
+	static GameObject BuildGameEngine()
+	{
+		GameObject go = Obj(null, "GameEngine");
+		Obj(go, "Anchor");
+		GameObject game = Obj(go, "GamePanel", typeof(UIPanel));
+		Obj(go, "BackgroundPanel", typeof(UIPanel));
+		UIPanel tiles = Add<UIPanel>(go, "BackgroundTilePanel");
+		UIPanel background1 = Add<UIPanel>(go, "Background1Panel");
+		GameObject power = Obj(go, "PowerPanel", typeof(UIPanel));
+		GameObject particles = Obj(go, "GameParticles");
+		Add<GameHint>(game, "GameHint", typeof(UISprite));
+		Add<ChuiScript>(game, "Chui", typeof(UISprite));
+		UILabel dragged = Label(game, "FruitsNumDragged-Label");
+		UISprite draggedBg = Sprite(game, "FruitsNumDragged-Bg");
+		GameEngine e = go.AddComponent<GameEngine>();
+		e._backgroundTilePanel = tiles;
+		e._background1Panel = background1;
+		e._powerPanel = power;
+		e._gameParticleObjs = particles;
+		e._fruitsNumDraggedLabel = dragged;
+		e._fruitNumDraggedBgSprite = draggedBg;
+		e.bombButton = ImageButton(game, "Bomb-Button");
+		e.brushButton = ImageButton(game, "Brush-Button");
+		FillPrefabs(e);
+		return go;
+	}
+
+	static UIImageButton ImageButton(GameObject parent, string name)
+	{
+		UIImageButton b = Add<UIImageButton>(parent, name);
+		Add<UISlicedSprite>(b.gameObject, "Background");
+		b.target = Sprite(b.gameObject, "Foreground");
+		return b;
+	}
+
+	// ---------------------------------------------------------------- views
+
+	static void BuildSplashView(GameObject uiRoot)
+	{
+		GameObject v = Obj(uiRoot, "SplashView", typeof(SplashView));
+		Button(v, "Play-Button", typeof(PlayButtonClickScript));
+		Button(v, "PlayAsFacebook-Button", typeof(PlayAsFacebookButton), typeof(FacebookButtonClickScript));
+	}
+
+	static GameObject BuildMainView(GameObject uiRoot)
+	{
+		GameObject v = Obj(uiRoot, "MainView");
+
+		// the map: a dragged panel whose content holds a button per stage
+		GameObject map = Obj(v, "Map");
+		GameObject mapPanel = Obj(map, "MapPanel", typeof(UIPanel), typeof(MapSecScript));
+		GameObject content = Obj(mapPanel, "AAATempO");
+		for (int i = 1; i <= MapPanel.STAGE_NUM; i++) {
+			GameObject s = Obj(content, "Stage" + i, typeof(StageClickScript));
+			Kids(s, "stageBg", "stageLabel");
+			At(s, (i % 2 == 0 ? 120 : -120), i * 85);
+		}
+		Obj(content, "Player-Obj", typeof(UITexture), typeof(FacebookPlayer));
+		GameObject friends = Obj(content, "FriendIcons");
+		List<GameObject> blocks = new List<GameObject>();
+		for (int i = 1; i <= 8; i++) {
+			GameObject b = Obj(content, "RoadBlock" + i);
+			Kids(b, "keyBg");
+			GameObject option = Obj(b, "UnlockOption");
+			Label(option, "UnlockTimeLabel");
+			Button(option, "Unlock-Button", typeof(RoadBlockItemClick)).GetComponent<RoadBlockItemClick>()._blockIndex = i;
+			At(b, 0, (20 + 20 * i) * 85 + 40);
+			blocks.Add(b);
+		}
+		content.AddComponent<RoadBlockManager>().blocksObjs = blocks.ToArray();
+		Obj(map, "DeepBg", typeof(UISprite), typeof(KingMapDeepBgObj)).GetComponent<KingMapDeepBgObj>().mapObj = mapPanel;
+		MapCloudManager clouds = Add<MapCloudManager>(content, "Clouds");
+		clouds.cloudBaseObj = Sprite(clouds.gameObject, "cloud01").gameObject;
+		MapPanel mp = mapPanel.AddComponent<MapPanel>();
+		mp.stageNum = MapPanel.STAGE_NUM;
+		mp.contentWrapperObj = content;
+		FillPrefabs(mp);
+
+		// the top: lives, coins, diamonds
+		GameObject top = Obj(v, "Top");
+		Add<CurrentLivesLabel>(top, "Lives-Label", typeof(UILabel));
+		Add<CurrentLifeAddTimeLabel>(top, "LifeTime-Label", typeof(UILabel));
+		Button(top, "AddLife-Button", typeof(PurchaseLifeButto));
+		Add<CornsLabel>(top, "Coins-Label", typeof(UILabel));
+		Button(top, "AddCoins-Button", typeof(JMPurchaseCoinsButton));
+		Add<CornsLabel>(top, "Diamonds-Label", typeof(UILabel)).diamondFlag = true;
+		Button(top, "AddDiamonds-Button", typeof(JMPurchaseDiamondButton));
+
+		// the bottom: the side menu, bonus, offers, Facebook
+		GameObject bottom = Obj(v, "Bottom");
+		GameObject menu = Obj(bottom, "SideMenu");
+		UISprite[] side = {
+			Button(menu, "Music-Button", typeof(MuteButtonClick)).GetComponent<UISprite>(),
+			Button(menu, "Sound-Button", typeof(MuteButtonClick)).GetComponent<UISprite>(),
+			Button(menu, "Settings-Button", typeof(JMFacebookButton)).GetComponent<UISprite>(),
+			Button(menu, "MoreGames-Button", typeof(MoreAppButton)).GetComponent<UISprite>(),
+			Button(menu, "GameCenter-Button", typeof(GameCenterButton)).GetComponent<UISprite>(),
+		};
+		side[0].GetComponent<MuteButtonClick>()._forMusic = true;
+		Button(bottom, "Setting-Button", typeof(SettingButton)).GetComponent<SettingButton>().buttons = side;
+		Button(bottom, "DailyBonus-Button", typeof(JMDailyBonusButton));
+		GameObject offer = Button(bottom, "LimitOffer-Button", typeof(LimitTimeOfferButton));
+		Label(offer, "LimitOfferTime-Label");
+		JMColumButton column = Add<JMColumButton>(bottom, "Column");
+		column.button3Obj = Button(column.gameObject, "FirstPurchase-Button", typeof(JMFirstPurchaseButton));
+		column.button4Obj = Button(column.gameObject, "Christmas-Button", typeof(JMChristmasPurchaseButton));
+		Button(bottom, "Invite-Button", typeof(JMFacebookInviteButton));
+		Button(bottom, "Message-Button", typeof(JMMessageButton));
+
+		// the stage panel (off screen until a stage is chosen) and the stage-pass panel
+		UISprite black = Add<UISprite>(v, "BlackBg", typeof(SettingBlankButton));
+		GameObject stageView = Obj(v, "StageView");
+		At(stageView, 1136, -1136);
+		StageDescPanel desc = Add<StageDescPanel>(stageView, "StageDescPanel");
+		desc._stageTargetDescLabel = Label(desc.gameObject, "TargetDesc-Label");
+		desc._star1 = Sprite(desc.gameObject, "star1");
+		desc._star2 = Sprite(desc.gameObject, "star2");
+		desc._star3 = Sprite(desc.gameObject, "star3");
+		Obj(stageView, "StageTarget", typeof(StageTargetObj));
+		JMBoosterPanel boosters = Add<JMBoosterPanel>(stageView, "BoosterPanel");
+		JMBoosterItemScript[] items = new JMBoosterItemScript[4];
+		for (int i = 0; i < 4; i++) {
+			items[i] = Add<JMBoosterItemScript>(boosters.gameObject, "Booster" + (i + 1));
+			items[i].bIndex = i + 1;
+			Kids(items[i].gameObject, "background", "numIcon", "duihao");
+		}
+		boosters.booster1Script = items[0];
+		boosters.booster2Script = items[1];
+		boosters.booster3Script = items[2];
+		boosters.booster4Script = items[3];
+		PlayGameButton play = Button(stageView, "Play-Button", typeof(PlayGameButton)).GetComponent<PlayGameButton>();
+		play._lifeHeartBulletSprite = Sprite(play.gameObject, "HeartBullet");
+		play._lifeHeartStartObj = Sprite(play.gameObject, "HeartStart").gameObject;
+		play._lifeHeartShadowObj = Sprite(play.gameObject, "HeartShadow").gameObject;
+		Button(stageView, "Close-Button", typeof(StageDescribeCloseButton));
+		BuildFacebookPanel(v, friends);
+
+		GameObject pass = Obj(v, "StagePass", typeof(StagePassPanel));
+		At(pass, -1136, -1136);
+		Button(pass, "Home-Button", typeof(StagePassHomeButtonScript));
+		Button(pass, "OK-Button", typeof(ChapterOKButton));
+		Obj(pass, "ChapterIcon", typeof(UISprite), typeof(ChapterIcon));
+		Obj(pass, "Chapter-Label", typeof(UILabel), typeof(ChapterLabel));
+		Obj(pass, "Congratulations-Label", typeof(UILabel), typeof(CongratulationsLabel));
+
+		MainView main = v.AddComponent<MainView>();
+		main.blackBg = black;
+		main.stageViewObj = stageView;
+		main.stagePassObj = pass;
+		main.topObjs = top;
+		main.bottomObjs = bottom;
+		return v;
+	}
+
+	static void BuildFacebookPanel(GameObject parent, GameObject friends)
+	{
+		GameObject go = Obj(parent, "FacebookLeaderboard");
+		GameObject login = Obj(go, "Login");
+		GameObject loading = Obj(go, "Loading");
+		GameObject stageBoard = Obj(go, "StageLeaderboard", typeof(UIDraggablePanel));
+		GameObject scoreBoard = Obj(go, "StageScoreLeaderboard", typeof(UIDraggablePanel));
+		GameObject invite = Obj(go, "InviteReward");
+		GameObject share = Obj(go, "Share");
+		FacebookLeaderboardPannel p = go.AddComponent<FacebookLeaderboardPannel>();
+		p.facebookFriendsPlayerIconObj = friends;
+		p.facebookLoginObj = login;
+		p.facebookLoadingObj = loading;
+		p.loadingText = Label(loading, "Loading-Label");
+		p.facebookNoFriendsObj = Obj(go, "NoFriends");
+		p.facebookStageLeaderboardObj = stageBoard;
+		p.facebookStageLeaderboardUIGrid = Add<UIGrid>(stageBoard, "grid");
+		p.fStageDraggablePanel = stageBoard.GetComponent<UIDraggablePanel>();
+		p.facebookStageScoreLeaderboardObj = scoreBoard;
+		p.facebookStageScoreUIGrid = Add<UIGrid>(scoreBoard, "grid");
+		p.fStageScoreDraggablePanel = scoreBoard.GetComponent<UIDraggablePanel>();
+		p.inviteRewardObj = invite;
+		p.inviteRewardButton = Sprite(invite, "Invite-Button");
+		p.inviteRewardButtonScript = p.inviteRewardButton.gameObject.AddComponent<InviteRewardButton>();
+		p.inviteRewardButtonLabel = Label(p.inviteRewardButton.gameObject, "Invite-Label");
+		p.shareObj = share;
+		p.shareTitleLabel = Label(share, "ShareTitle-Label");
+		p.shareRewardLabel = Label(share, "ShareReward-Label");
+		p.shareCoinsSprite = Sprite(share, "ShareCoins");
+		Button(share, "Share-Button", typeof(FacebookShareButtonClickScript));
+		Kids(Prefab("friendScorePrefab"), "Name-Label", "Score-Label");
+		Kids(Prefab("friendNoScorePrefab"), "Name-Label");
+		FillPrefabs(p);
+	}
+
+	static GameObject BuildGameView(GameObject uiRoot)
+	{
+		GameObject v = Obj(uiRoot, "GameView", typeof(GameView));
+		Add<UISprite>(v, "BackgroundSplash", typeof(BackgroundSplashSprite));
+
+		// the top banner: moves, stars, gather targets, boss
+		GameObject top = Obj(v, "TopBanner");
+		GameObject moves = Obj(top, "Moves");
+		GameObject stars = Obj(top, "Stars");
+		GameObject gather = Obj(top, "TargetGather");
+		GameObject grid = Obj(gather, "gathergrid");
+		for (int i = 1; i <= 4; i++)
+			Kids(Obj(grid, "gatherItem" + i), "gather" + i, "gatherLabel" + i, "gatherOK" + i);
+		GameObject boss = Obj(top, "TargetBoss");
+		GameTopBannerView t = top.AddComponent<GameTopBannerView>();
+		t.targetMovesObj = moves;
+		t._movesObj = moves;
+		t._movesLabel = Label(moves, "Moves-Label");
+		t.starsObj = stars;
+		t._starsobj = stars;
+		t._starFillBar = Add<UIFilledSprite>(stars, "StarFillBar");
+		t._star1 = Add<UIFilledSprite>(stars, "star1");
+		t._star2 = Add<UIFilledSprite>(stars, "star2");
+		t._star3 = Add<UIFilledSprite>(stars, "star3");
+		t._girlSprite = Sprite(top, "Girl");
+		t.targetGatherObj = gather;
+		t.targetBossObj = boss;
+		t._bossLifePercentLabel = Label(boss, "BossLifePercent-Label");
+		t._bossLifeAmtLabel = Label(boss, "BossLifeAmt-Label");
+		t._bossLifeSlider = Add<UIFilledSprite>(boss, "BossLifeSlider");
+		t._bossCubeType1 = Sprite(boss, "bossCubeType1");
+		t._bossCubeType2 = Sprite(boss, "bossCubeType2");
+		t._bossCubeType3 = Sprite(boss, "bossCubeType3");
+		t._bossCubeTypeBg1 = Sprite(boss, "bossCubeTypeBg1");
+		t._bossCubeTypeBg2 = Sprite(boss, "bossCubeTypeBg2");
+		t._bossCubeTypeBg3 = Sprite(boss, "bossCubeTypeBg3");
+		t.bossCubeTargetAnchor = Obj(boss, "BossCubeTargetAnchor");
+		FillPrefabs(t);
+
+		// the bottom banner: boosters B1..B5 (its script is added when the scene wakes, see Load)
+		GameObject bottom = Obj(v, "BottomBanner");
+		for (int i = 1; i <= 5; i++) {
+			GameObject b = Obj(bottom, "Booster" + i);
+			KingBoosterItemScript k = Button(b, "button", typeof(KingBoosterItemScript)).GetComponent<KingBoosterItemScript>();
+			k.boosterIndex = i;
+			k._countLabel = Label(b, "countLabel");
+		}
+
+		Button(v, "Pause-Button", typeof(SystemButton));
+		Obj(v, "Score-Label", typeof(UILabel), typeof(GameScore));
+		Obj(v, "Stage-Label", typeof(UILabel), typeof(CurrentStageLabel));
+		Add<UIFilledSprite>(Obj(v, "ComboSlider", typeof(ComboSlider)), "FilledSprite (ButtonBackground)");
+		return v;
+	}
+
+	// the views the menus switch to besides map and game (ids of UIManager.ShowView in the comments)
+	static void BuildOtherViews(GameObject uiRoot)
+	{
+		Button(Obj(uiRoot, "AboutView"), "Back-Button", typeof(AboutBackButton));		// 4
+		GameObject shop = Obj(uiRoot, "ShopView");											// 5
+		Button(shop, "Back-Button", typeof(ContinueBackButton));
+		Button(shop, "AddCoins-Button", typeof(AddCoinsButton));
+		GameObject boost = Obj(uiRoot, "BoostView");										// 6
+		BoostPanel bp = boost.AddComponent<BoostPanel>();
+		UISprite[] switches = new UISprite[4];
+		for (int i = 0; i < 4; i++) {
+			switches[i] = Button(boost, "Switch" + (i + 1), typeof(SwitchClick)).GetComponent<UISprite>();
+			switches[i].GetComponent<SwitchClick>().index = i + 1;
+		}
+		bp.switch1 = switches[0];
+		bp.switch2 = switches[1];
+		bp.switch3 = switches[2];
+		bp.switch4 = switches[3];
+		bp.totalPriceLabel = Label(boost, "TotalPrice-Label");
+		GameObject scores = Obj(uiRoot, "GlobalScoresView");								// 9
+		GlobalLeaderBoardPanel global = Add<GlobalLeaderBoardPanel>(scores, "GlobalLeaderBoard");
+		Add<UIGrid>(global.gameObject, "grid");
+		global.adsItemPrefab = global.itemPrefab = Template("adsItemPrefab");
+		LocalLeaderBoardPanel local = Add<LocalLeaderBoardPanel>(scores, "LocalLeaderBoard");
+		Add<UIGrid>(local.gameObject, "grid");
+		local.itemPrefab = Template("adsItemPrefab");
+		Button(scores, "Global-Button", typeof(GlobalScoresButtone));
+		Button(scores, "Local-Button", typeof(LocalScoresButton));
+		GameObject more = Obj(uiRoot, "MoreAppsView");										// 10
+		string[] apps = { "601229245", "627935167", "639101756", "616727645", "622336282", "645553475" };
+		for (int i = 0; i < apps.Length; i++)
+			Button(more, "App" + (i + 1), typeof(MoreAppItemClick)).GetComponent<MoreAppItemClick>().appId = apps[i];
+		GameObject over = Obj(uiRoot, "GameOverView");										// 11
+		GameOverLeaderPanel board = Add<GameOverLeaderPanel>(over, "GameOverLeaderPanel");
+		Add<UIGrid>(board.gameObject, "grid");
+		board.adsItemPrefab = board.itemPrefab = Template("adsItemPrefab");
+		Button(over, "Back-Button", typeof(GameOverBackButton));
+		Button(over, "Replay-Button", typeof(GameOverReplayButton));
+		Button(over, "PlayAgain-Button", typeof(GameOverPlayAgainButton));
+	}
+
+	// ---------------------------------------------------------------- message windows
+
+	static void BuildMessageWindow(GameObject uiRoot)
+	{
+		GameObject go = Obj(uiRoot, "MessageWindow");
+		Kids(Prefab("messageWindowPrefab"), "Title-Label", "Message-Label");
+		Button(templates["messageWindowPrefab"], "OK-Button", typeof(MessageOKButton));
+		Button(templates["messageWindowPrefab"], "NO-Button", typeof(MessageNOButton));
+		Kids(Prefab("warningWindowPrefab", typeof(MessageWindowBlankClick)), "Message-Label");
+		Button(templates["warningWindowPrefab"], "OK-Button", typeof(MessageNOButton));
+
+		GameObject diamonds = Prefab("purchaseDiamondsWindowPrefab", typeof(JMPurchaseWindow), typeof(JMPurchaseDiamondWindow));
+		JMPurchaseCoinsItemScript[] dItems = new JMPurchaseCoinsItemScript[6];
+		for (int i = 2; i <= 7; i++) {
+			GameObject item = Obj(diamonds, "PurchaseItem" + i);
+			Label(item, "Amount-Label");
+			Label(item, "Price-Label");
+			dItems[i - 2] = Button(item, "Buy-Button", typeof(JMPurchaseCoinsItemScript), typeof(JMPurchaseBuyButton)).GetComponent<JMPurchaseCoinsItemScript>();
+			dItems[i - 2].GetComponent<JMPurchaseBuyButton>().purchaseWindow = diamonds.GetComponent<JMPurchaseWindow>();
+		}
+		diamonds.GetComponent<JMPurchaseWindow>().itemScripts = dItems;
+		diamonds.GetComponent<JMPurchaseDiamondWindow>().itemsGrid = diamonds.AddComponent<UIGrid>();
+		Button(diamonds, "Close-Button", typeof(JMPurchaseDiamondCloseButton));
+
+		GameObject coins = Prefab("purchaseCoinsWindowPrefab", typeof(JMPurchaseCoinsWindow));
+		JMPurchaseCItemScript[] cItems = new JMPurchaseCItemScript[6];
+		for (int i = 1; i <= 6; i++) {
+			GameObject item = Obj(coins, "PurchaseItem" + i);
+			GameObject buyButton = Button(item, "Buy-Button", typeof(JMPurchaseCBuyButton));
+			buyButton.GetComponent<JMPurchaseCBuyButton>().purchaseWindow = coins.GetComponent<JMPurchaseCoinsWindow>();
+			cItems[i - 1] = Button(buyButton, "Item", typeof(JMPurchaseCItemScript)).GetComponent<JMPurchaseCItemScript>();
+		}
+		coins.GetComponent<JMPurchaseCoinsWindow>().itemScripts = cItems;
+		Button(coins, "Close-Button", typeof(JMPurchaseCoinsCloseButton));
+
+		GameObject life = Prefab("lifePurchaseWindowPrefab");
+		Obj(life, "Lives-Label", typeof(UILabel), typeof(CurrentLivesLabel));
+		Obj(life, "LifeTime-Label", typeof(UILabel), typeof(CurrentLifeAddTimeLabel));
+		Button(life, "Refill-Button", typeof(JMPurchaseLifeRefillButton));
+		Button(life, "IncreaseMax-Button", typeof(JMIncreaseMaxLive));
+		BuyLifeByCoinsButton byCoins = Button(life, "BuyByCoins-Button", typeof(BuyLifeByCoinsButton)).GetComponent<BuyLifeByCoinsButton>();
+		byCoins._priceLabel = Label(byCoins.gameObject, "Price-Label");
+		Button(life, "AskFriend-Button", typeof(AskFriendForLifeButton));
+		Button(life, "Close-Button", typeof(PurchaseLifeClose));
+
+		GameObject failed = Prefab("stageFailedWindowPrefab");
+		StageFailedWindow fw = failed.AddComponent<StageFailedWindow>();
+		fw.gatherObj = GatherStatus(failed, typeof(StageFailGatherStatus), "gatherOk");
+		fw.bossObj = Sprite(failed, "Boss").gameObject;
+		fw.bossLifeLabel = Label(failed, "BossLife-Label");
+		fw.lvLabel = Label(failed, "Level-Label");
+		Button(failed, "Replay-Button", typeof(StageFailReplayButton));
+		Button(failed, "Home-Button", typeof(StageFailHomeButton));
+		Button(failed, "Close-Button", typeof(StageFailCloseButton));
+
+		GameObject outMoves = Prefab("OutMovesWindowPrefab");
+		OutMoveWindow ow = outMoves.AddComponent<OutMoveWindow>();
+		ow._bossSprite = Sprite(outMoves, "Boss");
+		ow._bossLifeLabel = Label(outMoves, "BossLife-Label");
+		ow.gatherObj = GatherStatus(outMoves, typeof(StageTargetGatherStatus), null);
+		Button(outMoves, "PlayOn-Button", typeof(StageFailPlayOnButton));
+		Button(outMoves, "Close-Button", typeof(OutMoveWindowCloseButton));
+
+		GameObject banner = Prefab("stageTargetBannerPrefab");
+		StageTargetGatherObj tg = banner.AddComponent<StageTargetGatherObj>();
+		Label(banner, "Label");
+		tg.gatherObj = GatherStatus(banner, typeof(StageTargetGatherStatus), null);
+		tg.bossObj = Sprite(banner, "Boss").gameObject;
+		Obj(banner, "Text", typeof(UILabel), typeof(StageTargetBannerText));
+
+		GameObject pause = Prefab("pauseWindowPrefab");
+		Button(pause, "Resume-Button", typeof(PauseResumeButton));
+		Button(pause, "Restart-Button", typeof(PauseRestartButton));
+		Button(pause, "GiveUp-Button", typeof(PauseBackButton));
+		GameObject options = Obj(pause, "Options", typeof(OptionsPanel));
+		foreach (string n in new[] { "MagicEffectCheckbox", "BGMCheckbox", "SECheckbox" })
+			Obj(options, n, typeof(UISprite), typeof(UICheckbox));
+		Button(options, "Back-Button", typeof(OptionsBackButton));
+
+		GameObject setting = Prefab("settingWindowPrefab");
+		JMSettingFacebookConnectButton connect = Button(setting, "Facebook-Button", typeof(JMSettingFacebookConnectButton)).GetComponent<JMSettingFacebookConnectButton>();
+		connect._buttonLabel = Label(connect.gameObject, "Facebook-Label");
+		Obj(setting, "FacebookName-Label", typeof(UILabel), typeof(JMSettingWindowFacebookNameLabel));
+		Button(setting, "Email-Button", typeof(JMEmailButton));
+		Button(setting, "Restore-Button", typeof(RestoreButton));
+		Button(setting, "RemoveAds-Button", typeof(PurchaseCoinsButtonKing));
+		Button(setting, "Close-Button", typeof(CloseSettingButton));
+
+		GameObject email = Prefab("emailWindowPrefab");
+		Button(email, "PurchaseIssue-Button", typeof(JMEmailPurchaseIssueButton));
+		Button(email, "ReportBug-Button", typeof(JMEmailReportBugButton));
+		Button(email, "Suggestion-Button", typeof(JMEmailSuggestionButton));
+		Button(email, "Close-Button", typeof(JMEmailCloseButton));
+
+		GameObject review = Prefab("reviewWindowPrefab");
+		Button(review, "OK-Button", typeof(ReviewWindowOKButton));
+		Button(review, "Later-Button", typeof(ReviewWindowLaterButton));
+		Button(review, "Never-Button", typeof(ReviewWindowNeverButton));
+
+		GameObject offer = Prefab("limitOfferWindowPrefab");
+		LimitOfferWindow lw = offer.AddComponent<LimitOfferWindow>();
+		GameObject[] offerItems = new GameObject[7];
+		UILabel[] offerCounts = new UILabel[7];
+		for (int i = 0; i < 7; i++) {
+			offerItems[i] = Sprite(offer, "item" + (i + 1)).gameObject;
+			offerCounts[i] = Label(offerItems[i], "itemCount-Label");
+		}
+		lw.item1Obj = offerItems[0]; lw.item2Obj = offerItems[1]; lw.item3Obj = offerItems[2]; lw.item4Obj = offerItems[3];
+		lw.item5Obj = offerItems[4]; lw.item6Obj = offerItems[5]; lw.item7Obj = offerItems[6];
+		lw.itemCountLabel1 = offerCounts[0]; lw.itemCountLabel2 = offerCounts[1]; lw.itemCountLabel3 = offerCounts[2]; lw.itemCountLabel4 = offerCounts[3];
+		lw.itemCountLabel5 = offerCounts[4]; lw.itemCountLabel6 = offerCounts[5]; lw.itemCountLabel7 = offerCounts[6];
+		lw.timeLabel = Label(offer, "Time-Label");
+		Button(offer, "Buy-Button", typeof(JMPurchaseLimitOfferButton));
+		Button(offer, "Close-Button", typeof(LimitTimeOfferCloseButton));
+
+		GameObject first = Prefab("firstPurchaseWindowPrefab");
+		Button(first, "Buy-Button", typeof(JMFirstPurchaseBuyButton));
+		Button(first, "Close-Button", typeof(JMFirstPurchaseCloseButton));
+		GameObject christmas = Prefab("christmasPurchaseWindowPrefab");
+		Button(christmas, "Buy-Button", typeof(JMFirstPurchaseBuyButton));
+		Button(christmas, "Close-Button", typeof(JMChristmasPurchaseCloseButton));
+		Button(Prefab("firstPurchaseFlashWindowPrefab"), "Close-Button", typeof(JMFirstPurchaseSplashCloseButton));
+		Button(Kids(Prefab("christmasPurchaseFlashWindowPrefab"), "AmtLabel"), "Close-Button", typeof(JMFirstPurchaseSplashCloseButton));
+
+		GameObject daily = Prefab("dailyBonusWindowPrefab");
+		GameObject bonusPanel = Obj(daily, "bonusPanel", typeof(UIPanel));
+		for (int i = 1; i <= 15; i++)
+			Kids(Obj(bonusPanel, "Item" + i, typeof(JMDailyBonusItemScript)), "Amount-Label", "background", "day-Label", "buttonBg", "icon", "buttonText", "hand", "claimed");
+		Button(daily, "Close-Button", typeof(JMDailyBonusCloseButton));
+		Button(Kids(Prefab("bonusFlashWindowPrefab"), "bonusIcon", "bonusAmount", "TitleLabel"), "Close-Button", typeof(JMBonusFlashCloseButton));
+
+		GameObject buy = Prefab("buyBoosterWindowPrefab");
+		JMBuyBoosterWindow bw = buy.AddComponent<JMBuyBoosterWindow>();
+		bw._descLabel = Label(buy, "Desc-Label");
+		bw._boosterIconSprite = Sprite(buy, "BoosterIcon");
+		bw._amountLabel = Label(buy, "Amount-Label");
+		bw._priceLabel = Label(buy, "Price-Label");
+		bw._priceIcon = Sprite(buy, "PriceIcon");
+		Button(buy, "Buy-Button", typeof(JMBuyBoosterBuyButton)).GetComponent<JMBuyBoosterBuyButton>().bWindow = bw;
+		Button(buy, "Close-Button", typeof(JMBuyBoosterCloseButton));
+
+		GameObject bossSelector = Prefab("bossStageSelectorWindowPrefab");
+		for (int i = 1; i <= 3; i++) {
+			JMBossSelectorPlayButton b = Button(bossSelector, "Play-Button" + i, typeof(JMBossSelectorPlayButton)).GetComponent<JMBossSelectorPlayButton>();
+			b.buttonIndex = i;
+			b._priceLabel = Label(b.gameObject, "Price-Label");
+		}
+		Button(bossSelector, "Close-Button", typeof(JMBossSelectorCloseButton));
+
+		GameObject boostBuy = Kids(Prefab("boostPurchasePrefab"), "boostIcon", "price-Label");
+		Button(boostBuy, "OK-Button", typeof(BoostPurchaseWindowOKButton));
+		Button(boostBuy, "Close-Button", typeof(BoostPurchaseWindowCloseButton));
+		Button(Kids(Prefab("boostUnlockMessagePrefab"), "Message-Label", "propIcon"), "Close-Button", typeof(JMBoosterUnlockCloseButton));
+		Kids(Obj(Prefab("boostTrainingPrefab"), "cObjs"), "message");
+		Kids(Prefab("trainingWindowPrefab", typeof(UISprite), typeof(JMTrainingWindowBlankClick)), "message");
+		Kids(Prefab("trainingWindowExPrefab", typeof(UISprite), typeof(JMTrainingWindowBlankClick)), "message");
+		Kids(Prefab("trainingImageWindowExPrefab", typeof(UISprite), typeof(JMTrainingWindowBlankClick)), "message", "icon");
+		Button(Prefab("fMessageWindowPrefab"), "Close-Button", typeof(JMMessageCloseButton));
+		Kids(Prefab("crossPromitionWindowPrefab"), "snapshot");
+		Kids(Prefab("friendAppRequestWindowPrefab"), "FriendName-Label", "Message-Label");
+		Add<UITexture>(templates["friendAppRequestWindowPrefab"], "FriendProfile-Texture");
+
+		FillPrefabs(go.AddComponent<MessageWindow>());
+	}
+
+	// the gather targets of a window: gatherItem1..4, each with its sprite, count and tick
+	static GameObject GatherStatus(GameObject parent, Type script, string ok)
+	{
+		GameObject g = Obj(parent, "Gather", script);
+		for (int i = 1; i <= 4; i++) {
+			GameObject item = Kids(Obj(g, "gatherItem" + i), "gather1", "gatherLabel1");
+			if (ok != null)
+				Sprite(item, ok);
+		}
+		return g;
+	}
+
+	// ---------------------------------------------------------------- managers
+
+	static GameObject BuildManagers(GameObject mainView)
+	{
+		GameObject go = Obj(null, "Managers");
+		Obj(go, "DataManager", typeof(DataManager));
+		Obj(go, "LifeManager", typeof(LifeManager));
+		MusicManager music = Add<MusicManager>(go, "MusicManager");
+		foreach (FieldInfo f in typeof(MusicManager).GetFields())
+			if (f.FieldType == typeof(AudioClip))
+				f.SetValue(music, new AudioClip { name = f.Name });
+		Obj(go, "DailyBonusManager", typeof(DailyBonusManager));
+		Obj(go, "ShareManager", typeof(ShareManager));
+		Obj(go, "UserRewardManager", typeof(UserRewardManager));
+		LimitTimeProductManager offer = Add<LimitTimeProductManager>(go, "LimitTimeProductManager");
+		offer.iconObj = mainView.transform.Find("Bottom/LimitOffer-Button").gameObject;
+		offer.timeLabel = offer.iconObj.transform.Find("LimitOfferTime-Label").GetComponent<UILabel>();
+		Obj(go, "AdBannerManager", typeof(AdBannerManager));
+		Obj(go, "GameCenterConnection", typeof(GameCenterConnection));
+		Obj(go, "DataServerManager", typeof(DataServerManager));
+		Obj(go, "GoogleIABInit", typeof(GoogleIABInit));
+		Obj(go, "MyGoogleIABEventListener", typeof(MyGoogleIABEventListener));
+		Add<PauseWindow>(go, "PauseWindow").pauseWindowPrefab = templates["pauseWindowPrefab"];
+		FillPrefabs(Add<WaitingWindow>(go, "WaitingWindow"));
+		FillPrefabs(Add<FloatingTextManager>(go, "FloatingTextManager"));
+		return go;
+	}
+}
