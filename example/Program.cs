@@ -1,0 +1,69 @@
+using System;
+using System.Globalization;
+using UnityEngine;
+
+// The host: loads the game's scene, runs the frame loop, and delivers typed commands, one a line:
+//   click <path>               tap an object (path in the hierarchy, e.g. UIRoot/MainView/Top/AddLife-Button)
+//   press <path> [x y]         touch down on an object (a cube) at a screen position
+//   drag <x> <y>               move the held touch
+//   release <path>             lift the touch on an object
+//   key escape                 press the Escape (back) key
+//   frames <n>                 run n frames (30 a second)
+//   screen                     print the active labels' texts and sprites by path
+//   quit
+static class Program {
+	static Vector2 touch;
+
+	static void Main() {
+		GameScene.Load();
+		Engine.Frames(30);
+		Console.WriteLine("ready");
+		string line;
+		while (!Application.Quitted && (line = Console.ReadLine()) != null) {
+			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) continue;
+			try {
+				switch (w[0]) {
+					case "click": Engine.Click(Find(w[1])); break;
+					case "press":
+						if (w.Length > 3) touch = new Vector2(Num(w[2]), Num(w[3]));
+						Engine.Press(Find(w[1]), true, touch);
+						break;
+					case "drag": touch = new Vector2(Num(w[1]), Num(w[2])); Engine.Drag(touch); break;
+					case "release": Engine.Press(Find(w[1]), false, touch); break;
+					case "key": Engine.Key(KeyCode.Escape); break;
+					case "frames": Engine.Frames(int.Parse(w[1])); break;
+					case "screen": PrintScreen(); break;
+					case "quit": return;
+					default: Console.WriteLine("unknown command: " + w[0]); break;
+				}
+			}
+			catch (Exception e) when (e is InvalidOperationException || e is IndexOutOfRangeException || e is FormatException) {
+				Console.WriteLine(e.Message);
+			}
+		}
+	}
+
+	static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+	static GameObject Find(string path) {
+		string[] parts = path.Split('/', 2);
+		foreach (GameObject root in Engine.Roots())
+			if (root.name == parts[0]) {
+				Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
+				if (t != null) return t.gameObject;
+			}
+		throw new InvalidOperationException("no object " + path);
+	}
+
+	static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+
+	static void PrintScreen() {
+		foreach (GameObject g in Engine.AllObjects()) {
+			UIWidget w = g.GetComponent<UIWidget>();
+			if (w == null || !g.activeInHierarchy || w.alpha <= 0) continue;
+			if (w is UILabel l && l.text != "") Console.WriteLine(Path(g.transform) + ": " + l.text.Replace("\n", "\\n"));
+			if (w is UISprite s && s.spriteName != "") Console.WriteLine(Path(g.transform) + " [" + s.spriteName + "]");
+		}
+	}
+}
