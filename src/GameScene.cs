@@ -523,7 +523,6 @@ public static class GameScene
 		Label(banner, "Label");
 		tg.gatherObj = GatherStatus(banner, typeof(StageTargetGatherStatus), null);
 		tg.bossObj = Sprite(banner, "Boss").gameObject;
-		Obj(banner, "Text", typeof(UILabel), typeof(StageTargetBannerText));
 
 		GameObject pause = Prefab("pauseWindowPrefab");
 		Button(pause, "Resume-Button", typeof(PauseResumeButton));
