@@ -17,24 +17,30 @@ public static class GameScene
 		prefabs = Obj(null, "Prefabs");	// prefabs are assets: their templates sit under this root, which stays inactive
 		BuildPrefabs();
 
-		GameObject uiRoot = Obj(null, "UIRoot", typeof(UIRoot), typeof(MyUIRoot), typeof(UIManager));
+		GameObject uiRoot = Obj(null, "UIRoot", typeof(UIRoot), typeof(MyUIRoot));
 		Obj(uiRoot, "Camera", typeof(Camera));
 		GameObject engine = BuildGameEngine();
-		BuildSplashView(uiRoot);
-		GameObject mainView = BuildMainView(uiRoot);
-		GameObject gameView = BuildGameView(uiRoot);
-		BuildOtherViews(uiRoot);
+		// UIManager.views[n] is the object of view n (see UIManager.VIEW_TYPE)
+		UIManager ui = uiRoot.AddComponent<UIManager>();
+		ui.views = new GameObject[14];
+		ui.views[13] = BuildSplashView(uiRoot);
+		ui.views[1] = BuildMainView(uiRoot);
+		ui.views[2] = BuildGameView(uiRoot);
+		BuildOtherViews(uiRoot, ui.views);
+		GameObject bottomBanner = BuildBanners(uiRoot);
 		BuildMessageWindow(uiRoot);
-		GameObject managers = BuildManagers(mainView);
+		GameObject managers = BuildManagers(ui.views[1]);
 
 		foreach (GameObject root in new GameObject[] { uiRoot, engine, managers })
 			root.SetActive(true);
 
 		// its Start marks its boosters, which must have started first (Unity's script execution order)
-		GameObject banner = gameView.transform.Find("BottomBanner").gameObject;
-		GameBottomBannerView bottom = banner.AddComponent<GameBottomBannerView>();
-		bottom.boosterScripts = banner.GetComponentsInChildren<KingBoosterItemScript>();
+		GameBottomBannerView bottom = bottomBanner.AddComponent<GameBottomBannerView>();
+		bottom.boosterScripts = bottomBanner.GetComponentsInChildren<KingBoosterItemScript>();
 		bottom.boosterBulletPrefab = Template("boosterBulletPrefab");
+
+		// the scene opens on the map
+		ui.ShowView((int)UIManager.VIEW_TYPE.MAIN_VIEW);
 	}
 
 	// an object under a parent (a root when null), carrying the given components; roots stay inactive until Load ends
@@ -103,12 +109,13 @@ public static class GameScene
 		return templates.TryGetValue(field, out go) ? go : Prefab(field);
 	}
 
-	// every prefab field of a script still empty gets the template of its name
-	static void FillPrefabs(Component c)
+	// every prefab field of a script still empty gets the template of its name; a blank one carries the given
+	// components (effects: DestroyMe2S, so that they go as the real effects do)
+	static void FillPrefabs(Component c, params Type[] blank)
 	{
 		foreach (FieldInfo f in c.GetType().GetFields())
 			if (f.FieldType == typeof(GameObject) && f.GetValue(c) == null)
-				f.SetValue(c, Template(f.Name));
+				f.SetValue(c, templates.ContainsKey(f.Name) ? templates[f.Name] : Prefab(f.Name, blank));
 	}
 
 	static void BuildPrefabs()
@@ -145,6 +152,12 @@ public static class GameScene
 		Prefab("prop3BulletPrefab", typeof(UISprite), typeof(Props3PowerScript1));
 		Prefab("boost3BulletPrefab", typeof(UISprite), typeof(Boost3BulletScript));
 		Prefab("trailPrefab", typeof(TrailRenderer));
+		Prefab("booster2Prefab", typeof(UISprite), typeof(Props3Script));
+		Prefab("booster4Prefab", typeof(UISprite), typeof(Props4Script));
+		Prefab("starScaleInPrefab", typeof(UISprite), typeof(StarScaleInEffect));
+		Prefab("starScaleOutPrefab", typeof(UISprite), typeof(StarScaleOutEffect));
+		Prefab("whiteSquareScaleOutPrefab", typeof(UISprite), typeof(WhiteSquareScaleOut));
+		Prefab("superPowerLightPrefab", typeof(UISprite), typeof(SuperPowerLightScript));
 		// the cube's own prefabs
 		Prefab("DestroyingEffectPrefab", typeof(UISprite));
 		Prefab("EggBulletPrefab", typeof(UISprite), typeof(EggBulletScript));
@@ -158,11 +171,12 @@ public static class GameScene
 		Prefab("boost2BulletPrefab", typeof(UISprite), typeof(Boost2BulletScript));
 		Prefab("cubeLinePrefab", typeof(UISprite));
 		Kids(Prefab("fruitTrappedBulletPrefab", typeof(FruitTrappedBulletScript)), "powerLight1", "powerLight2", "powerLight3");
-		FillPrefabs(cube.GetComponent<GameCube>());
+		FillPrefabs(cube.GetComponent<GameCube>(), typeof(DestroyMe2S));
 
 		// the banners, the map and the managers
 		Prefab("boosterBulletPrefab", typeof(UISprite), typeof(BoosterBulletScript));
-		Kids(Prefab("facebookFriendIconPrefab", typeof(UITexture), typeof(FriendIconItemScript)), "PlayerName-Label");
+		Add<UITexture>(Kids(Prefab("facebookFriendIconPrefab", typeof(FriendIconItemScript)), "PlayerName-Label"), "PlayerProfile-Texture");
+		Prefab("rewardCoinsBulletPrefab", typeof(UISprite), typeof(JMRewardCoinsBullet));
 		Kids(Prefab("floatingTextPrefab", typeof(FloatingText)), "textLabel");
 		Kids(Prefab("adsItemPrefab", typeof(UISprite), typeof(AdsAppClick)), "Name-Label", "Price-Label", "App-Icon", "App-bookmark");
 		Kids(Prefab("waitingWindowPrefab"), "WaitingLabel");
@@ -193,7 +207,7 @@ public static class GameScene
 		e._fruitNumDraggedBgSprite = draggedBg;
 		e.bombButton = ImageButton(game, "Bomb-Button");
 		e.brushButton = ImageButton(game, "Brush-Button");
-		FillPrefabs(e);
+		FillPrefabs(e, typeof(DestroyMe2S));
 		return go;
 	}
 
@@ -207,11 +221,12 @@ public static class GameScene
 
 	// ---------------------------------------------------------------- views
 
-	static void BuildSplashView(GameObject uiRoot)
+	static GameObject BuildSplashView(GameObject uiRoot)
 	{
 		GameObject v = Obj(uiRoot, "SplashView", typeof(SplashView));
 		Button(v, "Play-Button", typeof(PlayButtonClickScript));
 		Button(v, "PlayAsFacebook-Button", typeof(PlayAsFacebookButton), typeof(FacebookButtonClickScript));
+		return v;
 	}
 
 	static GameObject BuildMainView(GameObject uiRoot)
@@ -227,7 +242,9 @@ public static class GameScene
 			Kids(s, "stageBg", "stageLabel");
 			At(s, (i % 2 == 0 ? 120 : -120), i * 85);
 		}
-		Obj(content, "Player-Obj", typeof(UITexture), typeof(FacebookPlayer));
+		GameObject player = Obj(content, "Player-Obj", typeof(FacebookPlayer));
+		Label(player, "PlayerName-Label");
+		Add<UITexture>(player, "PlayerProfile-Texture");
 		GameObject friends = Obj(content, "FriendIcons");
 		List<GameObject> blocks = new List<GameObject>();
 		for (int i = 1; i <= 8; i++) {
@@ -288,7 +305,9 @@ public static class GameScene
 		desc._star1 = Sprite(desc.gameObject, "star1");
 		desc._star2 = Sprite(desc.gameObject, "star2");
 		desc._star3 = Sprite(desc.gameObject, "star3");
-		Obj(stageView, "StageTarget", typeof(StageTargetObj));
+		StageTargetObj target = Add<StageTargetObj>(stageView, "StageTarget");
+		target.gatherObj = GatherStatus(target.gameObject, null, null);
+		target.bossObj = Sprite(target.gameObject, "Boss").gameObject;
 		JMBoosterPanel boosters = Add<JMBoosterPanel>(stageView, "BoosterPanel");
 		JMBoosterItemScript[] items = new JMBoosterItemScript[4];
 		for (int i = 0; i < 4; i++) {
@@ -307,8 +326,14 @@ public static class GameScene
 		Button(stageView, "Close-Button", typeof(StageDescribeCloseButton));
 		BuildFacebookPanel(v, friends);
 
-		GameObject pass = Obj(v, "StagePass", typeof(StagePassPanel));
+		GameObject pass = Obj(v, "StagePass");
 		At(pass, -1136, -1136);
+		StagePassPanel passPanel = pass.AddComponent<StagePassPanel>();
+		passPanel._star1 = Sprite(pass, "star1");
+		passPanel._star2 = Sprite(pass, "star2");
+		passPanel._star3 = Sprite(pass, "star3");
+		passPanel._rewardCoinsLabel = Label(pass, "RewardCoins-Label");
+		FillPrefabs(passPanel);
 		Button(pass, "Home-Button", typeof(StagePassHomeButtonScript));
 		Button(pass, "OK-Button", typeof(ChapterOKButton));
 		Obj(pass, "ChapterIcon", typeof(UISprite), typeof(ChapterIcon));
@@ -362,10 +387,22 @@ public static class GameScene
 	static GameObject BuildGameView(GameObject uiRoot)
 	{
 		GameObject v = Obj(uiRoot, "GameView", typeof(GameView));
-		Add<UISprite>(v, "BackgroundSplash", typeof(BackgroundSplashSprite));
+		Button(v, "Pause-Button", typeof(SystemButton));
+		Obj(v, "Score-Label", typeof(UILabel), typeof(GameScore));
+		Obj(v, "Stage-Label", typeof(UILabel), typeof(CurrentStageLabel));
+		Add<UIFilledSprite>(Obj(v, "ComboSlider", typeof(ComboSlider)), "FilledSprite (ButtonBackground)");
+		return v;
+	}
+
+	// the game's banners and background splash, outside the views: they slide in and out (or fade) themselves, and
+	// start with the scene
+	static GameObject BuildBanners(GameObject uiRoot)
+	{
+		Add<UISprite>(uiRoot, "BackgroundSplash", typeof(BackgroundSplashSprite));
 
 		// the top banner: moves, stars, gather targets, boss
-		GameObject top = Obj(v, "TopBanner");
+		GameObject top = Obj(uiRoot, "TopBanner");
+		At(top, 0, 150);
 		GameObject moves = Obj(top, "Moves");
 		GameObject stars = Obj(top, "Stars");
 		GameObject gather = Obj(top, "TargetGather");
@@ -396,32 +433,29 @@ public static class GameScene
 		t._bossCubeTypeBg2 = Sprite(boss, "bossCubeTypeBg2");
 		t._bossCubeTypeBg3 = Sprite(boss, "bossCubeTypeBg3");
 		t.bossCubeTargetAnchor = Obj(boss, "BossCubeTargetAnchor");
-		FillPrefabs(t);
+		FillPrefabs(t, typeof(DestroyMe2S));
 
 		// the bottom banner: boosters B1..B5 (its script is added when the scene wakes, see Load)
-		GameObject bottom = Obj(v, "BottomBanner");
+		GameObject bottom = Obj(uiRoot, "BottomBanner");
+		At(bottom, 0, -1250);
 		for (int i = 1; i <= 5; i++) {
 			GameObject b = Obj(bottom, "Booster" + i);
 			KingBoosterItemScript k = Button(b, "button", typeof(KingBoosterItemScript)).GetComponent<KingBoosterItemScript>();
 			k.boosterIndex = i;
 			k._countLabel = Label(b, "countLabel");
 		}
-
-		Button(v, "Pause-Button", typeof(SystemButton));
-		Obj(v, "Score-Label", typeof(UILabel), typeof(GameScore));
-		Obj(v, "Stage-Label", typeof(UILabel), typeof(CurrentStageLabel));
-		Add<UIFilledSprite>(Obj(v, "ComboSlider", typeof(ComboSlider)), "FilledSprite (ButtonBackground)");
-		return v;
+		return bottom;
 	}
 
-	// the views the menus switch to besides map and game (ids of UIManager.ShowView in the comments)
-	static void BuildOtherViews(GameObject uiRoot)
+	// the views the menus switch to besides map and game
+	static void BuildOtherViews(GameObject uiRoot, GameObject[] views)
 	{
-		Button(Obj(uiRoot, "AboutView"), "Back-Button", typeof(AboutBackButton));		// 4
-		GameObject shop = Obj(uiRoot, "ShopView");											// 5
+		views[4] = Obj(uiRoot, "AboutView");
+		Button(views[4], "Back-Button", typeof(AboutBackButton));
+		GameObject shop = views[5] = Obj(uiRoot, "ShopView");
 		Button(shop, "Back-Button", typeof(ContinueBackButton));
 		Button(shop, "AddCoins-Button", typeof(AddCoinsButton));
-		GameObject boost = Obj(uiRoot, "BoostView");										// 6
+		GameObject boost = views[6] = Obj(uiRoot, "BoostView");
 		BoostPanel bp = boost.AddComponent<BoostPanel>();
 		UISprite[] switches = new UISprite[4];
 		for (int i = 0; i < 4; i++) {
@@ -433,7 +467,7 @@ public static class GameScene
 		bp.switch3 = switches[2];
 		bp.switch4 = switches[3];
 		bp.totalPriceLabel = Label(boost, "TotalPrice-Label");
-		GameObject scores = Obj(uiRoot, "GlobalScoresView");								// 9
+		GameObject scores = views[9] = Obj(uiRoot, "GlobalScoresView");
 		GlobalLeaderBoardPanel global = Add<GlobalLeaderBoardPanel>(scores, "GlobalLeaderBoard");
 		Add<UIGrid>(global.gameObject, "grid");
 		global.adsItemPrefab = global.itemPrefab = Template("adsItemPrefab");
@@ -442,11 +476,11 @@ public static class GameScene
 		local.itemPrefab = Template("adsItemPrefab");
 		Button(scores, "Global-Button", typeof(GlobalScoresButtone));
 		Button(scores, "Local-Button", typeof(LocalScoresButton));
-		GameObject more = Obj(uiRoot, "MoreAppsView");										// 10
+		GameObject more = views[10] = Obj(uiRoot, "MoreAppsView");
 		string[] apps = { "601229245", "627935167", "639101756", "616727645", "622336282", "645553475" };
 		for (int i = 0; i < apps.Length; i++)
 			Button(more, "App" + (i + 1), typeof(MoreAppItemClick)).GetComponent<MoreAppItemClick>().appId = apps[i];
-		GameObject over = Obj(uiRoot, "GameOverView");										// 11
+		GameObject over = views[11] = Obj(uiRoot, "GameOverView");
 		GameOverLeaderPanel board = Add<GameOverLeaderPanel>(over, "GameOverLeaderPanel");
 		Add<UIGrid>(board.gameObject, "grid");
 		board.adsItemPrefab = board.itemPrefab = Template("adsItemPrefab");
@@ -622,7 +656,7 @@ public static class GameScene
 	// the gather targets of a window: gatherItem1..4, each with its sprite, count and tick
 	static GameObject GatherStatus(GameObject parent, Type script, string ok)
 	{
-		GameObject g = Obj(parent, "Gather", script);
+		GameObject g = script == null ? Obj(parent, "Gather") : Obj(parent, "Gather", script);
 		for (int i = 1; i <= 4; i++) {
 			GameObject item = Kids(Obj(g, "gatherItem" + i), "gather1", "gatherLabel1");
 			if (ok != null)
