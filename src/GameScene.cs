@@ -175,7 +175,7 @@ public static class GameScene
 
 		// the banners, the map and the managers
 		Prefab("boosterBulletPrefab", typeof(UISprite), typeof(BoosterBulletScript));
-		Add<UITexture>(Kids(Prefab("facebookFriendIconPrefab", typeof(FriendIconItemScript)), "PlayerName-Label"), "PlayerProfile-Texture");
+		Kids(Prefab("facebookFriendIconPrefab", typeof(UITexture), typeof(FriendIconItemScript)), "PlayerName-Label");
 		Prefab("rewardCoinsBulletPrefab", typeof(UISprite), typeof(JMRewardCoinsBullet));
 		Kids(Prefab("floatingTextPrefab", typeof(FloatingText)), "textLabel");
 		Kids(Prefab("adsItemPrefab", typeof(UISprite), typeof(AdsAppClick)), "Name-Label", "Price-Label", "App-Icon", "App-bookmark");
@@ -242,9 +242,7 @@ public static class GameScene
 			Kids(s, "stageBg", "stageLabel");
 			At(s, (i % 2 == 0 ? 120 : -120), i * 85);
 		}
-		GameObject player = Obj(content, "Player-Obj", typeof(FacebookPlayer));
-		Label(player, "PlayerName-Label");
-		Add<UITexture>(player, "PlayerProfile-Texture");
+		Label(Obj(content, "Player-Obj", typeof(UITexture), typeof(FacebookPlayer)), "PlayerName-Label");
 		GameObject friends = Obj(content, "FriendIcons");
 		List<GameObject> blocks = new List<GameObject>();
 		for (int i = 1; i <= 8; i++) {
@@ -480,6 +478,7 @@ public static class GameScene
 		string[] apps = { "601229245", "627935167", "639101756", "616727645", "622336282", "645553475" };
 		for (int i = 0; i < apps.Length; i++)
 			Button(more, "App" + (i + 1), typeof(MoreAppItemClick)).GetComponent<MoreAppItemClick>().appId = apps[i];
+		Button(more, "Back-Button", typeof(ContinueBackButton));
 		GameObject over = views[11] = Obj(uiRoot, "GameOverView");
 		GameOverLeaderPanel board = Add<GameOverLeaderPanel>(over, "GameOverLeaderPanel");
 		Add<UIGrid>(board.gameObject, "grid");
