@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 
 // The game's scene and prefabs, which Unity loads from its own files: the objects the scripts find by name, the
-// scripts on them, their inspector fields, and the prefabs the scripts instantiate (blank art). Create() builds it all
+// scripts on them, their inspector fields, and the prefabs the scripts instantiate (blank art). Load() builds it all
 // inactive, then wakes it, as a scene load does; the host then runs the frame loop.
 public static class GameScene
 {
