@@ -15,7 +15,7 @@ static class Program {
 	static Vector2 touch;
 
 	static void Main() {
-		GameScene.Create();
+		GameScene.Load();
 		Engine.Frames(30);
 		Console.WriteLine("ready");
 		string line;

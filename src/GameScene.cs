@@ -11,7 +11,7 @@ public static class GameScene
 	static GameObject prefabs;
 	static readonly Dictionary<string, GameObject> templates = new Dictionary<string, GameObject>();
 
-	public static void Create()
+	public static void Load()
 	{
 		templates.Clear();
 		prefabs = Obj(null, "Prefabs");	// prefabs are assets: their templates sit under this root, which stays inactive
@@ -43,7 +43,7 @@ public static class GameScene
 		ui.ShowView((int)UIManager.VIEW_TYPE.MAIN_VIEW);
 	}
 
-	// an object under a parent (a root when null), carrying the given components; roots stay inactive until Create ends
+	// an object under a parent (a root when null), carrying the given components; roots stay inactive until Load ends
 	static GameObject Obj(GameObject parent, string name, params Type[] components)
 	{
 		GameObject go = new GameObject(name);
@@ -433,7 +433,7 @@ public static class GameScene
 		t.bossCubeTargetAnchor = Obj(boss, "BossCubeTargetAnchor");
 		FillPrefabs(t, typeof(DestroyMe2S));
 
-		// the bottom banner: boosters B1..B5 (its script is added when the scene wakes, see Create)
+		// the bottom banner: boosters B1..B5 (its script is added when the scene wakes, see Load)
 		GameObject bottom = Obj(uiRoot, "BottomBanner");
 		At(bottom, 0, -1250);
 		for (int i = 1; i <= 5; i++) {

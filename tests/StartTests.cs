@@ -4,7 +4,7 @@ using Xunit;
 public class StartTests : GameTest {
 	[Fact]
 	public void TheGameComesUpOnTheMainViewWithTheMapAndItsStageButtons() {
-		GameScene.Create();
+		GameScene.Load();
 		Engine.Frames(30);
 
 		Assert.Empty(Engine.Errors);
