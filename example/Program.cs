@@ -3,7 +3,8 @@ using System.Globalization;
 using UnityEngine;
 
 // The host: loads the game's scene, runs the frame loop, and delivers typed commands, one a line:
-//   click <path>               tap an object (path in the hierarchy, e.g. UIRoot/MainView/Top/AddLife-Button)
+//   click <path>               tap an object (path in the hierarchy, e.g. UIRoot/MainView/Top/AddLife-Button;
+//                              name#k: the k-th of the children so named, e.g. GameEngine/GamePanel/cubePrefab(Clone)#3)
 //   press <path> [x y]         touch down on an object (a cube) at a screen position
 //   drag <x> <y>               move the held touch
 //   release <path>             lift the touch on an object
@@ -46,17 +47,30 @@ static class Program {
 
 	static float Num(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
+	// a path of names from a root; "name#k" is the k-th (from 0) of the children so named, as screen prints them
 	static GameObject Find(string path) {
-		string[] parts = path.Split('/', 2);
-		foreach (GameObject root in Engine.Roots())
-			if (root.name == parts[0]) {
-				Transform t = parts.Length > 1 ? root.transform.Find(parts[1]) : root.transform;
-				if (t != null) return t.gameObject;
+		foreach (GameObject root in Engine.Roots()) {
+			Transform t = root.transform;
+			string[] parts = path.Split('/');
+			if (parts[0] != t.name) continue;
+			for (int i = 1; i < parts.Length && t != null; i++) {
+				string[] nk = parts[i].Split('#');
+				int k = nk.Length > 1 ? int.Parse(nk[1]) : 0;
+				Transform next = null;
+				foreach (Transform c in t) if (c.name == nk[0] && k-- == 0) { next = c; break; }
+				t = next;
 			}
+			if (t != null) return t.gameObject;
+		}
 		throw new InvalidOperationException("no object " + path);
 	}
 
-	static string Path(Transform t) => t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+	static string Path(Transform t) {
+		if (t.parent == null) return t.name;
+		int k = 0, n = 0;
+		foreach (Transform c in t.parent) if (c.name == t.name) { if (c == t) k = n; n++; }
+		return Path(t.parent) + "/" + t.name + (n > 1 ? "#" + k : "");
+	}
 
 	static void PrintScreen() {
 		foreach (GameObject g in Engine.AllObjects()) {
