@@ -431,6 +431,7 @@ public static class GameScene
 		t._bossCubeTypeBg2 = Sprite(boss, "bossCubeTypeBg2");
 		t._bossCubeTypeBg3 = Sprite(boss, "bossCubeTypeBg3");
 		t.bossCubeTargetAnchor = Obj(boss, "BossCubeTargetAnchor");
+		Button(top, "Shop-Button", typeof(PurchaseCoinsButton));
 		FillPrefabs(t, typeof(DestroyMe2S));
 
 		// the bottom banner: boosters B1..B5 (its script is added when the scene wakes, see Load)
@@ -509,7 +510,6 @@ public static class GameScene
 			dItems[i - 2].GetComponent<JMPurchaseBuyButton>().purchaseWindow = diamonds.GetComponent<JMPurchaseWindow>();
 		}
 		diamonds.GetComponent<JMPurchaseWindow>().itemScripts = dItems;
-		diamonds.GetComponent<JMPurchaseDiamondWindow>().itemsGrid = diamonds.AddComponent<UIGrid>();
 		Button(diamonds, "Close-Button", typeof(JMPurchaseDiamondCloseButton));
 
 		GameObject coins = Prefab("purchaseCoinsWindowPrefab", typeof(JMPurchaseCoinsWindow));
