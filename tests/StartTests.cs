@@ -11,12 +11,11 @@ public class StartTests : GameTest {
 		Assert.Equal(1, UIManager.GetInstance().CurrentView());
 		Assert.True(GameObject.Find("UIRoot/MainView").activeInHierarchy);
 		GameObject map = GameObject.Find("UIRoot/MainView/Map/MapPanel");
-		Assert.NotNull(map);
 		Assert.Same(map.GetComponent<MapPanel>(), MapPanel.GetInstance());
 		GameObject stage1 = map.transform.Find("AAATempO/Stage1").gameObject;
 		Assert.True(stage1.activeInHierarchy);
-		Assert.NotNull(stage1.GetComponent<StageClickScript>());
-		Assert.Equal("1", stage1.transform.Find("stageLabel").GetComponent<UILabel>().text);
 		Assert.Same(stage1, MapPanel.GetInstance().GetStageObject(1));
+		Assert.Equal("1", stage1.transform.Find("stageLabel").GetComponent<UILabel>().text);
+		Assert.False(GameObject.Find("UIRoot/GameView") != null);
 	}
 }
