@@ -16,6 +16,6 @@ public class StartTests : GameTest {
 		Assert.True(stage1.activeInHierarchy);
 		Assert.Same(stage1, MapPanel.GetInstance().GetStageObject(1));
 		Assert.Equal("1", stage1.transform.Find("stageLabel").GetComponent<UILabel>().text);
-		Assert.False(GameObject.Find("UIRoot/GameView") != null);
+		Assert.Null(GameObject.Find("UIRoot/GameView"));
 	}
 }
