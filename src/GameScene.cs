@@ -130,8 +130,9 @@ public static class GameScene
 		Prefab("cubePowerGenBulletPrefab", typeof(UISprite), typeof(CubePowerGenBulletScript));
 		Prefab("cubeBackgroundPrefab", typeof(UISprite));
 		Prefab("cubeFramePrefab", typeof(UISprite), typeof(GameCubeBackgroundFrame));
-		Prefab("volutionInPrefab", typeof(UISprite), typeof(GameCubeBackgroundFrame));
-		Prefab("volutionOutPrefab", typeof(UISprite), typeof(GameCubeBackgroundFrame));
+		Prefab("volutionInPrefab", typeof(UISprite), typeof(CubeVolutionObj));
+		Prefab("volutionOutPrefab", typeof(UISprite), typeof(CubeVolutionObj)).GetComponent<CubeVolutionObj>().volutionInFlag = false;
+		Prefab("volutionCirclePrefab", typeof(UISprite));
 		Prefab("cubeTestPrefab", typeof(CubeTestScript));
 		Prefab("victorySpritePrefab", typeof(UISprite), typeof(SpriteUpInDownOut1));
 		Prefab("gameTextPrefab", typeof(UILabel), typeof(LabelUpInDownOut));
