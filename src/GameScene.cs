@@ -39,8 +39,6 @@ public static class GameScene
 		bottom.boosterScripts = bottomBanner.GetComponentsInChildren<KingBoosterItemScript>();
 		bottom.boosterBulletPrefab = Template("boosterBulletPrefab");
 
-		// the scene opens on the map
-		ui.ShowView((int)UIManager.VIEW_TYPE.MAIN_VIEW);
 	}
 
 	// an object under a parent (a root when null), carrying the given components; roots stay inactive until Load ends

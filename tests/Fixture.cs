@@ -14,6 +14,27 @@ public abstract class GameTest : IDisposable {
 		PlayerPrefs.Folder = prefsFolder;
 	}
 
+	/// <summary>The game from its start class, as far as its splash view.</summary>
+	protected static void StartGame() {
+		GameScene.Load();
+		Engine.Frames(30);
+	}
+
+	/// <summary>A tap on the object at a path, then frames enough for its windows to settle.</summary>
+	protected static void Click(string path, int frames = 60) {
+		GameObject go = GameObject.Find(path);
+		Assert.True(go != null, "no active object at " + path);
+		Engine.Click(go);
+		Engine.Frames(frames);
+	}
+
+	/// <summary>The game started by a returning player: the splash's Play button leads to the map.</summary>
+	protected static void StartOnMap() {
+		StartGame();
+		StageManager.GetInstance().DisableFirstLaunch();
+		Click("UIRoot/SplashView/Play-Button");
+	}
+
 	public void Dispose() {
 		Engine.Reset();
 		if (Directory.Exists(prefsFolder)) Directory.Delete(prefsFolder, true);

@@ -4,8 +4,10 @@ using Xunit;
 public class StartTests : GameTest {
 	[Fact]
 	public void TheGameComesUpOnTheMainViewWithTheMapAndItsStageButtons() {
-		GameScene.Load();
-		Engine.Frames(30);
+		StartGame();
+		Assert.Equal(13, UIManager.GetInstance().CurrentView());
+		StageManager.GetInstance().DisableFirstLaunch();
+		Click("UIRoot/SplashView/Play-Button");
 
 		Assert.Empty(Engine.Errors);
 		Assert.Equal(1, UIManager.GetInstance().CurrentView());
@@ -17,5 +19,15 @@ public class StartTests : GameTest {
 		Assert.Same(stage1, MapPanel.GetInstance().GetStageObject(1));
 		Assert.Equal("1", stage1.transform.Find("stageLabel").GetComponent<UILabel>().text);
 		Assert.Null(GameObject.Find("UIRoot/GameView"));
+	}
+
+	[Fact]
+	public void AFirstLaunchGoesStraightIntoTheFirstStage() {
+		StartGame();
+		Click("UIRoot/SplashView/Play-Button");
+		Assert.Equal(2, UIManager.GetInstance().CurrentView());
+		Assert.Equal(1, UserManager.GetInstance().Stage);
+		Assert.False(StageManager.GetInstance().IsFirstLaunch());
+		Assert.Empty(Engine.Errors);
 	}
 }

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 // Switches the game's views. views[n] is the object of view n; only the current view is active.
@@ -16,6 +17,12 @@ public class UIManager : MonoBehaviour {
 	
 	void Awake () {
 		_instance = this;
+	}
+	
+	// the scene opens on the splash view, once every script of the scene has started
+	IEnumerator Start () {
+		yield return null;
+		ShowView((int)VIEW_TYPE.SPLASH_VIEW);
 	}
 	
 	public static UIManager GetInstance() {
