@@ -84,4 +84,27 @@ public class BoardTests : GameTest {
 		Assert.True(GameView.GetInstance().Score > score);
 		AssertSettled();
 	}
+
+	[Theory]
+	[InlineData(5)]	// a row or column rocket
+	[InlineData(7)]	// a bomb
+	public void ABigGroupLeavesAPowerCubeThatATapFires(int size) {
+		Play(12);
+		Paint(1, Row(0, 0, size));
+		GameCube power = At(0, 2);
+		List<GameCube> group = GroupOf(power);
+		Tap(power);
+		Assert.True(power.IsPowerCube());
+		Assert.All(group.Where(c => c != power), c => Assert.True(c == null));
+
+		int kind = power.GetPowerType();
+		List<GameCube> reach = Cubes().Where(c => kind == 2 ? c.GetCOX() == 0 : kind == 3 ? c.GetCOY() == 2
+			: System.Math.Abs(c.GetCOX()) <= 1 && System.Math.Abs(c.GetCOY() - 2) <= 1).ToList();
+		Tap(power, 0, 60);	// (the bomb's score reaches the target: later the left moves turn into bonus)
+
+		Assert.Contains(kind, new[] { size == 5 ? 2 : 1, size == 5 ? 3 : 1 });
+		Assert.All(reach, c => Assert.True(c == null));
+		Assert.Equal(18, stage.StageMoves);
+		AssertSettled();
+	}
 }
