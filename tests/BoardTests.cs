@@ -56,10 +56,10 @@ public class BoardTests : GameTest {
 
 	static (int, int)[] Row(int x, int from, int n) { return Enumerable.Range(from, n).Select(y => (x, y)).ToArray(); }
 
-	// a tap, or a drag of dx pixels, on a cube as NGUI delivers it to GameCube.OnPress; then frames for the board to settle
-	void Tap(GameCube c, int dx = 0, int frames = 150) {
+	// a tap, or a drag by (dx, dy) pixels, on a cube as NGUI delivers it to GameCube.OnPress; then frames for the board to settle
+	void Tap(GameCube c, int frames = 150, float dx = 0, float dy = 0) {
 		Engine.Press(c.gameObject, true, new Vector2(100, 100));
-		Engine.Press(c.gameObject, false, new Vector2(100 + dx, 100));
+		Engine.Press(c.gameObject, false, new Vector2(100 + dx, 100 + dy));
 		Engine.Frames(frames);
 	}
 
@@ -100,11 +100,61 @@ public class BoardTests : GameTest {
 		int kind = power.GetPowerType();
 		List<GameCube> reach = Cubes().Where(c => kind == 2 ? c.GetCOX() == 0 : kind == 3 ? c.GetCOY() == 2
 			: System.Math.Abs(c.GetCOX()) <= 1 && System.Math.Abs(c.GetCOY() - 2) <= 1).ToList();
-		Tap(power, 0, 60);	// (the bomb's score reaches the target: later the left moves turn into bonus)
+		Tap(power, 60);	// (the bomb's score reaches the target: later the left moves turn into bonus)
 
 		Assert.Contains(kind, new[] { size == 5 ? 2 : 1, size == 5 ? 3 : 1 });
 		Assert.All(reach, c => Assert.True(c == null));
 		Assert.Equal(18, stage.StageMoves);
+		AssertSettled();
+	}
+
+	[Fact]
+	public void TwoRocketsDraggedTogetherSweepARowAndAColumnForOneMove() {
+		Play(12);
+		foreach (int y in new[] { 0, 1 }) {
+			Paint(1, Row(0, y, 5));
+			Tap(At(0, y));
+		}
+		GameCube left = At(0, 0), right = At(0, 1);
+		Assert.True(left.IsPowerCube() && right.IsPowerCube());
+		List<GameCube> row = Cubes().Where(c => c.GetCOX() == 0).ToList();
+
+		Tap(left, 60, 40);
+
+		Assert.All(row, c => Assert.True(c == null));
+		Assert.Equal(17, stage.StageMoves);
+		AssertSettled();
+	}
+
+	[Fact]
+	public void AColourCubeDraggedOntoACubeTakesEveryCubeOfItsColour() {
+		Play(12);
+		Paint(1, Row(0, 0, 9));
+		Tap(At(0, 4));
+		GameCube super = At(0, 4), target = At(1, 4);
+		Assert.True(super.IsPowerSuperBomb());
+		List<GameCube> colour = Cubes().Where(c => Plain(c) && c.GetCubeType() == target.GetCubeType()).ToList();
+
+		Tap(super, 60, 0, 40);
+
+		Assert.All(colour, c => Assert.True(c == null));
+		Assert.Equal(18, stage.StageMoves);
+	}
+
+	[Fact]
+	public void TwoPlainCubesDraggedTogetherSwapBack() {
+		Play(1);
+		GameCube a = At(0, 0), b = At(0, 1);
+		Set(b, a.GetCubeType() % 4 + 1);
+
+		Vector3 from = a.transform.localPosition;
+		Tap(a, 3, 40);
+		Assert.NotEqual(from, a.transform.localPosition);
+		Engine.Frames(150);
+
+		Assert.Equal((0, 0), (a.GetCOX(), a.GetCOY()));
+		Assert.Equal((0, 1), (b.GetCOX(), b.GetCOY()));
+		Assert.Equal(20, stage.StageMoves);
 		AssertSettled();
 	}
 }
