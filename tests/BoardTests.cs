@@ -157,4 +157,22 @@ public class BoardTests : GameTest {
 		Assert.Equal(20, stage.StageMoves);
 		AssertSettled();
 	}
+
+	[Fact]
+	public void PopsNextToObstaclesWearThemDown() {
+		Play(8);
+		Dictionary<int, GameCube> obstacles = Cubes().Where(c => c.GetCubeType() > 6).ToDictionary(c => c.GetCubeType());
+		foreach (int t in new[] { 36, 667, 61 }) {	// a pair popped under the flower, the foam and the pumpkin
+			int x = obstacles[t].GetCOX() - 1, y = obstacles[t].GetCOY();
+			Paint(1, (x, y), (x, y == 8 ? 7 : y + 1));
+			Tap(At(x, y));
+		}
+
+		Assert.Equal(37, obstacles[36].GetCubeType());
+		Assert.Equal(666, obstacles[667].GetCubeType());
+		Assert.Equal(62, obstacles[61].GetCubeType());
+		Assert.Equal(88, obstacles[87].GetCubeType());	// the honey pot under the pumpkin's pair
+		Assert.True(obstacles[27] == null);	// the bug under the flower's pair
+		AssertSettled();
+	}
 }
