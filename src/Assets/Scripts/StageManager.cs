@@ -180,12 +180,16 @@ public class StageManager
 			if (IsCubeTypeForBoss (type)) {
 				_bossLife = _bossLife > num ? _bossLife - num : 0;
 			}
-			return;
-		}
-		for (int i = 1; i <= 4; i++) {
-			if (GatherTargetEnable (i) && _gatherType[i] == type) {
-				_gatherNum[i] += num;
+		} else {
+			for (int i = 1; i <= 4; i++) {
+				if (GatherTargetEnable (i) && _gatherType[i] == type) {
+					_gatherNum[i] += num;
+				}
 			}
+		}
+		// the top banner shows the counts (or the boss life) left
+		if (GameTopBannerView.GetInstance () != null) {
+			GameTopBannerView.GetInstance ().UpdateTargetObj ();
 		}
 	}
 
