@@ -175,4 +175,40 @@ public class BoardTests : GameTest {
 		Assert.True(obstacles[27] == null);	// the bug under the flower's pair
 		AssertSettled();
 	}
+
+	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+	const string Gather1 = "UIRoot/TopBanner/TargetGather/gathergrid/gatherItem1/gatherLabel1";
+
+	[Fact]
+	public void GatheredCubesFlyToTheTopBannerAndItsCountGoesDown() {
+		Play(2);
+		Assert.Equal(1, stage.GetGatherType(1));
+		int left = int.Parse(Text(Gather1));
+		Paint(1, (0, 0), (0, 1), (0, 2));
+
+		Tap(At(0, 0), 20);
+		List<GatherBullet> flying = Engine.AllObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<GatherBullet>()).Where(b => b != null).ToList();
+		Assert.Equal(3, flying.Count);
+		int output = flying.Sum(b => b.Output);	// a pop raises its neighbours' output
+		Engine.Frames(150);
+
+		Assert.Equal((left - output).ToString(), Text(Gather1));
+		AssertSettled();
+	}
+
+	[Fact]
+	public void ADiamondThatReachesTheBottomRowIsCollected() {
+		Play(4);
+		GameCube diamond = Cubes().Single(c => c.GetCubeType() == 64);
+		while (diamond != null && diamond.GetCOX() > 0) {	// pops under it, four cubes at a time
+			int y = diamond.GetCOY(), n = System.Math.Min(4, diamond.GetCOX());
+			Paint(1, Enumerable.Range(0, n).Select(x => (x, y)).ToArray());
+			Tap(At(0, y));
+		}
+		Engine.Frames(150);
+
+		Assert.True(diamond == null);
+		Assert.Equal(1, stage.GetGatherNum(1));	// (a diamond stage, mode 4, shows no count on the banner)
+		AssertSettled();
+	}
 }
