@@ -211,4 +211,27 @@ public class BoardTests : GameTest {
 		Assert.Equal(1, stage.GetGatherNum(1));	// (a diamond stage, mode 4, shows no count on the banner)
 		AssertSettled();
 	}
+
+	[Fact]
+	public void ABossStageAsksTheBossLevelAtItsCoinPriceAndPopsOfItsColoursTakeItsLife() {
+		Play(11, null);
+		UserManager.GetInstance().Corns = 1000;
+		Click("UIRoot/MainView/StageView/Play-Button");
+		const string selector = "UIRoot/MessageWindow/bossStageSelectorWindowPrefab(Clone)/";
+		Assert.Equal("350", Text(selector + "Play-Button2/Price-Label"));
+		Assert.Equal("600", Text(selector + "Play-Button3/Price-Label"));
+
+		Click(selector + "Play-Button2", 300);
+		const string life = "UIRoot/TopBanner/TargetBoss/BossLifePercent-Label";
+		Assert.Equal(650, UserManager.GetInstance().Corns);
+		Assert.Equal("85%", Text(life));
+		Assert.Equal("51/60", Text("UIRoot/TopBanner/TargetBoss/BossLifeAmt-Label"));
+
+		Paint(stage.GetBossCubeType(1), Row(0, 0, 3));
+		Tap(At(0, 0));
+
+		Assert.True(stage.GetBossLifePercent() < 85);
+		Assert.Equal(stage.GetBossLifePercent() + "%", Text(life));
+		AssertSettled();
+	}
 }
