@@ -234,4 +234,21 @@ public class BoardTests : GameTest {
 		Assert.Equal(stage.GetBossLifePercent() + "%", Text(life));
 		AssertSettled();
 	}
+
+	[Fact]
+	public void ABoardLeftWithNoMoveIsReshuffled() {
+		Play(1);
+		List<GameCube> cubes = Cubes().ToList();
+		foreach (GameCube c in cubes) Set(c, (c.GetCOX() + 2 * c.GetCOY()) % 3 + 1);	// no two alike side by side
+		Assert.All(cubes, c => Assert.Single(GroupOf(c)));
+		var before = cubes.ToDictionary(c => c, c => (c.GetCOX(), c.GetCOY()));
+
+		engine.NotifyPendingCheckIfCanSwitch();	// as after every move
+		Engine.Frames(300);
+
+		Assert.Contains(cubes, c => before[c] != (c.GetCOX(), c.GetCOY()));
+		Assert.Contains(Cubes(), c => GroupOf(c).Count >= 2);
+		Assert.Equal(20, stage.StageMoves);
+		AssertSettled();
+	}
 }
