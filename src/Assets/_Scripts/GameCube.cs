@@ -514,6 +514,7 @@ public partial class GameCube : MonoBehaviour
 				GameEngine.GetInstance().BugDestroyed = true;
 				GameEngine.GetInstance().NotifyBugDestroyed(_xCo, _yCo, gameObject, _lastCOX, _lastCOY);
 			}else if(type == 65){
+				StageManager.GetInstance().PigNum++;
 				GameEngine.GetInstance().NotifyEnemyDestroyed(_xCo, _yCo, gameObject, _lastCOX, _lastCOY);
 			}else if(type == 24){
 				GameEngine.GetInstance().NotifyEnemyDestroyed(_xCo, _yCo, gameObject, _lastCOX, _lastCOY);
