@@ -1030,6 +1030,7 @@ public partial class GameEngine : MonoBehaviour {
             {
                 if (cubesTypeReflection[i, j] > 0 && cubesScriptReflection[i, j] != null && cubesScriptReflection[i, j].IsPigCube())
                 {
+                    cubesScriptReflection[i, j].DestroyMeNoDelay();
                 }
             }
         }
