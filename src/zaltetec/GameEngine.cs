@@ -74,6 +74,7 @@ public partial class GameEngine : MonoBehaviour {
 		}
 		_checkFruitsMovingFlag = false;
 		CheckBugDuplicate ();
+		CheckPigDuplicate ();
 		CheckSpreadIceSpread ();
 		CheckArrowMove ();
 		CheckColorTypeChange ();
