@@ -251,4 +251,17 @@ public class BoardTests : GameTest {
 		Assert.Equal(20, stage.StageMoves);
 		AssertSettled();
 	}
+
+	[Fact]
+	public void APigStageIsWonAsItsPigsAreTaken() {
+		Play(10);
+		Assert.Equal(3, Cubes().Count(c => c.IsPigCube()));
+		for (int moves = 0; moves < 2; moves++) {
+			Paint(1, (9, 0), (9, 1));
+			Tap(At(9, 0));
+		}
+
+		Assert.Equal(6, stage.PigNum);
+		Assert.True(stage.CheckVictory());
+	}
 }
