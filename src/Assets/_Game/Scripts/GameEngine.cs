@@ -965,7 +965,7 @@ public partial class GameEngine : MonoBehaviour
 			return;
 		}
 
-		if (StageManager.GetInstance().GetColorSeq(StageManager.GetInstance().ColorSeqCount) > GetFruitNumDraggedSelected()) {
+		if (StageManager.GetInstance().GetColorSeq(StageManager.GetInstance().ColorSeqCount) > count) {
 			return;
 		}
 
