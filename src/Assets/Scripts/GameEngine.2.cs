@@ -680,6 +680,7 @@ public partial class GameEngine : MonoBehaviour {
 		ClearSelection();
 		int blocksNum = CheckCanEliminate(xCo,yCo,_data[xCo,yCo]);
 		popStoneFocusNum = blocksNum;
+		UpdateFruitNumDragged(blocksNum);
 		StageManager.GetInstance ().StageMoves--;
 		GameTopBannerView.GetInstance().UpdateMoves();
 		MessageWindow.GetInstance().CloseTrainingBanner();
