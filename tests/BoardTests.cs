@@ -264,4 +264,15 @@ public class BoardTests : GameTest {
 		Assert.Equal(6, stage.PigNum);
 		Assert.True(stage.CheckVictory());
 	}
+
+	[Fact]
+	public void AColourSequenceStageIsWonByPoppingGroupsOfTheSizesItAsks() {
+		Play(7);
+		foreach (int size in new[] { 2, 3, 4, 5 }) {	// it asks 3, then 4, then 5
+			Paint(1, Row(0, 0, size));
+			Tap(At(0, 0));
+			Assert.Equal(size - 2, stage.ColorSeqCount);
+		}
+		Assert.True(stage.CheckVictory());
+	}
 }
