@@ -80,8 +80,8 @@ public class BoardTests : GameTest {
 		Assert.All(group, c => Assert.True(c == null));
 		Assert.All(others, c => Assert.False(c == null));
 		Assert.Equal(cubes, Cubes().Count());
-		Assert.Equal("19", GameObject.Find("UIRoot/TopBanner/Moves/Moves-Label").GetComponent<UILabel>().text);
-		Assert.True(GameView.GetInstance().Score > score);
+		Assert.Equal("19", Text("UIRoot/TopBanner/Moves/Moves-Label"));
+		Assert.True(int.Parse(Text("UIRoot/GameView/Score-Label")) > score);
 		AssertSettled();
 	}
 
@@ -109,7 +109,7 @@ public class BoardTests : GameTest {
 	}
 
 	[Fact]
-	public void TwoRocketsDraggedTogetherSweepARowAndAColumnForOneMove() {
+	public void TwoRocketsDraggedTogetherFireTogetherForOneMove() {
 		Play(12);
 		foreach (int y in new[] { 0, 1 }) {
 			Paint(1, Row(0, y, 5));
