@@ -69,7 +69,7 @@ namespace Facebook.Unity {
 			foreach (var p in permissions) if (!granted.Contains(p)) granted.Add(p);
 			AccessToken.CurrentAccessToken = Token(granted);
 			PlayerPrefs.SetString(SignInRecord, string.Join(",", granted));
-			callback(new Result { ResultDictionary = new Dictionary<string, object> { ["user_id"] = PlayerId, ["granted_permissions"] = new List<object>(granted) } });
+			NextFrame.Run(() => callback(new Result { ResultDictionary = new Dictionary<string, object> { ["user_id"] = PlayerId, ["granted_permissions"] = new List<object>(granted) } }));
 		}
 
 		public static void LogOut() {
