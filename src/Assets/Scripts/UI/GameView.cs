@@ -42,6 +42,7 @@ public class GameView : MonoBehaviour
 		{
 			StageManager.HighestStage = Stage;
 			StageManager.SetStageLocked(Stage + 1, false);
+			LimitTimeProductManager.GetInstance().CheckLimitOffer(Stage);
 		}
 		StageManager.SetStageStars(Stage, stars);
 		
