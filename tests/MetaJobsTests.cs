@@ -117,6 +117,20 @@ public class MetaJobsTests : GameTest {
 	}
 
 	[Fact]
+	public void PassingAnOfferStageForTheFirstTimeStartsTheLimitedOffer() {
+		StageManager.HighestStage = 9;
+		StageManager.SetStageLocked(10, false);
+		StartOnMap();
+		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/LimitOffer-Button"));
+		Click("UIRoot/MainView/Map/MapPanel/AAATempO/Stage10");
+		Click("UIRoot/MainView/StageView/Play-Button");
+		GameView.GetInstance().StageVictory();
+		Engine.Frames(2);
+		Assert.StartsWith("07:59:", Text("UIRoot/MainView/Bottom/LimitOffer-Button/LimitOfferTime-Label"));
+		Assert.Equal(1, PlayerPrefs.GetInt("LimitOfferRecordType"));
+	}
+
+	[Fact]
 	public void TheFirstPurchaseWindowLeadsToTheDiamondShop() {
 		StartOnMap();
 		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/Column/Christmas-Button"));
