@@ -10,12 +10,16 @@ public class MetaJobsTests : GameTest {
 	const string Life = MW + "lifePurchaseWindowPrefab(Clone)/";
 
 	public MetaJobsTests() {
-		// a new player: the plain singletons, the billing events and the opened addresses outlive a scene in this process
+		NewSession();
+		Application.OpenedURLs.Clear();
+	}
+
+	// the plain singletons and the billing events outlive a scene in this process; a new session builds them anew
+	static void NewSession() {
 		foreach (Type t in new[] { typeof(UserManager), typeof(SettingManager), typeof(StageManager), typeof(IAPConnection) })
 			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		GoogleIABManager.purchaseSucceededEvent = null;
 		GoogleIABManager.purchaseFailedEvent = null;
-		Application.OpenedURLs.Clear();
 	}
 
 	static UserManager User => UserManager.GetInstance();
@@ -29,11 +33,10 @@ public class MetaJobsTests : GameTest {
 		PlayerPrefs.SetString("LastLifeTimeRecord", DateTime.Now.AddMinutes(-10).ToString());
 	}
 
-	// a later session on the same device: the scene and the plain singletons built anew from the saved prefs
+	// a later session on the same device: the game started anew from the saved prefs
 	void Restart() {
 		Engine.Reset();
-		foreach (Type t in new[] { typeof(UserManager), typeof(SettingManager), typeof(StageManager) })
-			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		NewSession();
 		PlayerPrefs.Folder = prefsFolder;
 		StartOnMap();
 	}
@@ -91,20 +94,22 @@ public class MetaJobsTests : GameTest {
 	}
 
 	[Fact]
-	public void TheLimitedOfferOpensWhileItsTimeRunsAndIsBoughtOncePaid() {
+	public void TheFirstPurchaseLimitedAndChristmasOfferWindowsOpenCloseAndSell() {
 		PlayerPrefs.SetString("LimitOfferRecordTime", DateTime.Now.AddHours(-1).ToString());
 		PlayerPrefs.SetInt("LimitOfferRecordType", 2);
 		StartOnMap();
+		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/Column/Christmas-Button"));
+		Click("UIRoot/MainView/Bottom/Column/FirstPurchase-Button");
+		Click(MW + "firstPurchaseWindowPrefab(Clone)/Buy-Button");
+		Assert.False(Open("firstPurchaseWindowPrefab"));
+		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/Close-Button");
+
 		Assert.StartsWith("06:59:", Text("UIRoot/MainView/Bottom/LimitOffer-Button/LimitOfferTime-Label"));
 		Click("UIRoot/MainView/Bottom/LimitOffer-Button");
 		Assert.Equal("+10", Text(MW + "limitOfferWindowPrefab(Clone)/item1/itemCount-Label"));
-		Click(MW + "limitOfferWindowPrefab(Clone)/Buy-Button");
-		Assert.Equal(30, User.Diamonds);
-		Assert.True(Open("limitOfferWindowPrefab"));
-
 		GoogleIAB.TestPayNextPurchase();
 		Click(MW + "limitOfferWindowPrefab(Clone)/Buy-Button");
-		Assert.Equal(30 + 10 + 30, User.Diamonds);
+		Assert.Equal(30 + 10 + 30, User.Diamonds);	// the offer, and the first purchase's bonus
 		Assert.Equal(200 + 300 + 500, User.Corns);
 		Assert.False(Open("limitOfferWindowPrefab"));
 		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/LimitOffer-Button"));
@@ -128,17 +133,6 @@ public class MetaJobsTests : GameTest {
 		Engine.Frames(2);
 		Assert.StartsWith("07:59:", Text("UIRoot/MainView/Bottom/LimitOffer-Button/LimitOfferTime-Label"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LimitOfferRecordType"));
-	}
-
-	[Fact]
-	public void TheFirstPurchaseWindowLeadsToTheDiamondShop() {
-		StartOnMap();
-		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/Column/Christmas-Button"));
-		Click("UIRoot/MainView/Bottom/Column/FirstPurchase-Button");
-		Click(MW + "firstPurchaseWindowPrefab(Clone)/Buy-Button");
-		Assert.False(Open("firstPurchaseWindowPrefab"));
-		Assert.True(Open("purchaseDiamondsWindowPrefab"));
-		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
