@@ -22,6 +22,7 @@ public partial class GameEngine : MonoBehaviour
 		_gamePanel = Panel("GamePanel");
 		_backgroundPanel = Panel("BackgroundPanel");
 		timeleft = updateInterval;
+		ReadPurchaseRecords();
 	}
 
 	// the two panels are children of the engine's object (made blank if the scene has none)
