@@ -310,6 +310,23 @@ public class MetaJobsTests : GameTest {
 		Assert.Equal(adsOff ? 1 : 0, PlayerPrefs.GetInt("AdDisabled"));
 	}
 
+	[Fact]
+	public void TheFirstPurchaseBonusIsGivenOnlyOnceAcrossSessions() {
+		StartOnMap();
+		Click("UIRoot/MainView/Top/AddDiamonds-Button");
+		GoogleIAB.TestPayNextPurchase();
+		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/PurchaseItem7/Buy-Button");
+		Assert.Equal(30 + 8 + 30, User.Diamonds);
+
+		Restart();
+		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/Column/FirstPurchase-Button"));
+		Click("UIRoot/MainView/Top/AddDiamonds-Button");
+		GoogleIAB.TestPayNextPurchase();
+		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/PurchaseItem7/Buy-Button");
+		Assert.Equal(68 + 8, User.Diamonds);
+		Assert.Equal(2, PlayerPrefs.GetInt("PurchaseTotalTimesRecord"));
+	}
+
 	[Theory]
 	[InlineData(0, 4, 0)]	// the last claim today: nothing more today
 	[InlineData(1, 4, 2)]	// yesterday: the next day is claimable
