@@ -1,46 +1,13 @@
 using UnityEngine;
 
-// A label that comes in from InYOffsetPos fading in (InTime), stays (LastTime), falls out fading (InTime) and destroys itself.
-public class LabelUpInDownOut : MonoBehaviour
+// A label that comes in, stays and falls out (UpInDownOut).
+public class LabelUpInDownOut : UpInDownOut
 {
 	public string LabelText = "";
-	public int Depth;
-	public float InYOffsetPos;
-	public float InTime = 0.4f;
-	public float LastTime = 1f;
 	
-	private UILabel _label;
-	private float _y;
-	private float _time;
-	
-	void Start ()
+	protected override void Start ()
 	{
-		_label = GetComponent(typeof(UILabel)) as UILabel;
-		_label.text = LabelText;
-		_label.depth = Depth;
-		_label.MakePixelPerfect();
-		_y = transform.localPosition.y;
-		Place(InYOffsetPos, 0);
-	}
-	
-	void Update ()
-	{
-		_time += Time.deltaTime;
-		if (_time < InTime) {
-			Place(InYOffsetPos * (1 - _time / InTime), _time / InTime);
-		} else if (_time < InTime + LastTime) {
-			Place(0, 1);
-		} else if (_time < InTime * 2 + LastTime) {
-			float f = (_time - InTime - LastTime) / InTime;
-			Place(-Mathf.Abs(InYOffsetPos) * f, 1 - f);
-		} else {
-			Destroy(gameObject);
-		}
-	}
-	
-	void Place(float yOffset, float alpha)
-	{
-		_label.alpha = alpha;
-		transform.localPosition = new Vector3(transform.localPosition.x, _y + yOffset, transform.localPosition.z);
+		(GetComponent(typeof(UILabel)) as UILabel).text = LabelText;
+		base.Start();
 	}
 }

@@ -1,46 +1,13 @@
 using UnityEngine;
 
-// A sprite text that comes in from InYOffsetPos fading in (InTime), stays (LastTime), falls out fading (InTime) and destroys itself.
-public class SpriteUpInDownOut1 : MonoBehaviour
+// A sprite text that comes in, stays and falls out (UpInDownOut).
+public class SpriteUpInDownOut1 : UpInDownOut
 {
 	public string SpriteName = "";
-	public int Depth;
-	public float InYOffsetPos;
-	public float InTime = 0.4f;
-	public float LastTime = 1f;
 	
-	private UISprite _sprite;
-	private float _y;
-	private float _time;
-	
-	void Start ()
+	protected override void Start ()
 	{
-		_sprite = GetComponent(typeof(UISprite)) as UISprite;
-		_sprite.spriteName = SpriteName;
-		_sprite.depth = Depth;
-		_sprite.MakePixelPerfect();
-		_y = transform.localPosition.y;
-		Place(InYOffsetPos, 0);
-	}
-	
-	void Update ()
-	{
-		_time += Time.deltaTime;
-		if (_time < InTime) {
-			Place(InYOffsetPos * (1 - _time / InTime), _time / InTime);
-		} else if (_time < InTime + LastTime) {
-			Place(0, 1);
-		} else if (_time < InTime * 2 + LastTime) {
-			float f = (_time - InTime - LastTime) / InTime;
-			Place(-Mathf.Abs(InYOffsetPos) * f, 1 - f);
-		} else {
-			Destroy(gameObject);
-		}
-	}
-	
-	void Place(float yOffset, float alpha)
-	{
-		_sprite.alpha = alpha;
-		transform.localPosition = new Vector3(transform.localPosition.x, _y + yOffset, transform.localPosition.z);
+		(GetComponent(typeof(UISprite)) as UISprite).spriteName = SpriteName;
+		base.Start();
 	}
 }
