@@ -41,7 +41,10 @@ public class GameView : MonoBehaviour
 		if (Stage > StageManager.HighestStage)
 		{
 			StageManager.HighestStage = Stage;
-			StageManager.SetStageLocked(Stage + 1, false);
+			// after stages 40, 60, .. 180 a road block holds the next stage until it is unlocked (its blocks reach stage 200)
+			RoadBlockManager.GetInstance().NotifyStagePassed(Stage);
+			if (Stage >= 200 || RoadBlockManager.GetInstance().IsStageAllowedToUnlock(Stage + 1))
+				StageManager.SetStageLocked(Stage + 1, false);
 		}
 		StageManager.SetStageStars(Stage, stars);
 		
