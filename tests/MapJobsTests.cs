@@ -54,14 +54,14 @@ public class MapJobsTests : GameTest {
 		Click(StageView + "Play-Button", 120);
 		Assert.Equal(9, LifeManager.GetInstance().CurrentLives);
 		Assert.Equal(2, UIManager.GetInstance().CurrentView());
-		Assert.False(GameObject.Find("UIRoot/MainView") != null);
+		Assert.Null(GameObject.Find("UIRoot/MainView"));
 		Assert.Equal("Level 1", Text("UIRoot/GameView/Stage-Label"));
 		Assert.Equal("20", Text("UIRoot/TopBanner/Moves/Moves-Label"));
 		Assert.Equal(90, CubeCount());
 		Assert.Empty(Engine.Errors);
 	}
 
-	// the victory at the end of stage 40, which a returning player who passed stage 39 plays from the map
+	// stage 40 played from the map by a returning player who passed stage 39, to its victory (GameEngine's end of a won stage)
 	static void PassStage40() {
 		Passed(39);
 		StartOnMap();
@@ -99,6 +99,7 @@ public class MapJobsTests : GameTest {
 		Click(Block1 + "/Unlock-Button");
 		Assert.Equal(0, UserManager.GetInstance().Corns);
 		Assert.False(StageManager.StageLocked(41));
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
@@ -128,7 +129,6 @@ public class MapJobsTests : GameTest {
 	[Fact]
 	public void ATrainedStageShowsItsTargetBannerWhichClosesItself() {
 		Passed(2);
-		MessageWindow.GetInstance();
 		PlayerPrefs.SetInt("StageTrainedRecordPrefix2", 1);
 		StartOnMap();
 		Click(Map + "Stage2");
