@@ -7,7 +7,8 @@ using Xunit;
 /// <summary>Jobs 17-25 (lives, shops, offers, daily bonus, review, settings, Facebook, support mail) and the rules they rest on.</summary>
 public class MetaJobsTests : GameTest {
 	const string MW = "UIRoot/MessageWindow/";
-	const string Life = MW + "lifePurchaseWindowPrefab(Clone)/";
+	const string Life = MW + "lifePurchaseWindowPrefab(Clone)/", Shop = MW + "purchaseDiamondsWindowPrefab(Clone)/";
+	const string Top = "UIRoot/MainView/Top/", Bottom = "UIRoot/MainView/Bottom/", Map = "UIRoot/MainView/Map/MapPanel/AAATempO/";
 
 	public MetaJobsTests() {
 		NewSession();
@@ -26,6 +27,15 @@ public class MetaJobsTests : GameTest {
 	static string Text(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
 	static bool Open(string window) => GameObject.Find(MW + window + "(Clone)") != null;
 	static string Warning() => Text(MW + "warningWindowPrefab(Clone)/Message-Label");
+
+	// the diamond shop opened from the top bar, and a pack bought (paid by the test's own call, or left unpaid)
+	static void BuyPack(int item, bool paid) {
+		if (!Open("purchaseDiamondsWindowPrefab"))
+			Click(Top + "AddDiamonds-Button");
+		if (paid)
+			GoogleIAB.TestPayNextPurchase();
+		Click(Shop + "PurchaseItem" + item + "/Buy-Button");
+	}
 
 	static void SavedLives(int lives, int max = 10) {
 		PlayerPrefs.SetInt("LifeMaxCountRecord", max);
@@ -47,15 +57,15 @@ public class MetaJobsTests : GameTest {
 	public void LivesShowTheirCountAndTimerAndTheLifeShopRefillsThemForTenDiamonds() {
 		SavedLives(7);
 		StartOnMap();
-		Assert.Equal("7", Text("UIRoot/MainView/Top/Lives-Label"));
-		Assert.StartsWith("New life in:19:", Text("UIRoot/MainView/Top/LifeTime-Label"));
-		Click("UIRoot/MainView/Top/AddLife-Button");
+		Assert.Equal("7", Text(Top + "Lives-Label"));
+		Assert.StartsWith("New life in:19:", Text(Top + "LifeTime-Label"));
+		Click(Top + "AddLife-Button");
 		Assert.Equal("150", Text(Life + "BuyByCoins-Button/Price-Label"));
 		Click(Life + "Refill-Button");
 		Assert.Equal("Life refilled. Have fun!", Warning());
 		Assert.False(Open("lifePurchaseWindowPrefab"));
-		Assert.Equal("10", Text("UIRoot/MainView/Top/Lives-Label"));
-		Assert.Equal("Life is full!", Text("UIRoot/MainView/Top/LifeTime-Label"));
+		Assert.Equal("10", Text(Top + "Lives-Label"));
+		Assert.Equal("Life is full!", Text(Top + "LifeTime-Label"));
 		Assert.Equal(20, User.Diamonds);
 		Assert.Empty(Engine.Errors);
 	}
@@ -63,31 +73,27 @@ public class MetaJobsTests : GameTest {
 	[Fact]
 	public void ADiamondPackIsGrantedOnlyWhenBillingPaysAndABigOneTurnsAdsOff() {
 		StartOnMap();
-		Click("UIRoot/MainView/Top/AddDiamonds-Button");
-		string pack3 = MW + "purchaseDiamondsWindowPrefab(Clone)/PurchaseItem5/Buy-Button";
-		Click(pack3);
+		BuyPack(5, false);
 		Assert.Equal("Purchase failed! Try it later!", Warning());
 		Assert.Equal(30, User.Diamonds);
 		Assert.False(User.AdDisabled);
 
-		GoogleIAB.TestPayNextPurchase();
-		Click(pack3);
-		Assert.Equal(30 + 88 + 40 + 30, User.Diamonds);	// the pack, and the first purchase's bonus
+		BuyPack(5, true);
 		Assert.True(User.AdDisabled);
 		Assert.True(AdBannerManager.IsAdDisabled());
 		Assert.False(Open("purchaseDiamondsWindowPrefab"));
 		Assert.True(Open("firstPurchaseFlashWindowPrefab"));
-		Assert.Equal("188", Text("UIRoot/MainView/Top/Diamonds-Label"));
+		Assert.Equal((30 + 88 + 40 + 30).ToString(), Text(Top + "Diamonds-Label"));	// the pack, and the first purchase's bonus
 		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]
 	public void CoinsAreBoughtWithDiamonds() {
 		StartOnMap();
-		Click("UIRoot/MainView/Top/AddCoins-Button");
+		Click(Top + "AddCoins-Button");
 		Click(MW + "purchaseCoinsWindowPrefab(Clone)/PurchaseItem6/Buy-Button/Item");
 		Assert.Equal("Buy coins succeed. Have fun!!", Warning());
-		Assert.Equal("700", Text("UIRoot/MainView/Top/Coins-Label"));
+		Assert.Equal("700", Text(Top + "Coins-Label"));
 		Assert.Equal(20, User.Diamonds);
 		Assert.False(Open("purchaseCoinsWindowPrefab"));
 		Assert.Empty(Engine.Errors);
@@ -98,24 +104,24 @@ public class MetaJobsTests : GameTest {
 		PlayerPrefs.SetString("LimitOfferRecordTime", DateTime.Now.AddHours(-1).ToString());
 		PlayerPrefs.SetInt("LimitOfferRecordType", 2);
 		StartOnMap();
-		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/Column/Christmas-Button"));
-		Click("UIRoot/MainView/Bottom/Column/FirstPurchase-Button");
+		Assert.Null(GameObject.Find(Bottom + "Column/Christmas-Button"));
+		Click(Bottom + "Column/FirstPurchase-Button");
 		Click(MW + "firstPurchaseWindowPrefab(Clone)/Buy-Button");
 		Assert.False(Open("firstPurchaseWindowPrefab"));
-		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/Close-Button");
+		Click(Shop + "Close-Button");
 
-		Assert.StartsWith("06:59:", Text("UIRoot/MainView/Bottom/LimitOffer-Button/LimitOfferTime-Label"));
-		Click("UIRoot/MainView/Bottom/LimitOffer-Button");
+		Assert.StartsWith("06:59:", Text(Bottom + "LimitOffer-Button/LimitOfferTime-Label"));
+		Click(Bottom + "LimitOffer-Button");
 		Assert.Equal("+10", Text(MW + "limitOfferWindowPrefab(Clone)/item1/itemCount-Label"));
 		GoogleIAB.TestPayNextPurchase();
 		Click(MW + "limitOfferWindowPrefab(Clone)/Buy-Button");
 		Assert.Equal(30 + 10 + 30, User.Diamonds);	// the offer, and the first purchase's bonus
 		Assert.Equal(200 + 300 + 500, User.Corns);
 		Assert.False(Open("limitOfferWindowPrefab"));
-		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/LimitOffer-Button"));
+		Assert.Null(GameObject.Find(Bottom + "LimitOffer-Button"));
 
 		// once a purchase is made, the column offers the Christmas pack instead of the first-purchase one
-		Click("UIRoot/MainView/Bottom/Column/Christmas-Button");
+		Click(Bottom + "Column/Christmas-Button");
 		Click(MW + "christmasPurchaseWindowPrefab(Clone)/Close-Button");
 		Assert.False(Open("christmasPurchaseWindowPrefab"));
 		Assert.Empty(Engine.Errors);
@@ -126,19 +132,19 @@ public class MetaJobsTests : GameTest {
 		StageManager.HighestStage = 9;
 		StageManager.SetStageLocked(10, false);
 		StartOnMap();
-		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/LimitOffer-Button"));
-		Click("UIRoot/MainView/Map/MapPanel/AAATempO/Stage10");
+		Assert.Null(GameObject.Find(Bottom + "LimitOffer-Button"));
+		Click(Map + "Stage10");
 		Click("UIRoot/MainView/StageView/Play-Button");
 		GameView.GetInstance().StageVictory();
 		Engine.Frames(2);
-		Assert.StartsWith("07:59:", Text("UIRoot/MainView/Bottom/LimitOffer-Button/LimitOfferTime-Label"));
+		Assert.StartsWith("07:59:", Text(Bottom + "LimitOffer-Button/LimitOfferTime-Label"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LimitOfferRecordType"));
 	}
 
 	[Fact]
 	public void TodaysDailyBonusIsClaimedOnce() {
 		StartOnMap();
-		Click("UIRoot/MainView/Bottom/DailyBonus-Button");
+		Click(Bottom + "DailyBonus-Button");
 		string item1 = MW + "dailyBonusWindowPrefab(Clone)/bonusPanel/Item1";
 		Assert.Equal("Claim", Text(item1 + "/buttonText"));
 		Click(item1);
@@ -155,7 +161,7 @@ public class MetaJobsTests : GameTest {
 		StageManager.HighestStage = 11;
 		StageManager.SetStageLocked(12, false);
 		StartOnMap();
-		Click("UIRoot/MainView/Map/MapPanel/AAATempO/Stage12");
+		Click(Map + "Stage12");
 		Click("UIRoot/MainView/StageView/Play-Button", 300);
 		Click(MW + "reviewWindowPrefab(Clone)/OK-Button");
 		Assert.Equal(60, User.Diamonds);
@@ -163,7 +169,7 @@ public class MetaJobsTests : GameTest {
 		Assert.False(Open("reviewWindowPrefab"));
 
 		Restart();
-		Click("UIRoot/MainView/Map/MapPanel/AAATempO/Stage12");
+		Click(Map + "Stage12");
 		Click("UIRoot/MainView/StageView/Play-Button", 300);
 		Assert.False(Open("reviewWindowPrefab"));
 		Assert.Equal(60, User.Diamonds);
@@ -173,17 +179,17 @@ public class MetaJobsTests : GameTest {
 	[Fact]
 	public void TheSideMenuSlidesOutAndItsMusicAndSoundTogglesAreSaved() {
 		StartOnMap();
-		Click("UIRoot/MainView/Bottom/Setting-Button");
-		Assert.Equal(0, GameObject.Find("UIRoot/MainView/Bottom/SideMenu/Music-Button").transform.localPosition.x);
-		Click("UIRoot/MainView/Bottom/SideMenu/Music-Button");
-		Click("UIRoot/MainView/Bottom/SideMenu/Sound-Button");
+		Click(Bottom + "Setting-Button");
+		Assert.Equal(0, GameObject.Find(Bottom + "SideMenu/Music-Button").transform.localPosition.x);
+		Click(Bottom + "SideMenu/Music-Button");
+		Click(Bottom + "SideMenu/Sound-Button");
 		Assert.False(SettingManager.GetInstance().IsSEEnable());
 		Click("UIRoot/MainView/BlackBg");
-		Assert.Equal(200, GameObject.Find("UIRoot/MainView/Bottom/SideMenu/Music-Button").transform.localPosition.x);
+		Assert.Equal(200, GameObject.Find(Bottom + "SideMenu/Music-Button").transform.localPosition.x);
 
 		Restart();
-		Assert.Equal("MapMuteBGMOff", GameObject.Find("UIRoot/MainView/Bottom/SideMenu/Music-Button").GetComponent<UISprite>().spriteName);
-		Assert.Equal("MapMuteSEOff", GameObject.Find("UIRoot/MainView/Bottom/SideMenu/Sound-Button").GetComponent<UISprite>().spriteName);
+		Assert.Equal("MapMuteBGMOff", GameObject.Find(Bottom + "SideMenu/Music-Button").GetComponent<UISprite>().spriteName);
+		Assert.Equal("MapMuteSEOff", GameObject.Find(Bottom + "SideMenu/Sound-Button").GetComponent<UISprite>().spriteName);
 		Assert.False(SettingManager.GetInstance().IsBGMEnable());
 		Assert.Empty(Engine.Errors);
 	}
@@ -193,13 +199,13 @@ public class MetaJobsTests : GameTest {
 		StageManager.HighestStage = 6;
 		StartOnMap();
 		User.Corns = 900;
-		Click("UIRoot/MainView/Bottom/SideMenu/Settings-Button");
+		Click(Bottom + "SideMenu/Settings-Button");
 		Click(MW + "settingWindowPrefab(Clone)/Facebook-Button");
 		Assert.Equal(50, User.Diamonds);
 		Assert.Equal("Invite", Text(MW + "settingWindowPrefab(Clone)/Facebook-Button/Facebook-Label"));
-		Assert.Equal("Local", Text("UIRoot/MainView/Map/MapPanel/AAATempO/Player-Obj/PlayerName-Label"));
+		Assert.Equal("Local", Text(Map + "Player-Obj/PlayerName-Label"));
 		Assert.Equal("No friends loaded...", Text("UIRoot/MainView/FacebookLeaderboard/Loading/Loading-Label"));
-		Click("UIRoot/MainView/Bottom/Invite-Button");
+		Click(Bottom + "Invite-Button");
 		Assert.False(Open("messageWindowPrefab"));	// no "Login?" prompt: the invite went out
 		Click("UIRoot/MainView/FacebookLeaderboard/Share/Share-Button");
 		Assert.NotEqual("", PlayerPrefs.GetString("LastShareTimeRecord"));
@@ -210,7 +216,7 @@ public class MetaJobsTests : GameTest {
 		File.Delete(Path.Combine(prefsFolder, "prefs.json"));
 		Restart();
 		Assert.Equal(0, StageManager.HighestStage);
-		Click("UIRoot/MainView/Bottom/Invite-Button");
+		Click(Bottom + "Invite-Button");
 		Assert.Equal(6, StageManager.HighestStage);
 		Assert.Equal(900, User.Corns);
 		Assert.Empty(Engine.Errors);
@@ -220,7 +226,7 @@ public class MetaJobsTests : GameTest {
 	public void TheThreeSupportMailButtonsOpenAMailCarryingTheStage() {
 		StageManager.HighestStage = 6;
 		StartOnMap();
-		Click("UIRoot/MainView/Bottom/SideMenu/Settings-Button");
+		Click(Bottom + "SideMenu/Settings-Button");
 		Click(MW + "settingWindowPrefab(Clone)/Email-Button");
 		Assert.False(Open("settingWindowPrefab"));
 		foreach (string b in new[] { "PurchaseIssue", "ReportBug", "Suggestion" })
@@ -242,7 +248,7 @@ public class MetaJobsTests : GameTest {
 		StartOnMap();
 		User.Diamonds = diamonds;
 		User.Corns = coins;
-		Click("UIRoot/MainView/Top/AddLife-Button");
+		Click(Top + "AddLife-Button");
 		Click(button);
 		Assert.True(Open("purchaseDiamondsWindowPrefab"));
 		Assert.Equal(diamonds, User.Diamonds);
@@ -255,7 +261,7 @@ public class MetaJobsTests : GameTest {
 		SavedLives(7);
 		StartOnMap();
 		User.Diamonds = 100;
-		Click("UIRoot/MainView/Top/AddLife-Button");
+		Click(Top + "AddLife-Button");
 		Click(Life + "IncreaseMax-Button");
 		Assert.Equal("Life expanded and refilled. Have fun!", Warning());
 		Assert.Equal(0, User.Diamonds);
@@ -281,15 +287,15 @@ public class MetaJobsTests : GameTest {
 		StartOnMap();
 		string item = MW + "purchaseCoinsWindowPrefab(Clone)/PurchaseItem" + tier + "/Buy-Button/Item";
 		User.Diamonds = price - 1;
-		Click("UIRoot/MainView/Top/AddCoins-Button");
+		Click(Top + "AddCoins-Button");
 		Click(item);
 		Assert.True(Open("purchaseDiamondsWindowPrefab"));
 		Assert.Equal(200, User.Corns);
 		Assert.Equal(price - 1, User.Diamonds);
 
-		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/Close-Button");
+		Click(Shop + "Close-Button");
 		User.Diamonds = price;
-		Click("UIRoot/MainView/Top/AddCoins-Button");
+		Click(Top + "AddCoins-Button");
 		Click(item);
 		Assert.Equal(200 + coins, User.Corns);
 		Assert.Equal(0, User.Diamonds);
@@ -302,9 +308,7 @@ public class MetaJobsTests : GameTest {
 	[InlineData(2, 2200, true)]
 	public void EachPaidPackAddsItsDiamondsAndOnlyBigPacksTurnAdsOff(int item, int diamonds, bool adsOff) {
 		StartOnMap();
-		Click("UIRoot/MainView/Top/AddDiamonds-Button");
-		GoogleIAB.TestPayNextPurchase();
-		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/PurchaseItem" + item + "/Buy-Button");
+		BuyPack(item, true);
 		Assert.Equal(30 + diamonds + 30, User.Diamonds);
 		Assert.Equal(adsOff, User.AdDisabled);
 		Assert.Equal(adsOff ? 1 : 0, PlayerPrefs.GetInt("AdDisabled"));
@@ -313,16 +317,12 @@ public class MetaJobsTests : GameTest {
 	[Fact]
 	public void TheFirstPurchaseBonusIsGivenOnlyOnceAcrossSessions() {
 		StartOnMap();
-		Click("UIRoot/MainView/Top/AddDiamonds-Button");
-		GoogleIAB.TestPayNextPurchase();
-		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/PurchaseItem7/Buy-Button");
+		BuyPack(7, true);
 		Assert.Equal(30 + 8 + 30, User.Diamonds);
 
 		Restart();
-		Assert.Null(GameObject.Find("UIRoot/MainView/Bottom/Column/FirstPurchase-Button"));
-		Click("UIRoot/MainView/Top/AddDiamonds-Button");
-		GoogleIAB.TestPayNextPurchase();
-		Click(MW + "purchaseDiamondsWindowPrefab(Clone)/PurchaseItem7/Buy-Button");
+		Assert.Null(GameObject.Find(Bottom + "Column/FirstPurchase-Button"));
+		BuyPack(7, true);
 		Assert.Equal(68 + 8, User.Diamonds);
 		Assert.Equal(2, PlayerPrefs.GetInt("PurchaseTotalTimesRecord"));
 	}
