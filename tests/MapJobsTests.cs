@@ -66,7 +66,7 @@ public class MapJobsTests : GameTest {
 		Passed(39);
 		StartOnMap();
 		Click(Map + "Stage40");
-		Click(StageView + "Play-Button", 120);
+		Click(StageView + "Play-Button", 300);
 		GameView.GetInstance().StageVictory();
 		Engine.Frames(30);
 	}
