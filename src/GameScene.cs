@@ -151,6 +151,7 @@ public static class GameScene
 		Prefab("prop3BulletPrefab", typeof(UISprite), typeof(Props3PowerScript1));
 		Prefab("boost3BulletPrefab", typeof(UISprite), typeof(Boost3BulletScript));
 		Prefab("trailPrefab", typeof(TrailRenderer));
+		templates["splashBulletPrefab"].GetComponent<SplashBulletScript>().trailPrefab = templates["trailPrefab"];
 		Prefab("booster2Prefab", typeof(UISprite), typeof(Props3Script));
 		Prefab("booster4Prefab", typeof(UISprite), typeof(Props4Script));
 		Prefab("starScaleInPrefab", typeof(UISprite), typeof(StarScaleInEffect));
