@@ -12,6 +12,12 @@ public class GameView : MonoBehaviour
 		_instance = this;
 	}
 	
+	// the top banner's stars fill with the score
+	void Update ()
+	{
+		GameTopBannerView.GetInstance().UpdateStars(Score);
+	}
+	
 	public static GameView GetInstance()
 	{
 		return _instance;
