@@ -54,6 +54,7 @@ public class PlayGameButton : MonoBehaviour {
 		_startGamingFlag=true;
 		yield return new WaitForSeconds(0.2f);
 		StageManager.GetInstance().GotoStage(UserManager.GetInstance().Stage);
+		MainView.GetInstance().HideStageView();
 		UIManager.GetInstance().ShowView(2);
 		_startGamingFlag=false;
 	}
