@@ -199,6 +199,7 @@ public static class GameScene
 		UILabel dragged = Label(game, "FruitsNumDragged-Label");
 		UISprite draggedBg = Sprite(game, "FruitsNumDragged-Bg");
 		GameEngine e = go.AddComponent<GameEngine>();
+		e._cubeMoveSpeed = 600;	// px a second (GetCubeMoveSpeed scales it by deltaTime), as the power pieces fly
 		e._backgroundTilePanel = tiles;
 		e._background1Panel = background1;
 		e._powerPanel = power;
