@@ -17,7 +17,6 @@ public class FlowJobsTests : GameTest {
 
 	static void Play() {
 		Click("UIRoot/MainView/StageView/Play-Button", 300);
-		GameEngine.GetInstance()._cubeMoveSpeed = 900;	// TODO
 	}
 
 	static void PlayFromMap(int stage) {
