@@ -111,9 +111,13 @@ public class StageManager
 		}
 	}
 
-	// called by GameEngine every frame; the stage keeps no timer of its own
+	// called by GameEngine every frame: a target reached by a gathered piece (or a boss hit) landing after the board
+	// has settled wins too, as the settling board's own check has passed by then
 	public void Update()
 	{
+		if (GameEngine.GetInstance ().GameTimePlaying () && CheckVictory ()) {
+			GameEngine.GetInstance ().GameVictoryPending ();
+		}
 	}
 
 	// 过关判定 (runs on every touch: reads only)
