@@ -107,6 +107,17 @@ public class FlowJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void AGatherStageIsWonWhenItsLastPiecesLandAfterTheBoardHasSettled() {
+		PlayFromMap(2);
+		TapAGroup();
+		for (int i = 1; i <= 2; i++) Stage.AddGatherTypeN(Stage.GetGatherType(i), Stage.GetGatherTarget(i));
+		Engine.Frames(900);
+		Assert.Equal(1, UIManager.GetInstance().CurrentView());
+		Assert.False(StageManager.StageLocked(3));
+		Assert.Empty(Engine.Errors);
+	}
+
 	// star 1 at the target score, star 3 at the full score, star 2 half way; each star brings 10 coins
 	[Theory]
 	[InlineData(0, 0, 1)]
