@@ -8,7 +8,7 @@ public class StageManager
 {
 	public const int STAGE_13 = 13;
 	public enum GameStageMode { GATHERMODE = 3, BIRDBLOCK = 13 }
-	public class StateMode { public const int GATHER_TIME = 10; }
+	public class StateMode { public const int GATHER_TIME = 3; }	// the gather stages (GameStageMode.GATHERMODE)
 
 	private const int BOMB_COUNTER = 10;
 	private const string HIGHEST_STAGE_RECORD = "HighestStageRecord";
