@@ -183,6 +183,19 @@ public class FlowJobsTests : GameTest {
 	}
 
 	[Fact]
+	public void OnAGatherStageTheOutOfMovesAndFailedWindowsListTheGathersLeft() {
+		PlayFromMap(2);
+		RunOutOfMoves();
+		Transform outMoves = Window("OutMovesWindowPrefab").transform;
+		Assert.Equal(0f, outMoves.Find("BossLife-Label").GetComponent<UILabel>().alpha);
+		Assert.Equal(Stage.GetGatherTarget(1).ToString(), outMoves.Find("Gather/gatherItem1/gatherLabel1").GetComponent<UILabel>().text);
+		Click("UIRoot/MessageWindow/OutMovesWindowPrefab(Clone)/Close-Button", 300);
+		Transform failed = Window("stageFailedWindowPrefab").transform;
+		Assert.False(failed.Find("Boss").gameObject.active);
+		Assert.Equal((Stage.GetGatherTarget(2) - Stage.GetGatherNum(2)).ToString(), failed.Find("Gather/gatherItem2/gatherLabel1").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
 	public void EscapePausesTheStageToResumeRestartForALifeOrGiveUp() {
 		PlayFromMap(1);
 		Engine.Key(KeyCode.Escape);
