@@ -828,6 +828,7 @@ public partial class GameEngine : MonoBehaviour
         else if (boostIndex == 5)
         {
             StageManager.GetInstance().StageMoves += 3;
+            GameTopBannerView.GetInstance().UpdateMoves();
             GameBottomBannerView.GetInstance().ResetAllBoosters();
             ShowGameText("+3 Moves");
             ResetBackgroundBlockFlags();

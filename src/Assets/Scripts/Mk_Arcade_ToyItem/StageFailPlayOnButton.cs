@@ -22,6 +22,7 @@ public class StageFailPlayOnButton : MonoBehaviour {
 		MessageWindow.GetInstance().CloseOutMovesWindow();
 		
 		StageManager.GetInstance().StageMoves += 5;
+		GameTopBannerView.GetInstance().UpdateMoves();
 		UserManager.GetInstance().UseDiamonds(16);		
 		
 		GameEngine.GetInstance().CheckViewWindowMoving();		
