@@ -82,6 +82,16 @@ public class FlowJobsTests : GameTest {
 	}
 
 	[Fact]
+	public void BoosterB5AddsThreeMovesToTheBanner() {
+		PlayFromMap(9);
+		int moves = Stage.StageMoves;
+		Click("UIRoot/BottomBanner/Booster5/button");
+		Assert.Equal(moves + 3, Stage.StageMoves);
+		Assert.Equal((moves + 3).ToString(), GameObject.Find("UIRoot/TopBanner/Moves/Moves-Label").GetComponent<UILabel>().text);
+		Assert.Equal(2, GameBottomBannerView.GetInstance().Boost5Num);
+	}
+
+	[Fact]
 	public void Stage1PlayedToAWinShowsItsStarsAndCoinsAndUnlocksStage2() {
 		PlayFromMap(1);
 		int coins = User.Corns;
@@ -149,6 +159,7 @@ public class FlowJobsTests : GameTest {
 		Click("UIRoot/MessageWindow/OutMovesWindowPrefab(Clone)/PlayOn-Button", 100);
 		Assert.Null(Window("OutMovesWindowPrefab"));
 		Assert.Equal(5, Stage.StageMoves);
+		Assert.Equal("5", GameObject.Find("UIRoot/TopBanner/Moves/Moves-Label").GetComponent<UILabel>().text);
 		Assert.Equal(diamonds - 16, User.Diamonds);
 		TapAGroup();
 		Assert.Equal(4, Stage.StageMoves);
