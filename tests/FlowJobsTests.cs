@@ -232,6 +232,27 @@ public class FlowJobsTests : GameTest {
 		Assert.Empty(Engine.Errors);
 	}
 
+	// +5 moves and output x2 cost diamonds, three spoons (B1) coins; short of it, that currency's shop opens instead
+	[Theory]
+	[InlineData(1, 8, false)]
+	[InlineData(2, 600, true)]
+	[InlineData(3, 12, false)]
+	public void APreGameBoosterCostsItsPrice(int booster, int price, bool inCoins) {
+		OpenStage(1);
+		int spoons = GameBottomBannerView.GetInstance().Boost1Num;
+		if (inCoins) User.Corns = price - 1; else User.Diamonds = price - 1;
+		MessageWindow.GetInstance().ShowBuyBoosterWindow(booster);
+		Click("UIRoot/MessageWindow/buyBoosterWindowPrefab(Clone)/Buy-Button");
+		Assert.NotNull(Window(inCoins ? "purchaseCoinsWindowPrefab" : "purchaseDiamondsWindowPrefab"));
+		Assert.False(booster != 2 && JMBoosterPanel.GetInstance().IsBoostEnable(booster));
+
+		if (inCoins) User.Corns = price; else User.Diamonds = price;
+		Click("UIRoot/MessageWindow/buyBoosterWindowPrefab(Clone)/Buy-Button");
+		Assert.Equal(0, inCoins ? User.Corns : User.Diamonds);
+		Assert.True(JMBoosterPanel.GetInstance().IsBoostEnable(booster));
+		Assert.Equal(spoons + (inCoins ? 3 : 0), GameBottomBannerView.GetInstance().Boost1Num);
+	}
+
 	// the in-game boosters' price in diamonds; short of it, the diamond shop opens instead
 	[Theory]
 	[InlineData(1, 15)]
