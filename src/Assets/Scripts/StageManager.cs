@@ -8,7 +8,7 @@ public class StageManager
 {
 	public const int STAGE_13 = 13;
 	public enum GameStageMode { GATHERMODE = 3, BIRDBLOCK = 13 }
-	public class StateMode { public const int GATHER_TIME = 10; }
+	public class StateMode { public const int GATHER_TIME = 3; }	// the gather stages (GameStageMode.GATHERMODE)
 
 	private const int BOMB_COUNTER = 10;
 	private const string HIGHEST_STAGE_RECORD = "HighestStageRecord";
@@ -111,9 +111,13 @@ public class StageManager
 		}
 	}
 
-	// called by GameEngine every frame; the stage keeps no timer of its own
+	// called by GameEngine every frame: a target reached by a gathered piece (or a boss hit) landing after the board
+	// has settled wins too, as the settling board's own check has passed by then
 	public void Update()
 	{
+		if (GameEngine.GetInstance ().GameTimePlaying () && CheckVictory ()) {
+			GameEngine.GetInstance ().GameVictoryPending ();
+		}
 	}
 
 	// 过关判定 (runs on every touch: reads only)
