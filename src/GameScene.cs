@@ -150,8 +150,10 @@ public static class GameScene
 		Prefab("magicPowerPiecePrefab", typeof(UISprite), typeof(KingBoosterPowerPieceScript));
 		Prefab("prop3BulletPrefab", typeof(UISprite), typeof(Props3PowerScript1));
 		Prefab("boost3BulletPrefab", typeof(UISprite), typeof(Boost3BulletScript));
-		Prefab("trailPrefab", typeof(TrailRenderer));
-		templates["splashBulletPrefab"].GetComponent<SplashBulletScript>().trailPrefab = templates["trailPrefab"];
+		GameObject trail = Prefab("trailPrefab", typeof(TrailRenderer));
+		templates["splashBulletPrefab"].GetComponent<SplashBulletScript>().trailPrefab = trail;
+		templates["gatherGeneralBulletPrefab"].GetComponent<GatherGeneralBulletScript>().trailPrefab = trail;
+		templates["prop3BulletPrefab"].GetComponent<Props3PowerScript1>().trailPrefab = trail;
 		Prefab("booster2Prefab", typeof(UISprite), typeof(Props3Script));
 		Prefab("booster4Prefab", typeof(UISprite), typeof(Props4Script));
 		Prefab("starScaleInPrefab", typeof(UISprite), typeof(StarScaleInEffect));

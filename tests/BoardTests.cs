@@ -176,7 +176,6 @@ public class BoardTests : GameTest {
 		AssertSettled();
 	}
 
-	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 	const string Gather1 = "UIRoot/TopBanner/TargetGather/gathergrid/gatherItem1/gatherLabel1";
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -12,7 +13,20 @@ public abstract class GameTest : IDisposable {
 	protected GameTest() {
 		Engine.Reset();
 		PlayerPrefs.Folder = prefsFolder;
+		NewSession();
+		Application.OpenedURLs.Clear();
 	}
+
+	/// <summary>A new session: the plain singletons and the billing events outlive a scene in this process, the game builds them anew.</summary>
+	protected static void NewSession() {
+		foreach (Type t in new[] { typeof(UserManager), typeof(SettingManager), typeof(StageManager), typeof(IAPConnection) })
+			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		GoogleIABManager.purchaseSucceededEvent = null;
+		GoogleIABManager.purchaseFailedEvent = null;
+	}
+
+	/// <summary>The text of the label at a path.</summary>
+	protected static string Text(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
 
 	/// <summary>The game from its start class, as far as its splash view.</summary>
 	protected static void StartGame() {

@@ -11,12 +11,6 @@ public class MapJobsTests : GameTest {
 	const string StageView = "UIRoot/MainView/StageView/";
 	const string Block1 = Map + "RoadBlock1/UnlockOption";
 
-	public MapJobsTests() {
-		// the user's record is read once per session: a new session for each test
-		typeof(UserManager).GetField("_instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-	}
-
-	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
 	static string SpriteOf(string path) { return GameObject.Find(path).GetComponent<UISprite>().spriteName; }
 	static int CubeCount() {
 		int n = 0;

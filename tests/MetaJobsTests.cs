@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -10,21 +9,7 @@ public class MetaJobsTests : GameTest {
 	const string Life = MW + "lifePurchaseWindowPrefab(Clone)/", Shop = MW + "purchaseDiamondsWindowPrefab(Clone)/";
 	const string Top = "UIRoot/MainView/Top/", Bottom = "UIRoot/MainView/Bottom/", Map = "UIRoot/MainView/Map/MapPanel/AAATempO/";
 
-	public MetaJobsTests() {
-		NewSession();
-		Application.OpenedURLs.Clear();
-	}
-
-	// the plain singletons and the billing events outlive a scene in this process; a new session builds them anew
-	static void NewSession() {
-		foreach (Type t in new[] { typeof(UserManager), typeof(SettingManager), typeof(StageManager), typeof(IAPConnection) })
-			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		GoogleIABManager.purchaseSucceededEvent = null;
-		GoogleIABManager.purchaseFailedEvent = null;
-	}
-
 	static UserManager User => UserManager.GetInstance();
-	static string Text(string path) => GameObject.Find(path).GetComponent<UILabel>().text;
 	static bool Open(string window) => GameObject.Find(MW + window + "(Clone)") != null;
 	static string Warning() => Text(MW + "warningWindowPrefab(Clone)/Message-Label");
 

@@ -1,18 +1,16 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class ViewsTests : GameTest {
 	[Fact]
 	public void TheUserRecordSavedThroughDataManagerIsReadBackAfterARestart() {
-		typeof(UserManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		UserManager.GetInstance().Stage = 7;
 		UserManager.GetInstance().Plus2Min = true;
 		Assert.Equal(29, DataManager.loadRecord("UserRecord").Length);
 
 		// a new session: the prefs file read anew, the user built from it
 		PlayerPrefs.Folder = prefsFolder;
-		typeof(UserManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		NewSession();
 		UserManager user = UserManager.GetInstance();
 		Assert.Equal(7, user.Stage);
 		Assert.True(user.Plus2Min);
