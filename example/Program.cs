@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.Reflection;
 using UnityEngine;
 
 // The host: loads the game's scene, runs the frame loop, and delivers typed commands, one a line:
@@ -10,7 +11,7 @@ using UnityEngine;
 //   release <path>             lift the touch on an object
 //   key escape                 press the Escape (back) key
 //   frames <n>                 run n frames (30 a second)
-//   screen                     print the active labels' texts and sprites by path
+//   screen                     print the active labels' texts, sprites and blank buttons by path
 //   quit
 static class Program {
 	static Vector2 touch;
@@ -72,12 +73,20 @@ static class Program {
 		return Path(t.parent) + "/" + t.name + (n > 1 ? "#" + k : "");
 	}
 
+	// a blank sprite still shows where it takes taps (a script of its own has OnClick)
+	static bool IsButton(GameObject g) {
+		foreach (MonoBehaviour m in g.GetComponentsInChildren<MonoBehaviour>())
+			if (m.gameObject == g && m.GetType().GetMethod("OnClick", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) != null) return true;
+		return false;
+	}
+
 	static void PrintScreen() {
 		foreach (GameObject g in Engine.AllObjects()) {
 			UIWidget w = g.GetComponent<UIWidget>();
 			if (w == null || !g.activeInHierarchy || w.alpha <= 0) continue;
 			if (w is UILabel l && l.text != "") Console.WriteLine(Path(g.transform) + ": " + l.text.Replace("\n", "\\n"));
 			if (w is UISprite s && s.spriteName != "") Console.WriteLine(Path(g.transform) + " [" + s.spriteName + "]");
+			else if (w is UISprite && IsButton(g)) Console.WriteLine(Path(g.transform) + " (button)");
 		}
 	}
 }
