@@ -42,7 +42,6 @@ public class StageTests : GameTest {
 	public void StarsFillFromTheScore() {
 		var stage = Stage(1);
 		new GameObject("GameView").AddComponent<GameView>();
-		Engine.Frame();
 		GameView.GetInstance().Score = stage.TargetScore / 2;
 		stage.GetStarsFillAmount(out float f1, out float f2, out float f3);
 		Assert.Equal(new[] { 0.5f, 0f, 0f }, new[] { f1, f2, f3 });
