@@ -49,8 +49,11 @@ public abstract class GameTest : IDisposable {
 		Click("UIRoot/SplashView/Play-Button");
 	}
 
+	// no script of the game threw on the way (Unity would log it and go on, as the loop does)
 	public void Dispose() {
+		var errors = Engine.Errors.ToArray();
 		Engine.Reset();
 		if (Directory.Exists(prefsFolder)) Directory.Delete(prefsFolder, true);
+		Assert.Empty(errors);
 	}
 }

@@ -119,7 +119,7 @@ public class MetaJobsTests : GameTest {
 		StartOnMap();
 		Assert.Null(GameObject.Find(Bottom + "LimitOffer-Button"));
 		Click(Map + "Stage10");
-		Click("UIRoot/MainView/StageView/Play-Button");
+		Click("UIRoot/MainView/StageView/Play-Button", 300);
 		GameView.GetInstance().StageVictory();
 		Engine.Frames(2);
 		Assert.StartsWith("07:59:", Text(Bottom + "LimitOffer-Button/LimitOfferTime-Label"));
