@@ -14,7 +14,7 @@ namespace UnityEngine {
 		static readonly HashSet<GameObject> rootSet = new HashSet<GameObject>();
 		static readonly List<Behaviour> behaviours = new List<Behaviour>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour b, string m, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour b, string m, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object o, float at)> destroys = new List<(Object, float)>();
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 
@@ -79,7 +79,7 @@ namespace UnityEngine {
 		internal static void Deactivated(GameObject g) {
 			foreach (var t in Tree(g)) foreach (var c in t.components.ToArray()) if (c is Behaviour b) {
 				Disable(b);
-				if (b is MonoBehaviour mb) StopCoroutines(mb, null);
+				if (b is MonoBehaviour mb) StopCoroutines(mb);
 			}
 		}
 
@@ -98,7 +98,6 @@ namespace UnityEngine {
 				if (inv.at > Time.time + 1e-4f) continue;
 				invokes.Remove(inv);
 				if (inv.b.destroyed) continue;
-				if (inv.repeat >= 0) invokes.Add((inv.b, inv.m, inv.at + Math.Max(inv.repeat, FrameTime), inv.repeat));
 				Call(inv.b, inv.m);
 			}
 			foreach (var b in list) if (Live(b) && b.started) Call(b, "LateUpdate");
@@ -158,17 +157,16 @@ namespace UnityEngine {
 			else o.destroyed = true;
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine, string method = null) {
-			var c = new Coroutine { owner = b, method = method };
+		internal static Coroutine StartCoroutine(MonoBehaviour b, IEnumerator routine) {
+			var c = new Coroutine { owner = b };
 			if (routine == null) { c.done = true; return c; }
 			c.stack.Push(routine);
 			Step(c);
 			if (!c.done) coroutines.Add(c);
 			return c;
 		}
-		internal static void StopCoroutine(Coroutine c) { if (c != null) c.done = true; }
-		internal static void StopCoroutines(MonoBehaviour b, string method) {
-			foreach (var c in coroutines) if (c.owner == (object)b && (method == null || c.method == method)) c.done = true;
+		internal static void StopCoroutines(MonoBehaviour b) {
+			foreach (var c in coroutines) if (c.owner == (object)b) c.done = true;
 		}
 
 		static void Resume(Coroutine c) {
@@ -198,8 +196,6 @@ namespace UnityEngine {
 			c.done = true;
 		}
 
-		internal static void Invoke(MonoBehaviour b, string m, float time, float repeat) { invokes.Add((b, m, Time.time + time, repeat)); }
-		internal static void CancelInvoke(MonoBehaviour b, string m) { invokes.RemoveAll(i => i.b == (object)b && (m == null || i.m == m)); }
-		internal static bool IsInvoking(MonoBehaviour b, string m) => invokes.Exists(i => i.b == (object)b && i.m == m);
+		internal static void Invoke(MonoBehaviour b, string m, float time) { invokes.Add((b, m, Time.time + time)); }
 	}
 }

@@ -8,8 +8,6 @@ namespace UnityEngine {
 		internal readonly List<Component> components = new List<Component>();
 		internal bool activeSelf = true;
 		internal bool awoken;
-		public string tag = "Untagged";
-		public int layer;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, true) { }
@@ -31,10 +29,6 @@ namespace UnityEngine {
 			activeSelf = value;
 			if (!was && activeInHierarchy) ActivateTree();
 			else if (was && !activeInHierarchy) Engine.Deactivated(this);
-		}
-		public void SetActiveRecursively(bool value) {
-			foreach (Transform c in transform.children.ToArray()) c.gameObject.SetActiveRecursively(value);
-			SetActive(value);
 		}
 
 		// Awake and OnEnable for every component now active in this tree, as Unity does on activation.
@@ -60,16 +54,6 @@ namespace UnityEngine {
 			return null;
 		}
 		public T GetComponent<T>() where T : class => GetComponent(typeof(T)) as T;
-		public Component GetComponent(string type) {
-			foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-			return null;
-		}
-		public T GetComponentInChildren<T>() where T : Component {
-			var c = GetComponent<T>();
-			if (c != null) return c;
-			foreach (var ch in transform.children) { c = ch.gameObject.GetComponentInChildren<T>(); if (c != null) return c; }
-			return null;
-		}
 		public T[] GetComponentsInChildren<T>() where T : Component {
 			var list = new List<T>();
 			Collect(this, list);
@@ -93,9 +77,6 @@ namespace UnityEngine {
 			return null;
 		}
 
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 		public void SendMessage(string method, object value, SendMessageOptions options) {
 			bool found = false;
 			foreach (var c in components.ToArray())

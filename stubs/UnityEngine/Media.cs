@@ -18,12 +18,10 @@ namespace UnityEngine {
 	public class AudioSource : Behaviour {
 		public AudioClip clip;
 		public float volume = 1;
-		public bool loop, mute;
+		public bool loop;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastOneShot { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c, float volumeScale = 1) { lastOneShot = c; }
 	}
 	public class Camera : Behaviour {
 		public float orthographicSize = 1;

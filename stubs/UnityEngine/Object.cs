@@ -60,7 +60,6 @@ namespace UnityEngine {
 		static GameObject CopyTree(GameObject src, Dictionary<object, object> map) {
 			var dst = new GameObject(src.name, false);
 			dst.activeSelf = src.activeSelf;
-			dst.tag = src.tag;
 			map[src] = dst;
 			map[src.transform] = dst.transform;
 			dst.transform.CopyLocal(src.transform);

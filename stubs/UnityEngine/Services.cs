@@ -10,16 +10,13 @@ namespace UnityEngine {
 	public static class Time {
 		public static float time { get; internal set; }
 		public static int frameCount { get; internal set; }
-		public static float deltaTime => Engine.FrameTime * timeScale;
-		public static float timeScale = 1;
-		public static float realtimeSinceStartup => time;
+		public static float deltaTime => Engine.FrameTime;
 	}
 
 	public static class Debug {
 		/// <summary>Off by default: the game logs on every frame. The host may turn it on.</summary>
 		public static bool Verbose = Environment.GetEnvironmentVariable("GAME_LOG") == "1";
 		public static void Log(object message) { if (Verbose) Console.WriteLine(message); }
-		public static void LogWarning(object message) { if (Verbose) Console.WriteLine("Warning: " + message); }
 		public static void LogError(object message) { Console.Error.WriteLine("Error: " + message); }
 	}
 
@@ -41,14 +38,10 @@ namespace UnityEngine {
 		public static void SetInt(string key, int value) { Data[key] = value.ToString(); }
 		public static int GetInt(string key) => GetInt(key, 0);
 		public static int GetInt(string key, int defaultValue) => Data.TryGetValue(key, out var v) && int.TryParse(v, out int i) ? i : defaultValue;
-		public static void SetFloat(string key, float value) { Data[key] = value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
-		public static float GetFloat(string key, float defaultValue = 0) => Data.TryGetValue(key, out var v) && float.TryParse(v, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out float f) ? f : defaultValue;
 		public static void SetString(string key, string value) { Data[key] = value; }
 		public static string GetString(string key) => GetString(key, "");
 		public static string GetString(string key, string defaultValue) => Data.TryGetValue(key, out var v) ? v : defaultValue;
-		public static bool HasKey(string key) => Data.ContainsKey(key);
 		public static void DeleteKey(string key) { Data.Remove(key); }
-		public static void DeleteAll() { Data.Clear(); }
 		public static void Save() {
 			Directory.CreateDirectory(folder);
 			File.WriteAllText(FilePath, JsonSerializer.Serialize(Data));
@@ -57,7 +50,6 @@ namespace UnityEngine {
 
 	public class TextAsset : Object {
 		public string text { get; internal set; }
-		public byte[] bytes => System.Text.Encoding.UTF8.GetBytes(text);
 	}
 
 	public static class Resources {
@@ -73,13 +65,10 @@ namespace UnityEngine {
 		}
 	}
 
-	public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
-
 	public static class Application {
 		/// <summary>Every address the game asked the device to open (no browser, store or mail here): printed and kept.</summary>
 		public static readonly List<string> OpenedURLs = new List<string>();
 		public static bool Quitted;
-		public static RuntimePlatform platform => RuntimePlatform.Android;
 		public static void OpenURL(string url) { OpenedURLs.Add(url); Console.WriteLine("OpenURL " + url); }
 		public static void Quit() { Quitted = true; PlayerPrefs.Save(); }
 		public static void LoadLevel(int index) { Console.WriteLine("LoadLevel " + index); }

@@ -39,7 +39,6 @@ namespace UnityEngine {
 		}
 		static float Div(float a, float b) => b == 0 ? a : a / b;
 
-		public Transform root => _parent == null ? this : _parent.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
@@ -55,7 +54,6 @@ namespace UnityEngine {
 			}
 			return t;
 		}
-		public Transform FindChild(string path) => Find(path);
 
 		public Quaternion rotation {
 			get => _parent == null ? localRotation : _parent.rotation * localRotation;
@@ -82,7 +80,6 @@ namespace UnityEngine {
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 		public void Rotate(Vector3 axis, float angle) { localRotation = localRotation * Quaternion.AngleAxis(angle, axis); }
-		public void Translate(Vector3 v) { localPosition += localRotation * v; }
-		public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z)); }
+		public void Translate(float x, float y, float z) { localPosition += localRotation * new Vector3(x, y, z); }
 	}
 }
