@@ -218,7 +218,7 @@ public static class GameScene
 	{
 		UIImageButton b = Add<UIImageButton>(parent, name);
 		Add<UISlicedSprite>(b.gameObject, "Background");
-		b.target = Sprite(b.gameObject, "Foreground");
+		Sprite(b.gameObject, "Foreground");
 		return b;
 	}
 

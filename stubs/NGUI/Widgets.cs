@@ -54,30 +54,16 @@ public class UIInput : MonoBehaviour {
 	public string text = "";
 }
 
-public class UIImageButton : MonoBehaviour {
-	public UISprite target;
-	public string normalSprite = "", hoverSprite = "", pressedSprite = "";
-}
+public class UIImageButton : MonoBehaviour { }
 
-public class UIDraggablePanel : MonoBehaviour {
-	public void ResetPosition() { }
-}
+public class UIDraggablePanel : MonoBehaviour { }
 
-/// <summary>Lays its active children out in rows of maxPerLine (0: one line), cellWidth by cellHeight apart, in name order when sorted.</summary>
+/// <summary>Lays its active children out in a column, one cell apart.</summary>
 public class UIGrid : MonoBehaviour {
-	public enum Arrangement { Horizontal, Vertical }
-	public Arrangement arrangement;
-	public int maxPerLine;
-	public float cellWidth = 200, cellHeight = 200;
-	public bool sorted, hideInactive = true;
+	public float cellHeight = 100;
 	public void Reposition() {
-		var list = new System.Collections.Generic.List<Transform>();
-		foreach (Transform t in transform) if (!hideInactive || t.gameObject.activeSelf) list.Add(t);
-		if (sorted) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		int x = 0, y = 0;
-		foreach (var t in list) {
-			t.localPosition = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, t.localPosition.z) : new Vector3(cellWidth * y, -cellHeight * x, t.localPosition.z);
-			if (++x >= maxPerLine && maxPerLine > 0) { x = 0; y++; }
-		}
+		int i = 0;
+		foreach (Transform t in transform)
+			if (t.gameObject.activeSelf) t.localPosition = new Vector3(0, -cellHeight * i++, t.localPosition.z);
 	}
 }

@@ -2,16 +2,13 @@
 // sets (clip, volume, playing) and the camera size the UI code reads.
 namespace UnityEngine {
 	public class Texture : Object { }
-	public class Texture2D : Texture {
-		public Texture2D(int width, int height) { }
-	}
+	public class Texture2D : Texture { }
 	public class Shader : Object {
 		public static Shader Find(string name) => new Shader { name = name };
 	}
 	public class Material : Object {
-		public Shader shader;
 		public Texture mainTexture;
-		public Material(Shader shader) { this.shader = shader; }
+		public Material(Shader shader) { }
 	}
 	public class AudioClip : Object { }
 	/// <summary>Silent: keeps the clip, volume and whether it plays.</summary>
@@ -30,7 +27,6 @@ namespace UnityEngine {
 		public float startWidth, endWidth;
 	}
 	public class ParticleEmitter : Component {
-		public bool emit;
 		public float minEmission, maxEmission;
 	}
 }
