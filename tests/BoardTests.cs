@@ -12,6 +12,7 @@ public class BoardTests : GameTest {
 	void Play(int n, string play = "UIRoot/MainView/StageView/Play-Button") {
 		for (int s = 2; s <= n; s++) StageManager.SetStageLocked(s, false);
 		PlayerPrefs.SetInt("StageTrainedRecordPrefix" + n, 1);
+		StageManager.HighestStage = n - 1;	// the map shows the stages up to the next one
 		StartOnMap();
 		Click("UIRoot/MainView/Map/MapPanel/AAATempO/Stage" + n);
 		if (play != null) Click(play, 300);
@@ -273,5 +274,19 @@ public class BoardTests : GameTest {
 			Assert.Equal(size - 2, stage.ColorSeqCount);
 		}
 		Assert.True(stage.CheckVictory());
+	}
+
+	// a cube popped while cubes fall past it holds its cell until it is gone: nothing falls into it twice
+	[Fact]
+	public void TapsOnAnObstacleStageLeaveEveryCubeInACellOfItsOwn() {
+		Play(19);
+		Transform panel = GameObject.Find("GameEngine/GamePanel").transform;
+		foreach (int k in new[] { 55, 72, 47, 53 })
+			Tap(panel.Cast<Transform>().Where(t => t.name == "cubePrefab(Clone)").ElementAt(k).GetComponent<GameCube>(), 120);
+
+		List<GameCube> cubes = panel.GetComponentsInChildren<GameCube>().ToList();
+		Assert.All(cubes, c => Assert.InRange(c.GetCOX(), 0, engine.row - 1));
+		Assert.Equal(cubes.Count, cubes.Select(c => (c.GetCOX(), c.GetCOY())).Distinct().Count());
+		AssertSettled();
 	}
 }

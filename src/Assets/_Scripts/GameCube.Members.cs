@@ -340,8 +340,8 @@ public partial class GameCube : MonoBehaviour
 	public bool IsNonPiggyCanMoveCube() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonSpreadIceCanSpreadCube() { return IsObjectCube() || IsHeldCube(); }
 	public bool IsNonBugCanDuplicateCube() { return IsObjectCube() || IsHeldCube(); }
-	// a cube on its way out does not hold its cell
-	public bool IsNonNormalCubeWithTarget() { return _pendingDestroy || _destroying || _fallingClear; }
+	// a cube falling off the board gives up its cell; one on its way out holds it until NotifyDestroyCubes frees it
+	public bool IsNonNormalCubeWithTarget() { return _fallingClear; }
 	public bool IsNonNormalMuskCube() { return IsObjectCube() || IsPowerCube(); }
 	// a power cube met by a rocket fires and so counts as the power that disappears
 	public bool IsNonRocketPowerObstacle() { return IsPowerCube(); }
