@@ -137,7 +137,7 @@ public static class GameScene
 		Prefab("splashBulletPrefab", typeof(UISprite), typeof(SplashBulletScript));
 		Prefab("gatherGeneralBulletPrefab", typeof(UISprite), typeof(GatherGeneralBulletScript));
 		Kids(Prefab("gatherGeneralSpriteBulletPrefab", typeof(GatherGeneralSpriteBulletScript)), "s");
-		Prefab("gatherCandyBulletPrefab", typeof(UISprite), typeof(GatherCandyBulletScript));
+		Kids(Prefab("gatherCandyBulletPrefab", typeof(UISprite), typeof(GatherCandyBulletScript)), "s");
 		Prefab("propBulletPrefab", typeof(UISprite), typeof(PropBulletScript), typeof(RotateMyself));
 		Prefab("pumpkinBulletPrefab", typeof(UISprite), typeof(PumpkinBulletScript));
 		Prefab("ballBulletPrefab", typeof(UISprite), typeof(BallBulletScript));

@@ -197,9 +197,10 @@ public class BoardTests : GameTest {
 	}
 
 	[Fact]
-	public void ADiamondThatReachesTheBottomRowIsCollected() {
-		Play(4);
-		GameCube diamond = Cubes().Single(c => c.GetCubeType() == 64);
+	public void ADiamondThatReachesTheBottomRowIsCollectedAndTheBannerCountsItDown() {
+		Play(26);
+		Assert.Equal("3", Text(Gather1));
+		GameCube diamond = Cubes().Single(c => c.GetCubeType() == 64 && !c.IsChained());
 		while (diamond != null && diamond.GetCOX() > 0) {	// pops under it, four cubes at a time
 			int y = diamond.GetCOY(), n = System.Math.Min(4, diamond.GetCOX());
 			Paint(1, Enumerable.Range(0, n).Select(x => (x, y)).ToArray());
@@ -208,7 +209,32 @@ public class BoardTests : GameTest {
 		Engine.Frames(150);
 
 		Assert.True(diamond == null);
-		Assert.Equal(1, stage.GetGatherNum(1));	// (a diamond stage, mode 4, shows no count on the banner)
+		Assert.Equal(1, stage.GetGatherNum(1));
+		Assert.Equal("2", Text(Gather1));
+		AssertSettled();
+	}
+
+	// a bird stage, played to its bird target: the blocks of colour 4 are eggs; each power that hits one grows it a step,
+	// and the third hatches it into a bird that flies to the banner
+	[Fact]
+	public void EggsHitThreeTimesHatchTheBirdsTheStageAsks() {
+		Play(27);
+		Assert.Equal("2", Text(Gather1));
+		foreach (GameCube c in Cubes().Where(c => c.IsEggCube() && c.GetCOX() == 0)) Set(c, 3);
+		for (int bird = 1; bird <= 2; bird++) {
+			GameCube egg = At(0, 8);
+			Set(egg, CubeType.EGG_1);
+			foreach (int grown in new[] { CubeType.EGG_2, CubeType.EGG_3, CubeType.EGG_4 }) {
+				GameCube rocket = Cubes().First(c => c.GetCOX() == 0 && Plain(c));
+				rocket.ChangeToPowerCube(2);	// a row rocket
+				Tap(rocket);
+				Assert.Equal(grown, egg.GetCubeType());
+			}
+			if (bird == 1) Assert.Equal("1", Text(Gather1));
+		}
+
+		Assert.True(stage.GetGatherNum(1) >= 2);	// (eggs that fell into the row grew too)
+		Assert.Equal(1f, GameObject.Find("UIRoot/TopBanner/TargetGather/gathergrid/gatherItem1/gatherOK1").GetComponent<UISprite>().alpha);
 		AssertSettled();
 	}
 
@@ -254,7 +280,7 @@ public class BoardTests : GameTest {
 
 	[Fact]
 	public void APigStageIsWonAsItsPigsAreTaken() {
-		Play(10);
+		Play(32);
 		Assert.Equal(3, Cubes().Count(c => c.IsPigCube()));
 		for (int moves = 0; moves < 2; moves++) {
 			Paint(1, (9, 0), (9, 1));
@@ -267,7 +293,7 @@ public class BoardTests : GameTest {
 
 	[Fact]
 	public void AColourSequenceStageIsWonByPoppingGroupsOfTheSizesItAsks() {
-		Play(7);
+		Play(18);
 		foreach (int size in new[] { 2, 3, 4, 5 }) {	// it asks 3, then 4, then 5
 			Paint(1, Row(0, 0, size));
 			Tap(At(0, 0));

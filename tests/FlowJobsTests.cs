@@ -135,7 +135,7 @@ public class FlowJobsTests : GameTest {
 	[InlineData(1, 0, 2)]
 	[InlineData(2, 0, 3)]
 	public void AWonStageKeepsTheStarsItsScoreReached(int threshold, int offset, int stars) {
-		PlayFromMap(1);
+		PlayFromMap(12);	// a score stage
 		int coins = User.Corns;
 		StageData.GetInstance().GetStageTargetScore(out int target, out int full);
 		GameView.GetInstance().Score = new[] { target, (target + full) / 2, full }[threshold] + offset;
@@ -145,7 +145,7 @@ public class FlowJobsTests : GameTest {
 		GameEngine.GetInstance().GameVictoryPending();
 		Engine.Frames(600);
 
-		Assert.Equal(stars, StageManager.StageStars(1));
+		Assert.Equal(stars, StageManager.StageStars(12));
 		StagePassPanel pass = StagePassPanel.GetInstance();
 		Assert.Equal(new[] { 1f, stars > 1 ? 1 : 0, stars > 2 ? 1 : 0 }, new[] { pass._star1.alpha, pass._star2.alpha, pass._star3.alpha });
 		Assert.Equal(coins + 10 * stars, User.Corns);
