@@ -550,7 +550,7 @@ public static class GameScene
 		OutMoveWindow ow = outMoves.AddComponent<OutMoveWindow>();
 		ow._bossSprite = Sprite(outMoves, "Boss");
 		ow._bossLifeLabel = Label(outMoves, "BossLife-Label");
-		ow.gatherObj = GatherStatus(outMoves, typeof(StageTargetGatherStatus), null);
+		ow.gatherObj = GatherStatus(outMoves, typeof(StageFailGatherStatus), "gatherOk");
 		Button(outMoves, "PlayOn-Button", typeof(StageFailPlayOnButton));
 		Button(outMoves, "Close-Button", typeof(OutMoveWindowCloseButton));
 
@@ -565,8 +565,11 @@ public static class GameScene
 		Button(pause, "Restart-Button", typeof(PauseRestartButton));
 		Button(pause, "GiveUp-Button", typeof(PauseBackButton));
 		GameObject options = Obj(pause, "Options", typeof(OptionsPanel));
-		foreach (string n in new[] { "MagicEffectCheckbox", "BGMCheckbox", "SECheckbox" })
-			Obj(options, n, typeof(UISprite), typeof(UICheckbox));
+		foreach (var (n, f) in new[] { ("MagicEffectCheckbox", "OnActivateMagic"), ("BGMCheckbox", "OnActivateBGM"), ("SECheckbox", "OnActivateSE") }) {
+			UICheckbox box = Add<UICheckbox>(options, n, typeof(UISprite));
+			box.eventReceiver = options;
+			box.functionName = f;
+		}
 		Button(options, "Back-Button", typeof(OptionsBackButton));
 
 		GameObject setting = Prefab("settingWindowPrefab");

@@ -196,10 +196,11 @@ public class FlowJobsTests : GameTest {
 	[Fact]
 	public void OnAGatherStageTheOutOfMovesAndFailedWindowsListTheGathersLeft() {
 		PlayFromMap(2);
+		Stage.AddGatherTypeN(Stage.GetGatherType(1), 2);
 		RunOutOfMoves();
 		Transform outMoves = Window("OutMovesWindowPrefab").transform;
 		Assert.Equal(0f, outMoves.Find("BossLife-Label").GetComponent<UILabel>().alpha);
-		Assert.Equal(Stage.GetGatherTarget(1).ToString(), outMoves.Find("Gather/gatherItem1/gatherLabel1").GetComponent<UILabel>().text);
+		Assert.Equal((Stage.GetGatherTarget(1) - Stage.GetGatherNum(1)).ToString(), outMoves.Find("Gather/gatherItem1/gatherLabel1").GetComponent<UILabel>().text);
 		Click("UIRoot/MessageWindow/OutMovesWindowPrefab(Clone)/Close-Button", 300);
 		Transform failed = Window("stageFailedWindowPrefab").transform;
 		Assert.False(failed.Find("Boss").gameObject.active);
@@ -230,6 +231,33 @@ public class FlowJobsTests : GameTest {
 		Click("UIRoot/MessageWindow/messageWindowPrefab(Clone)/OK-Button", 300);
 		Assert.NotNull(Window("stageFailedWindowPrefab"));
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void ThePauseWindowsMusicCheckboxTurnsMusicOffForGood() {
+		PlayFromMap(1);
+		Engine.Key(KeyCode.Escape);
+		Engine.Frames(60);
+		Click("UIRoot/MessageWindow/pauseWindowPrefab(Clone)/Options/BGMCheckbox");
+		Assert.False(SettingManager.GetInstance().IsBGMEnable());
+		PlayerPrefs.Folder = prefsFolder;	// the saved settings, read anew
+		NewSession();
+		Assert.False(SettingManager.GetInstance().IsBGMEnable());
+		Assert.True(SettingManager.GetInstance().IsSEEnable());
+	}
+
+	[Fact]
+	public void TwoRocketsCombinedByADragShowTheMoveAtOnce() {
+		PlayFromMap(1);
+		GameEngine e = GameEngine.GetInstance();
+		GameCube left = e.GetCubeScriptWithTarget(e.CurrentWindowStartRow, 0), right = e.GetCubeScriptWithTarget(e.CurrentWindowStartRow, 1);
+		left.ChangeToPowerCube(2);
+		right.ChangeToPowerCube(2);
+		Engine.Press(left.gameObject, true, new Vector2(100, 100));
+		Engine.Press(left.gameObject, false, new Vector2(140, 100));
+		Engine.Frames(30);
+		Assert.Equal(Stage.TargetMoves - 1, Stage.StageMoves);
+		Assert.Equal(Stage.StageMoves.ToString(), Text("UIRoot/TopBanner/Moves/Moves-Label"));
 	}
 
 	// +5 moves and output x2 cost diamonds, three spoons (B1) coins; short of it, that currency's shop opens instead

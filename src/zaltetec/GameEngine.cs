@@ -385,6 +385,7 @@ public partial class GameEngine : MonoBehaviour {
 						this._userDragFlag = false;
 						this.ResetCubesOutputNums ();
 						StageManager.GetInstance ().StageMoves--;
+						GameTopBannerView.GetInstance().UpdateMoves();
 						this.UpdateUFOLives();
 						this._checkFruitsMovingFlag = true;
 					}
@@ -394,6 +395,7 @@ public partial class GameEngine : MonoBehaviour {
 						this._userDragFlag = false;
 						this.ResetCubesOutputNums ();
 						StageManager.GetInstance ().StageMoves--;
+						GameTopBannerView.GetInstance().UpdateMoves();
 						UpdateUFOLives();
 						this._checkFruitsMovingFlag = true;
 					}
@@ -639,6 +641,7 @@ public partial class GameEngine : MonoBehaviour {
 							this._userDragFlag = false;
 							this.ResetCubesOutputNums ();
 							StageManager.GetInstance ().StageMoves--;
+							GameTopBannerView.GetInstance().UpdateMoves();
 							this._checkFruitsMovingFlag = true;
 							UpdateUFOLives();
 						}

@@ -1,6 +1,7 @@
-// Stand-in for the Facebook SDK (Facebook.Unity): no network here. A sign-in signs in one local player (id FB.PlayerId,
-// name from the setting GAME_FB_NAME, else "Local Player") with the permissions asked; the sign-in is kept in
-// PlayerPrefs, as the device keeps the SDK's token, and FB.Init (answering in the next frame) finds it again.
+// Stand-in for the Facebook SDK (Facebook.Unity): no network here. A sign-in signs in one local player (id from the
+// setting GAME_FB_ID, else 100000000000000; name from GAME_FB_NAME, else "Local Player") with the permissions asked;
+// the sign-in is kept in PlayerPrefs, as the device keeps the SDK's token, and FB.Init (answering in the next frame)
+// finds it again.
 // Graph calls are answered from the local player's own data: /me, and no friends and no scores posted
 // (/me/friends, /me/invitable_friends, /me/scores, /app/scores give empty "data"). Shares and invites answer as done.
 using System;
@@ -47,7 +48,7 @@ namespace Facebook.Unity {
 	}
 
 	public static class FB {
-		public const string PlayerId = "100000000000000";
+		public static string PlayerId = Environment.GetEnvironmentVariable("GAME_FB_ID") ?? "100000000000000";
 		public static string PlayerName = Environment.GetEnvironmentVariable("GAME_FB_NAME") ?? "Local Player";
 		const string SignInRecord = "FacebookStandInPermissions";
 

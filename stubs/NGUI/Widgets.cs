@@ -1,5 +1,6 @@
 // Stand-in for NGUI's widgets and containers: components holding what the game sets and reads (sprite name, text,
-// colour, alpha, depth, fill amount, checked state, value, clip range). Nothing is drawn.
+// colour, alpha, depth, fill amount, checked state, value, clip range). Nothing is drawn. A checkbox flips when tapped
+// and sends its functionName with the new state to its eventReceiver, as NGUI's does.
 using UnityEngine;
 
 public class UIWidget : MonoBehaviour {
@@ -44,6 +45,13 @@ public class UIRoot : MonoBehaviour {
 
 public class UICheckbox : MonoBehaviour {
 	public bool isChecked;
+	public GameObject eventReceiver;
+	public string functionName = "OnActivate";
+
+	void OnClick() {
+		isChecked = !isChecked;
+		if (eventReceiver != null) eventReceiver.SendMessage(functionName, isChecked, SendMessageOptions.DontRequireReceiver);
+	}
 }
 
 public class UISlider : MonoBehaviour {
