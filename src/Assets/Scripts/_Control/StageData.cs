@@ -21,7 +21,10 @@ public partial class StageData
 		_dataChain=stageDefaultChainData;
 		
 		switch (stage) {
+		case 14:_dataBorder=stage14BorderData;
+			break;
 		case 16: 
+			_dataArrow=stage16ArrowData;
 			break;
 		case 22: 
 			break;
@@ -155,6 +158,7 @@ public partial class StageData
 		case 210:_dataMud=stage210MudData;
 			break;
 		case 211: 
+			_dataSand=stage211SandData;
 			break;
 		case 212: 
 			break;
