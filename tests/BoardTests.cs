@@ -214,6 +214,37 @@ public class BoardTests : GameTest {
 		AssertSettled();
 	}
 
+	// sand flies nowhere, and moves a cell each turn: the banner counts the sand left, and the stage is won when none is left
+	[Fact]
+	public void ASandStageCountsTheSandLeftDownToAWin() {
+		Play(211);
+		const string sand = "UIRoot/TopBanner/TargetGather/gathergrid/gatherItem3/gatherLabel3";
+		Assert.Equal("15", Text(sand));
+		for (int move = 0; move < 20 && !stage.CheckVictory(); move++) {	// pops of four on the sand (sand 2 takes two)
+			var (x, y) = Cubes().Select(c => (c.GetCOX(), c.GetCOY())).First(c => stage.BackgroundFrameSandAll(c.Item1, c.Item2));
+			Paint(move % 2 + 1, Row(x, System.Math.Min(y, 5), 4));
+			Tap(At(x, y));
+			Assert.Equal((15 - stage.GetGatherNum(3)).ToString(), Text(sand));
+		}
+		Assert.True(stage.CheckVictory());
+		Assert.Equal(stage.GetGatherTarget(3), stage.GetGatherNum(3));
+	}
+
+	// an ice block (a mushroom) broken to its last level leaves the board, and the banner counts those left
+	[Fact]
+	public void AnIceBlockBrokenByAPopNextToItIsCountedOff() {
+		Play(6);
+		const string ice = "UIRoot/TopBanner/TargetGather/gathergrid/gatherItem3/gatherLabel3";
+		Assert.Equal("7", Text(ice));
+		Assert.True(At(2, 2).IsMushroom1());
+		Paint(1, Row(1, 1, 3));
+		Tap(At(1, 2));
+
+		Assert.Equal("6", Text(ice));
+		Assert.Equal(1, stage.GetGatherNum(3));
+		AssertSettled();
+	}
+
 	// a bird stage, played to its bird target: the blocks of colour 4 are eggs; each power that hits one grows it a step,
 	// and the third hatches it into a bird that flies to the banner
 	[Fact]

@@ -136,7 +136,7 @@ public class StageManager
 		}
 		if (GatherTargetEnable (1) || GatherTargetEnable (2) || GatherTargetEnable (3) || GatherTargetEnable (4)) {
 			for (int i = 1; i <= 4; i++) {
-				if (GatherTargetEnable (i) && _gatherNum[i] < _gatherTarget[i]) {
+				if (GatherTargetEnable (i) && GetGatherNum (i) < _gatherTarget[i]) {
 					return false;
 				}
 			}
@@ -170,7 +170,23 @@ public class StageManager
 	public bool GatherTargetEnable(int index) { return StageMode != STAGE_13 && _gatherType[index] > 0 && _gatherTarget[index] > 0; }
 	public int GetGatherType(int index) { return _gatherType[index]; }
 	public int GetGatherTarget(int index) { return _gatherTarget[index]; }
-	public int GetGatherNum(int index) { return _gatherNum[index]; }
+	// sand and ice blocks fly nowhere when they clear: what is done is what has gone from the board
+	public int GetGatherNum(int index)
+	{
+		int type = _gatherType[index];
+		if (type != (int)STAGE_GATHER_TYPE.GATHER_SAND && type != (int)STAGE_GATHER_TYPE.GATHER_ICE_CUBE) {
+			return _gatherNum[index];
+		}
+		int left = 0;
+		for (int x = 0; x < _row; x++) {
+			for (int y = 0; y < _colum; y++) {
+				if (type == (int)STAGE_GATHER_TYPE.GATHER_SAND ? BackgroundFrameSandAll (x, y) : GameEngine.GetInstance ().IsCubeMushroom (x, y)) {
+					left++;
+				}
+			}
+		}
+		return left < _gatherTarget[index] ? _gatherTarget[index] - left : 0;
+	}
 	public bool NeedUpdateTargetObjs(int index) { return GatherTargetEnable (index); }
 
 	public void AddGatherType(int type)
