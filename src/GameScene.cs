@@ -64,6 +64,7 @@ public static class GameScene
 
 	static UILabel Label(GameObject parent, string name) { return Add<UILabel>(parent, name); }
 	static UISprite Sprite(GameObject parent, string name) { return Add<UISprite>(parent, name); }
+	static UISprite Sprite(GameObject parent, string name, string picture) { UISprite s = Sprite(parent, name); s.spriteName = picture; return s; }
 
 	// a button: a sprite carrying its click script(s)
 	static GameObject Button(GameObject parent, string name, params Type[] scripts)
@@ -242,7 +243,8 @@ public static class GameScene
 		GameObject content = Obj(mapPanel, "AAATempO");
 		for (int i = 1; i <= MapPanel.STAGE_NUM; i++) {
 			GameObject s = Obj(content, "Stage" + i, typeof(StageClickScript));
-			Kids(s, "stageBg", "stageLabel");
+			Sprite(s, "stageBg", StageData.GetInstance().IsBosstage(i) ? "StageOnBoss" : "StageOn");	// an open stage's picture, as UpdateStatus sets it
+			Label(s, "stageLabel");
 			At(s, (i % 2 == 0 ? 120 : -120), i * 85);
 		}
 		Label(Obj(content, "Player-Obj", typeof(UITexture), typeof(FacebookPlayer)), "PlayerName-Label");
@@ -330,9 +332,9 @@ public static class GameScene
 		GameObject pass = Obj(v, "StagePass");
 		At(pass, -1136, -1136);
 		StagePassPanel passPanel = pass.AddComponent<StagePassPanel>();
-		passPanel._star1 = Sprite(pass, "star1");
-		passPanel._star2 = Sprite(pass, "star2");
-		passPanel._star3 = Sprite(pass, "star3");
+		passPanel._star1 = Sprite(pass, "star1", "Star");
+		passPanel._star2 = Sprite(pass, "star2", "Star");
+		passPanel._star3 = Sprite(pass, "star3", "Star");
 		passPanel._rewardCoinsLabel = Label(pass, "RewardCoins-Label");
 		FillPrefabs(passPanel);
 		Button(pass, "Home-Button", typeof(StagePassHomeButtonScript));
@@ -409,7 +411,7 @@ public static class GameScene
 		GameObject gather = Obj(top, "TargetGather");
 		GameObject grid = Obj(gather, "gathergrid");
 		for (int i = 1; i <= 4; i++)
-			Kids(Obj(grid, "gatherItem" + i), "gather" + i, "gatherLabel" + i, "gatherOK" + i);
+			Sprite(Kids(Obj(grid, "gatherItem" + i), "gather" + i, "gatherLabel" + i), "gatherOK" + i, "duihao");
 		GameObject boss = Obj(top, "TargetBoss");
 		GameTopBannerView t = top.AddComponent<GameTopBannerView>();
 		t.targetMovesObj = moves;
@@ -665,7 +667,7 @@ public static class GameScene
 		for (int i = 1; i <= 4; i++) {
 			GameObject item = Kids(Obj(g, "gatherItem" + i), "gather1", "gatherLabel1");
 			if (ok != null)
-				Sprite(item, ok);
+				Sprite(item, ok, "duihao");
 		}
 		return g;
 	}

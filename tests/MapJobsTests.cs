@@ -107,6 +107,14 @@ public class MapJobsTests : GameTest {
 	}
 
 	[Fact]
+	public void AnOpenStageWithoutStarsShowsItsOnPictureABossStageItsBossOne() {
+		Passed(10);
+		StartOnMap();
+		Assert.Equal("StageOn", SpriteOf(Map + "Stage1/stageBg"));
+		Assert.Equal("StageOnBoss", SpriteOf(Map + "Stage11/stageBg"));
+	}
+
+	[Fact]
 	public void TheFirstStageTeachesWithAWindowAndTheHintHandUntilATapDismissesIt() {
 		StartGame();
 		Click("UIRoot/SplashView/Play-Button", 120);
