@@ -305,18 +305,18 @@ public static class GameScene
 		At(stageView, 1136, -1136);
 		StageDescPanel desc = Add<StageDescPanel>(stageView, "StageDescPanel");
 		desc._stageTargetDescLabel = Label(desc.gameObject, "TargetDesc-Label");
-		desc._star1 = Sprite(desc.gameObject, "star1");
-		desc._star2 = Sprite(desc.gameObject, "star2");
-		desc._star3 = Sprite(desc.gameObject, "star3");
+		desc._star1 = Sprite(desc.gameObject, "star1", "Star");
+		desc._star2 = Sprite(desc.gameObject, "star2", "Star");
+		desc._star3 = Sprite(desc.gameObject, "star3", "Star");
 		StageTargetObj target = Add<StageTargetObj>(stageView, "StageTarget");
 		target.gatherObj = GatherStatus(target.gameObject, null, null);
-		target.bossObj = Sprite(target.gameObject, "Boss").gameObject;
+		target.bossObj = Sprite(target.gameObject, "Boss", "Boss").gameObject;
 		JMBoosterPanel boosters = Add<JMBoosterPanel>(stageView, "BoosterPanel");
 		JMBoosterItemScript[] items = new JMBoosterItemScript[4];
 		for (int i = 0; i < 4; i++) {
 			items[i] = Add<JMBoosterItemScript>(boosters.gameObject, "Booster" + (i + 1));
 			items[i].bIndex = i + 1;
-			Kids(items[i].gameObject, "background", "numIcon", "duihao");
+			Sprite(Kids(items[i].gameObject, "background", "numIcon"), "duihao", "duihao");
 		}
 		boosters.booster1Script = items[0];
 		boosters.booster2Script = items[1];
@@ -380,7 +380,7 @@ public static class GameScene
 		p.shareObj = share;
 		p.shareTitleLabel = Label(share, "ShareTitle-Label");
 		p.shareRewardLabel = Label(share, "ShareReward-Label");
-		p.shareCoinsSprite = Sprite(share, "ShareCoins");
+		p.shareCoinsSprite = Sprite(share, "ShareCoins", "PopWindowCoins");
 		Button(share, "Share-Button", typeof(FacebookShareButtonClickScript));
 		Kids(Prefab("friendScorePrefab"), "Name-Label", "Score-Label");
 		Kids(Prefab("friendNoScorePrefab"), "Name-Label");
@@ -411,7 +411,7 @@ public static class GameScene
 		GameObject gather = Obj(top, "TargetGather");
 		GameObject grid = Obj(gather, "gathergrid");
 		for (int i = 1; i <= 4; i++)
-			Sprite(Kids(Obj(grid, "gatherItem" + i), "gather" + i, "gatherLabel" + i), "gatherOK" + i, "duihao");
+			Sprite(Kids(Obj(grid, "gatherItem" + i), "gather" + i, "gatherLabel" + i), "gatherOK" + i, "duihao").alpha = 0;	// hidden until a target is reached
 		GameObject boss = Obj(top, "TargetBoss");
 		GameTopBannerView t = top.AddComponent<GameTopBannerView>();
 		t.targetMovesObj = moves;
@@ -421,8 +421,11 @@ public static class GameScene
 		t._starsobj = stars;
 		t._starFillBar = Add<UIFilledSprite>(stars, "StarFillBar");
 		t._star1 = Add<UIFilledSprite>(stars, "star1");
+		t._star1.spriteName = "Star";
 		t._star2 = Add<UIFilledSprite>(stars, "star2");
+		t._star2.spriteName = "Star";
 		t._star3 = Add<UIFilledSprite>(stars, "star3");
+		t._star3.spriteName = "Star";
 		t._girlSprite = Sprite(top, "Girl");
 		t.targetGatherObj = gather;
 		t.targetBossObj = boss;
@@ -432,9 +435,10 @@ public static class GameScene
 		t._bossCubeType1 = Sprite(boss, "bossCubeType1");
 		t._bossCubeType2 = Sprite(boss, "bossCubeType2");
 		t._bossCubeType3 = Sprite(boss, "bossCubeType3");
-		t._bossCubeTypeBg1 = Sprite(boss, "bossCubeTypeBg1");
-		t._bossCubeTypeBg2 = Sprite(boss, "bossCubeTypeBg2");
-		t._bossCubeTypeBg3 = Sprite(boss, "bossCubeTypeBg3");
+		t._bossCubeTypeBg1 = Sprite(boss, "bossCubeTypeBg1", "bossCubeTypeBg1");
+		t._bossCubeTypeBg2 = Sprite(boss, "bossCubeTypeBg2", "bossCubeTypeBg2");
+		t._bossCubeTypeBg3 = Sprite(boss, "bossCubeTypeBg3", "bossCubeTypeBg3");
+		t._bossCubeTypeBg1.alpha = t._bossCubeTypeBg2.alpha = t._bossCubeTypeBg3.alpha = 0;	// hidden until a boss stage shows them
 		t.bossCubeTargetAnchor = Obj(boss, "BossCubeTargetAnchor");
 		Button(top, "Shop-Button", typeof(PurchaseCoinsButton));
 		FillPrefabs(t, typeof(DestroyMe2S));
@@ -541,7 +545,7 @@ public static class GameScene
 		GameObject failed = Prefab("stageFailedWindowPrefab");
 		StageFailedWindow fw = failed.AddComponent<StageFailedWindow>();
 		fw.gatherObj = GatherStatus(failed, typeof(StageFailGatherStatus), "gatherOk");
-		fw.bossObj = Sprite(failed, "Boss").gameObject;
+		fw.bossObj = Sprite(failed, "Boss", "Boss").gameObject;
 		fw.bossLifeLabel = Label(failed, "BossLife-Label");
 		fw.lvLabel = Label(failed, "Level-Label");
 		Button(failed, "Replay-Button", typeof(StageFailReplayButton));
@@ -550,7 +554,7 @@ public static class GameScene
 
 		GameObject outMoves = Prefab("OutMovesWindowPrefab");
 		OutMoveWindow ow = outMoves.AddComponent<OutMoveWindow>();
-		ow._bossSprite = Sprite(outMoves, "Boss");
+		ow._bossSprite = Sprite(outMoves, "Boss", "Boss");
 		ow._bossLifeLabel = Label(outMoves, "BossLife-Label");
 		ow.gatherObj = GatherStatus(outMoves, typeof(StageFailGatherStatus), "gatherOk");
 		Button(outMoves, "PlayOn-Button", typeof(StageFailPlayOnButton));
@@ -560,7 +564,7 @@ public static class GameScene
 		StageTargetGatherObj tg = banner.AddComponent<StageTargetGatherObj>();
 		Label(banner, "Label");
 		tg.gatherObj = GatherStatus(banner, typeof(StageTargetGatherStatus), null);
-		tg.bossObj = Sprite(banner, "Boss").gameObject;
+		tg.bossObj = Sprite(banner, "Boss", "Boss").gameObject;
 
 		GameObject pause = Prefab("pauseWindowPrefab");
 		Button(pause, "Resume-Button", typeof(PauseResumeButton));
@@ -621,8 +625,11 @@ public static class GameScene
 
 		GameObject daily = Prefab("dailyBonusWindowPrefab");
 		GameObject bonusPanel = Obj(daily, "bonusPanel", typeof(UIPanel));
-		for (int i = 1; i <= 15; i++)
-			Kids(Obj(bonusPanel, "Item" + i, typeof(JMDailyBonusItemScript)), "Amount-Label", "background", "day-Label", "buttonBg", "icon", "buttonText", "hand", "claimed");
+		for (int i = 1; i <= 15; i++) {
+			GameObject item = Kids(Obj(bonusPanel, "Item" + i, typeof(JMDailyBonusItemScript)), "Amount-Label", "background", "day-Label", "buttonBg", "icon", "buttonText");
+			Sprite(item, "hand", "hand");
+			Sprite(item, "claimed", "claimed");
+		}
 		Button(daily, "Close-Button", typeof(JMDailyBonusCloseButton));
 		Button(Kids(Prefab("bonusFlashWindowPrefab"), "bonusIcon", "bonusAmount", "TitleLabel"), "Close-Button", typeof(JMBonusFlashCloseButton));
 

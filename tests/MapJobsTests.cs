@@ -32,6 +32,7 @@ public class MapJobsTests : GameTest {
 		Assert.Equal(Vector3.zero, GameObject.Find("UIRoot/MainView/StageView").transform.localPosition);
 		Assert.Equal("13", Text(StageView + "StageTarget/Gather/gatherItem1/gatherLabel1"));
 		Assert.Equal(new[] { 1f, 1f, 0f }, new[] { 1, 2, 3 }.Select(i => GameObject.Find(StageView + "StageDescPanel/star" + i).GetComponent<UISprite>().alpha));
+		Assert.All(new[] { 1, 2, 3 }, i => Assert.Equal("Star", SpriteOf(StageView + "StageDescPanel/star" + i)));	// the stars it shows have their picture
 		Assert.Equal("BoosterItem1", SpriteOf(StageView + "BoosterPanel/Booster1/background"));
 		Assert.Equal("BoosterLock", SpriteOf(StageView + "BoosterPanel/Booster2/background"));
 
