@@ -54,6 +54,7 @@ public class AttackEffect : MonoBehaviour {
 			buletObject = (GameObject)GameObject.Instantiate (attackEffectMetalPrefab);
 			break;
 		case (int)GameConstants.CUBE_WOOD:
+			buletObject = (GameObject)GameObject.Instantiate (attackEffectWoodPrefab);
 			break;
 		case (int)GameConstants.CUBE_STONE:
 			buletObject = (GameObject)GameObject.Instantiate (attackEffectStonePrefab);
