@@ -68,6 +68,7 @@ public partial class GameCube:MonoBehaviour
             cubeLineOrigRotation = _cubeLine.transform.localRotation;
             _cubeLine.alpha = 0.01f;
         }
+        _cubeLine.transform.localRotation = cubeLineOrigRotation;
     }
 
     private void DestroyCubeLine()
