@@ -177,6 +177,7 @@ public class CubePowerScript : MonoBehaviour {
 		this.targetCubeObj = GameEngine.GetInstance().GetARandomFruitForPower(out row, out colum);
 
 		if(targetCubeObj == null){
+			GameEngine.GetInstance().NotifyCubePowerFlyStopped ();
 			Destroy(this.gameObject);
 			return;
 		}
@@ -200,6 +201,7 @@ public class CubePowerScript : MonoBehaviour {
 	
 	private void FlyDownTweenCompleteHandle(){
 		if(this.targetCubeObj == null){
+			GameEngine.GetInstance().NotifyCubePowerFlyStopped ();
 			Destroy(this.gameObject);
 			return;
 		}
