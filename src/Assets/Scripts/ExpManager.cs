@@ -44,6 +44,6 @@ public class ExpManager {
 	    }
 
 	    if (level > 100) return 1.0f;
-	    return ((float)exp - (level-1) * 100 * ((level-1) + 1) / 2)/(level * 100 * (level + 1) / 2);
+	    return ((float)exp - (level-1) * 100 * ((level-1) + 1) / 2)/(level * 100 * (level + 1) / 2 - (level-1) * 100 * ((level-1) + 1) / 2);
 	}
 }
