@@ -212,7 +212,8 @@ public class FruitHerosCubePowerScript : MonoBehaviour {
 		
 		targetCubeObj = GameEngine.GetInstance ().GetARandomFruit (out i, out j);
 		if (targetCubeObj == null) {
-			Destroy(targetCubeObj);
+			GameEngine.GetInstance ().NotifyCubePowerFlyStopped ();
+			Destroy(gameObject);
 			return;
 		}
 		
@@ -242,6 +243,7 @@ public class FruitHerosCubePowerScript : MonoBehaviour {
 	void FlyDownTweenCompleteHandle()
 	{
 		if (targetCubeObj == null) {
+			GameEngine.GetInstance ().NotifyCubePowerFlyStopped ();
 			Destroy(gameObject);
 			return;
 		}
