@@ -67,7 +67,7 @@ public partial class GameCube : MonoBehaviour
 			GameEngine.GetInstance().InvokePowerGemEx(_lastCOX,_lastCOY,5,this,-1);
 		}
 		if(_powerDestroyAll){
-			_powerDestroyThisType = false;		
+			_powerDestroyAll = false;		
 			GameEngine.GetInstance().InvokePowerGemEx(_lastCOX,_lastCOY,7,this,-1);
 		}
 	}
