@@ -901,8 +901,8 @@ public class FacebookLeaderboardPannel : MonoBehaviour {
         for (int i = 0; i < friends.Count; i++)
         {
             var entry = friends[i] as Dictionary<string, System.Object>;   // type of entry is IDictionary<string, object>
-            t.Add(entry["name"].ToString());
-            Debug.Log("GetFriendsIds  name=" + entry["name"].ToString());
+            t.Add(entry["first_name"].ToString());
+            Debug.Log("GetFriendsIds  name=" + entry["first_name"].ToString());
         }
         return t;
     }
@@ -1038,7 +1038,7 @@ public class FacebookLeaderboardPannel : MonoBehaviour {
         for (int i = 0; i < friends.Count; i++)
         {
             var entry = friends[i] as Dictionary<string, System.Object>;   // type of entry is IDictionary<string, object>
-            if (entry["name"].ToString().Equals(fname))
+            if (entry["first_name"].ToString().Equals(fname))
             {
                 entry["id"] = fid;
             }
@@ -1052,7 +1052,7 @@ public class FacebookLeaderboardPannel : MonoBehaviour {
             var entry = friends[i] as Dictionary<string, System.Object>;   // type of entry is IDictionary<string, object>
             if (entry["id"].ToString().Equals(id))
             {
-                return entry["name"].ToString();
+                return entry["first_name"].ToString();
             }
         }
         return "Name?";
