@@ -122,6 +122,10 @@ public partial class GameCube : MonoBehaviour {
 			return 2;
 		}
 		
+		if(_powerDestroyCross){
+			return 4;
+		}
+		
 		if(_powerDestroyThisType){
 			return 5;
 		}
