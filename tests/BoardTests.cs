@@ -128,6 +128,20 @@ public class BoardTests : GameTest {
 	}
 
 	[Fact]
+	public void ALoneCubeBesideAPowerCubeOfItsColourDoesNotPop() {
+		Play(12);
+		Paint(1, Row(0, 0, 5));
+		Tap(At(0, 0));
+		Paint(1, (1, 0));
+		GameCube lone = At(1, 0);
+
+		Tap(lone);
+
+		Assert.False(lone == null);
+		Assert.Equal(19, stage.StageMoves);
+	}
+
+	[Fact]
 	public void AColourCubeDraggedOntoACubeTakesEveryCubeOfItsColour() {
 		Play(12);
 		Paint(1, Row(0, 0, 9));

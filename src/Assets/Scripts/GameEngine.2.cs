@@ -669,8 +669,8 @@ public partial class GameEngine : MonoBehaviour {
 			return false;
 		}
 
-		if(!CubeOfType(xCo-1,yCo,_data[xCo,yCo]) && !CubeOfType(xCo+1,yCo,_data[xCo,yCo]) 
-		   && !CubeOfType(xCo,yCo-1,_data[xCo,yCo]) && !CubeOfType(xCo,yCo+1,_data[xCo,yCo]))
+		if(!CubeOfType1(xCo-1,yCo,_data[xCo,yCo]) && !CubeOfType1(xCo+1,yCo,_data[xCo,yCo]) 
+		   && !CubeOfType1(xCo,yCo-1,_data[xCo,yCo]) && !CubeOfType1(xCo,yCo+1,_data[xCo,yCo]))
 		{
 			return false;
 		}
