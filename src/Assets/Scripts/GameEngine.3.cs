@@ -380,7 +380,7 @@ public partial class GameEngine : MonoBehaviour
 					_backgroundFrameVolutionOut[i,j] = frameObj;
 		            frameObj.transform.parent = _backgroundPanel.transform;
 		            frameObj.transform.localScale = new Vector3(1f, 1f, 1);
-                    frameObj.transform.localPosition = new Vector3(j * tileWidth + tileWidth / 2f, i * tileHeight + tileHeight * SHAKE_BACK_FACTOR, 1f);
+                    frameObj.transform.localPosition = new Vector3(j * tileWidth + tileWidth / 2f, i * tileHeight + tileHeight * FRAME_VOLUTION_ALPHA, 1f);
 		            frameObj.name = "Frame_Volution_" + i + "_" + j;
 	            }
 				
