@@ -61,6 +61,7 @@ public class MyUIRoot : MonoBehaviour {
 	
 	private void SetAutoScreenParams(){
 		_uiRoot.manualHeight = Screen.height;
+		pixelDist = 2f/_uiRoot.manualHeight;
 		float wRate = 640*1.0f/Screen.width;
 		float hRate = 960*1.0f/Screen.height;
 		if(wRate>hRate){
