@@ -91,6 +91,7 @@ namespace UnityEngine {
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) => Math.Abs(f);
 		public static int Abs(int i) => Math.Abs(i);
+		public static int Min(int a, int b) => Math.Min(a, b);
 		public static float Atan(float f) => (float)Math.Atan(f);
 		public static float Floor(float f) => (float)Math.Floor(f);
 		public static float Clamp01(float f) => Math.Clamp(f, 0f, 1f);

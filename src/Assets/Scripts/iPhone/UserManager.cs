@@ -109,7 +109,8 @@ public class UserManager
 		byte[] b = new byte[RECORD_LEN];
 
 		//转换各个存档变量为数据流
-		BufferTool.CopyMemory(b, 0, Encoding.Default.GetBytes(_name), 0,_name.Length);
+		byte[] nameBytes = Encoding.Default.GetBytes(_name);
+		BufferTool.CopyMemory(b, 0, nameBytes, 0, Mathf.Min(nameBytes.Length, NAME_LEN));
 
 		BufferTool.CopyMemory(b, NAME_LEN, System.BitConverter.GetBytes(_highScore), 0, 4);
 
