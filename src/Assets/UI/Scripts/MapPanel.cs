@@ -64,7 +64,7 @@ public class MapPanel : MonoBehaviour {
 	
 	public void UpdateStageVisibility(){
 		int i;
-		for(i=0;i<STAGE_NUM;i++){
+		for(i=0;i<stageNum;i++){
 			if(Mathf.Abs(stages[i].transform.localPosition.y+transform.localPosition.y)>VISIBLE_GAP){
 				stages[i].gameObject.SetActive(false);
 			}else{
@@ -100,7 +100,7 @@ public class MapPanel : MonoBehaviour {
 	}
 
 	public Vector3 GetStagePosition(int targetStage){
-		if(targetStage<1||targetStage>STAGE_NUM){
+		if(targetStage<1||targetStage>stageNum){
 			Debug.Log("MapPanel   GetStagePosition  000");
 			return new Vector3(0,0,0);
 		}
@@ -132,7 +132,7 @@ public class MapPanel : MonoBehaviour {
 	}
 	
 	public void UpdateStageStatus(int stage){
-		if(stage < 1|| stage>STAGE_NUM)
+		if(stage < 1|| stage>stageNum)
 			return;
 		StageClickScript stageScript = stages[stage-1].GetComponent(typeof(StageClickScript)) as StageClickScript;
 		stageScript.UpdateStatus();
