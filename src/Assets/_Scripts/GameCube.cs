@@ -59,7 +59,7 @@ public partial class GameCube : MonoBehaviour
 								break;
 						}
 					}else{
-						switch(sniffFallJumpScaleTimes) {
+						switch(sniffDestroyScaleTimes) {
 							case 1:
 								sniffDestroyScaleAmt -= 1.16f * Time.deltaTime;
 								if(sniffDestroyScaleAmt <= 1.1f){
@@ -73,8 +73,8 @@ public partial class GameCube : MonoBehaviour
 								break;
 						}
 					}
-					transform.localScale = new Vector3(_sniffOriScale.x * sniffFallJumpWScaleAmt,_sniffOriScale.y * (2f - sniffFallJumpWScaleAmt),_sniffOriScale.z);
-					float deltaHDestroy = GameEngine.GetInstance().tileHeight * (1f - sniffFallJumpWScaleAmt);
+					transform.localScale = new Vector3(_sniffOriScale.x * sniffDestroyScaleAmt,_sniffOriScale.y * (2f - sniffDestroyScaleAmt),_sniffOriScale.z);
+					float deltaHDestroy = GameEngine.GetInstance().tileHeight * (1f - sniffDestroyScaleAmt);
 					transform.localPosition = new Vector3(_sniffOriPosition.x,_sniffOriPosition.y + deltaHDestroy ,_sniffOriPosition.z);
 				break;
 				case 1:
