@@ -560,7 +560,7 @@ public partial class GameEngine : MonoBehaviour
                             case 136:
                                 if (!cubesScriptReflection[i, j].Trapped)
                                 {
-                                    rn = UnityEngine.Random.Range(1, 2);
+                                    rn = UnityEngine.Random.Range(1, 6);
                                     switch (rn)
                                     {
                                         case 1:
@@ -584,7 +584,7 @@ public partial class GameEngine : MonoBehaviour
                             case 161:
                                 if (!cubesScriptReflection[i, j].Trapped)
                                 {
-                                    rn = UnityEngine.Random.Range(1, 2);
+                                    rn = UnityEngine.Random.Range(1, 4);
                                     switch (rn)
                                     {
                                         case 1:
@@ -603,7 +603,7 @@ public partial class GameEngine : MonoBehaviour
                                 if ((cubesScriptReflection[i, j].GetCubeType() >= 1 && cubesScriptReflection[i, j].GetCubeType() <= 7) && cubesScriptReflection[i, j].GetCubeType() != 6
                                     && !cubesScriptReflection[i, j].Trapped)
                                 {
-                                    rn = UnityEngine.Random.Range(1, 2);
+                                    rn = UnityEngine.Random.Range(1, 6);
                                     switch (rn)
                                     {
                                         case 1:
