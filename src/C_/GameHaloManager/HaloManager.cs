@@ -59,6 +59,7 @@ public class HaloManager {
 		dodgeAmt = 0;
 		attackPlusAmt = 0;
 		attackSuperimposedAmt = 0;
+		attackSuperimposedAmtCurrent = 0;
 		protectionAmt = 0;
 	}
 
@@ -69,6 +70,7 @@ public class HaloManager {
 		aiDodgeAmt = 0;
 		aiAttackPlusAmt = 0;
 		aiAttackSuperimposedAmt = 0;
+		aiAttackSuperimposedAmtCurrent = 0;
 		aiProtectionAmt = 0;
 	}
 
