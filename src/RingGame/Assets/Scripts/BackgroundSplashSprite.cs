@@ -89,7 +89,7 @@ public class BackgroundSplashSprite : MonoBehaviour {
 	public void StartVictorySplash(float al) {
 		_state = STATE_VICTORY_SPLASH;
 		_sprite.alpha = al;
-		_sprite.color = new Color(0, 0.6f, 0.9f);
+		_sprite.color = new Color(0, 0.6f, 0.9f, al);
 		
 		rDirection = gDirection = bDirection = true;
 	}
