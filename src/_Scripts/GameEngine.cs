@@ -413,7 +413,7 @@ public partial class GameEngine : MonoBehaviour {
                 int _cubeCOY = cubeScript.GetCOY();
                 if (IsTheSameType(cubeScript.GetCubeType(), _5PowerCubeType) &&
                     !cubeScript.IsPowerSuperBomb() &&
-                    _cubeCOY >= _currentWindowStartRow && _cubeCOY < _currentWindowStartRow + 10
+                    _cubeCOX >= _currentWindowStartRow && _cubeCOX < _currentWindowStartRow + 10
                     && cubeScript.IsDestroying() == false) {
                     SuperPowerPieceFlyFromTo1(_5PowerX, _5PowerY, _cubeCOX, _cubeCOY, cubeScript);
                 }
