@@ -515,7 +515,18 @@ public partial class GameEngine : MonoBehaviour {
 	//---------Targetable Cubes------------//
 	private void GrowPumpkinWithTarget(int xCo,int yCo){
 		
-		if(_userCubesReflection){
+		if(_userCubesReflection == false){
+			foreach(GameObject tCube in allCubes){
+				GameCube tgCube= tCube.GetComponent(typeof(GameCube)) as GameCube;
+				if(tgCube.GetPrevX() == xCo && tgCube.GetPrevY() == yCo){
+					if(tgCube.IsPumpkinCube()){
+						tgCube.DestroyMeByPower();
+						break;
+					}
+				}
+			}
+		}
+		else{
 			
 			//boundary check
 			if( xCo>= row || xCo < 0)
@@ -538,7 +549,18 @@ public partial class GameEngine : MonoBehaviour {
 	
 	private void GrowHoneyPotWithTarget(int xCo,int yCo){
 		
-		if(_userCubesReflection){
+		if(_userCubesReflection == false){
+			foreach(GameObject tCube in allCubes){
+				GameCube tgCube= tCube.GetComponent(typeof(GameCube)) as GameCube;
+				if(tgCube.GetPrevX() == xCo && tgCube.GetPrevY() == yCo){
+					if(tgCube.IsHoneyPotCube()){
+						tgCube.DestroyMeByPower();
+						break;
+					}
+				}
+			}
+		}
+		else{
 			
 			//boundary check
 			if( xCo>= row || xCo < 0)
