@@ -101,12 +101,12 @@ public partial class GameEngine : MonoBehaviour {
         _data[xCo, yCo] = 0;
         GameCube gameCube = cube.GetComponent(typeof(GameCube)) as GameCube;
 
-        if (lastX < 0 || lastX > row)
+        if (lastX < 0 || lastX >= row)
         {
             lastX = xCo;
             lastY = yCo;
         }
-        if (lastY < 0 || lastY > colum)
+        if (lastY < 0 || lastY >= colum)
         {
             lastX = xCo;
             lastY = yCo;
@@ -453,6 +453,10 @@ public partial class GameEngine : MonoBehaviour {
         {
             for (int j = yCo - 1; j <= yCo + 1; j++)
             {
+                if (i < 0 || i >= row || j < 0 || j >= colum)
+                {
+                    continue;
+                }
                 if (StageManager.GetInstance().BackgroundMudAll(i, j) 
                     || StageManager.GetInstance().BackgroundWallSingle(i, j))
                 {
