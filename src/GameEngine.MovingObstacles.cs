@@ -194,7 +194,7 @@ public partial class GameEngine : MonoBehaviour {
     {
         GameCube gcS;
         ArrayList st = new ArrayList();
-        for (int i = (_currentWindowStartRow + 10 - 1); i >= _currentWindowStartRow; i--)
+        for (int i = (_currentWindowStartRow + CURRENT_WINDOW_HEIGHT - 1); i >= _currentWindowStartRow; i--)
         {
             for (int j = 0; j < colum; j++)
             {
@@ -215,7 +215,7 @@ public partial class GameEngine : MonoBehaviour {
     {
         GameCube gcS;
         ArrayList st = new ArrayList();
-        for (int i = (_currentWindowStartRow + 10 - 1); i >= _currentWindowStartRow; i--)
+        for (int i = (_currentWindowStartRow + CURRENT_WINDOW_HEIGHT - 1); i >= _currentWindowStartRow; i--)
         {
             for (int j = 0; j < colum; j++)
             {
@@ -577,7 +577,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCube gcS;
         int xCo, yCo;
         ArrayList st = new ArrayList();
-        for (int i = (_currentWindowStartRow + 10 - 1); i >= _currentWindowStartRow; i--)
+        for (int i = (_currentWindowStartRow + CURRENT_WINDOW_HEIGHT - 1); i >= _currentWindowStartRow; i--)
         {
             for (int j = 0; j < colum; j++)
             {
@@ -654,7 +654,7 @@ public partial class GameEngine : MonoBehaviour {
         GameCubeBackgroundFrame gcS;
         int xCo, yCo;
         ArrayList st = new ArrayList();
-        for(int i=(_currentWindowStartRow+10-1);i>=_currentWindowStartRow;i--)
+        for(int i=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1);i>=_currentWindowStartRow;i--)
         {
             for (int j = 0; j < colum; j++)
             {
@@ -731,7 +731,7 @@ public partial class GameEngine : MonoBehaviour {
         while (n < 1000)
         {
             n++;
-            xCo = Random.Range(_currentWindowStartRow, _currentWindowStartRow + 10);
+            xCo = Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
             yCo = Random.Range(0, colum);
             if (_cubeData[xCo, yCo] == null)
             {
@@ -780,7 +780,7 @@ public partial class GameEngine : MonoBehaviour {
         while (n < 1000)
         {
             n++;
-            xCo = Random.Range(_currentWindowStartRow, _currentWindowStartRow + 10);
+            xCo = Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
             yCo = Random.Range(0, colum);
             if (_cubeData[xCo, yCo] == null)
             {
@@ -1077,11 +1077,11 @@ public partial class GameEngine : MonoBehaviour {
         {
             return false;
         }
-        if (startX < _currentWindowStartRow || startX >= _currentWindowStartRow + 10)
+        if (startX < _currentWindowStartRow || startX >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
         {
             return false;
         }
-        if (endX < _currentWindowStartRow || endX >= _currentWindowStartRow + 10)
+        if (endX < _currentWindowStartRow || endX >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
         {
             return false;
         }

@@ -99,7 +99,7 @@ public partial class GameEngine : MonoBehaviour
                 int[,] data1 = new int[row, colum];
                 GameCube script1;
                 ++reinitTryTimes;
-                for (int index1 = _currentWindowStartRow; index1 < _currentWindowStartRow + 10; ++index1)
+                for (int index1 = _currentWindowStartRow; index1 < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT; ++index1)
                 {
                     for (int index2 = 0; index2 < colum; ++index2)
                     {
@@ -115,7 +115,7 @@ public partial class GameEngine : MonoBehaviour
                         }
                     }
                 }
-                for (int index1 = _currentWindowStartRow; index1 < _currentWindowStartRow + 10; ++index1)
+                for (int index1 = _currentWindowStartRow; index1 < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT; ++index1)
                 {
                     for (int index2 = 0; index2 < colum; ++index2)
                     {
@@ -125,7 +125,7 @@ public partial class GameEngine : MonoBehaviour
                         script1 = _cubeData[index1, index2].GetComponent(typeof(GameCube)) as GameCube;
                         if (IsCubeCanReinit(script1))
                         {
-                            int switchIndex1 = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + 10);
+                            int switchIndex1 = UnityEngine.Random.Range(_currentWindowStartRow, _currentWindowStartRow + CURRENT_WINDOW_HEIGHT);
                             int switchIndex2 = UnityEngine.Random.Range(0, colum);
                             bool switchFound1 = false;
                             for (int switchCounter = 0; switchCounter < 10 * colum - 1; ++switchCounter)
@@ -135,7 +135,7 @@ public partial class GameEngine : MonoBehaviour
                                 {
                                     switchIndex2 = 0;
                                     ++switchIndex1;
-                                    if (switchIndex1 >= _currentWindowStartRow + 10) switchIndex1 = _currentWindowStartRow;
+                                    if (switchIndex1 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) switchIndex1 = _currentWindowStartRow;
                                 }
                                 if (switchIndex1 == index1 && switchIndex2 == index2) continue;
                                 if (data1[switchIndex1, switchIndex2] == -2) { continue; }
@@ -155,7 +155,7 @@ public partial class GameEngine : MonoBehaviour
                         }
                     }
                 }
-                for (int index1 = _currentWindowStartRow; index1 < _currentWindowStartRow + 10; ++index1)
+                for (int index1 = _currentWindowStartRow; index1 < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT; ++index1)
                 {
                     for (int index2 = 0; index2 < colum; ++index2)
                     {
@@ -203,7 +203,7 @@ public partial class GameEngine : MonoBehaviour
                 SetViewWindowByY(target1);
                 _viewWindowSlipping = false;
                 if (!gameInitFinished) gameInitFinished = true;
-                row = _currentWindowStartRow + 10;
+                row = _currentWindowStartRow + CURRENT_WINDOW_HEIGHT;
                 DestoryCubesAboveRow();
                 CheckEmptyCubeAll();
                 _orignalPosition = _gamePanel.transform.localPosition;

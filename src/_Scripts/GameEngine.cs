@@ -6,7 +6,7 @@ public partial class GameEngine : MonoBehaviour {
 
     public void DestroyCubeByBooster(int xCo, int yCo) {
         // 检查是否在列内 20121018
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
             return;
 
         if (yCo < 0 || yCo >= colum)
@@ -75,7 +75,7 @@ public partial class GameEngine : MonoBehaviour {
 
     public void ChangeCubeToIceWithLastPox(int xCo, int yCo) {
         // 检查是否在列内 20121018
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
             return;
 
         if (yCo < 0 || yCo >= colum)
@@ -105,7 +105,7 @@ public partial class GameEngine : MonoBehaviour {
 
     public void DestroyCubeWithLastPox(int xCo, int yCo) {
         // 检查是否在列内 20121018
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
             return;
 
         if (yCo < 0 || yCo >= colum)
@@ -136,7 +136,7 @@ public partial class GameEngine : MonoBehaviour {
     // 返回 ture 则表示 有 power 消失
     public bool DestroyCubeWithLastPosPowerDisappear(int xCo, int yCo) {
         // 检查是否在列内 20121018
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
             return false;
 
         if (yCo < 0 || yCo >= colum)
@@ -168,7 +168,7 @@ public partial class GameEngine : MonoBehaviour {
     // 这部分是power摧毁的方块，方块一点计算逻辑都不会参预。
     public void DestroyCubeByPower(int xCo, int yCo) {
         // 检查是否在列内 20121018
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
             return;
 
         if (yCo < 0 || yCo >= colum)
@@ -181,7 +181,7 @@ public partial class GameEngine : MonoBehaviour {
 
     public void DestroyCubeIm(int xCo, int yCo) {
         // 检查是否在列内 20121018
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
             return;
 
         if (yCo < 0 || yCo >= colum)
@@ -413,7 +413,7 @@ public partial class GameEngine : MonoBehaviour {
                 int _cubeCOY = cubeScript.GetCOY();
                 if (IsTheSameType(cubeScript.GetCubeType(), _5PowerCubeType) &&
                     !cubeScript.IsPowerSuperBomb() &&
-                    _cubeCOX >= _currentWindowStartRow && _cubeCOX < _currentWindowStartRow + 10
+                    _cubeCOX >= _currentWindowStartRow && _cubeCOX < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT
                     && cubeScript.IsDestroying() == false) {
                     SuperPowerPieceFlyFromTo1(_5PowerX, _5PowerY, _cubeCOX, _cubeCOY, cubeScript);
                 }

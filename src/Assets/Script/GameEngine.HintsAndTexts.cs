@@ -69,7 +69,7 @@ public partial class GameEngine : MonoBehaviour
 		for(int j = 1; j < this.colum; j++)
 		{
 			
-			for (int i = _currentWindowStartRow; i < _currentWindowStartRow + 10; i++)
+			for (int i = _currentWindowStartRow; i < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT; i++)
 			{
 				if (IsValidStar(i, j))
 				{
@@ -145,7 +145,7 @@ public partial class GameEngine : MonoBehaviour
 			type = 5;
 		}
 		
-		if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+		if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
 		{
 			if (log)
 			{
@@ -492,7 +492,7 @@ public partial class GameEngine : MonoBehaviour
 			return true;
 		}
 		
-		for (int i = _currentWindowStartRow; i < _currentWindowStartRow + 10; i++)
+		for (int i = _currentWindowStartRow; i < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT; i++)
 		{
 			for (int j = 0; j < colum; j++)
 			{

@@ -387,7 +387,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			
 			if(_cubeData[xCo,yCo] == null) continue;
@@ -426,7 +426,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			
 			if(_cubeData[xCo,yCo] == null) continue;
@@ -463,7 +463,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			
 			if(_cubeData[xCo,yCo] == null) continue;
@@ -494,7 +494,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			if(StageManager.GetInstance().BackgroundMudAll(xCo,yCo)) continue;
 			if(StageManager.GetInstance().BackgroundWallSingle(xCo,yCo)) continue;
@@ -524,7 +524,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			if(_cubeData[xCo,yCo] == null) continue;
 			GameCube _gc = (GameCube)_cubeData[xCo,yCo].GetComponent(typeof(GameCube));
@@ -560,7 +560,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			if(_cubeData[xCo,yCo] == null) continue;
 			GameCube _gc = (GameCube)_cubeData[xCo,yCo].GetComponent(typeof(GameCube));
@@ -596,7 +596,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			if(_cubeData[xCo,yCo] == null) continue;
 			GameCube _gc = (GameCube)_cubeData[xCo,yCo].GetComponent(typeof(GameCube));
@@ -631,7 +631,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			if(_cubeData[xCo,yCo] == null) continue;
 			GameCube _gc = (GameCube)_cubeData[xCo,yCo].GetComponent(typeof(GameCube));
@@ -659,7 +659,7 @@ public partial class GameEngine : MonoBehaviour
 		xCo =yCo=0;
 		while(deadCount < 1000){
 			deadCount ++;
-			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+10);
+			xCo = Random.Range(_currentWindowStartRow,_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);
 			yCo = Random.Range(0,colum);
 			if(_cubeData[xCo,yCo] == null) continue;
 			GameCube _gc = (GameCube)_cubeData[xCo,yCo].GetComponent(typeof(GameCube));

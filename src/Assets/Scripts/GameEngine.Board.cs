@@ -540,7 +540,7 @@ public partial class GameEngine : MonoBehaviour
         for (int i = xCo - 1; i <= xCo + 1; i++)
             for (int j = yCo - 1; j <= yCo + 1; j++)
             {
-                if (i < _currentWindowStartRow || i >= _currentWindowStartRow + 10 )
+                if (i < _currentWindowStartRow || i >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT )
                     continue;
                 if (j < 0 || j >= colum)
                     continue;

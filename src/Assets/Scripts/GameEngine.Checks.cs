@@ -167,7 +167,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	private void ChangeToPowerCubeAndInvoke(int xCo,int yCo){
-		if(xCo<_currentWindowStartRow||xCo>=_currentWindowStartRow+10){
+		if(xCo<_currentWindowStartRow||xCo>=_currentWindowStartRow+CURRENT_WINDOW_HEIGHT){
 			return;
 		}
 		if(yCo<0||yCo>=colum){
@@ -505,7 +505,7 @@ public partial class GameEngine : MonoBehaviour {
 								this.InvokeRowPowerAt(xCo+1,yCo);
 								this.InvokeRowPowerAt(xCo+2,yCo);
 								this.InvokeRowPowerAt(xCo+3,yCo);
-							}else if(xCo==this._currentWindowStartRow+10-1){
+							}else if(xCo==this._currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1){
 								this.InvokeRowPowerAt(xCo,yCo);
 								this.InvokeRowPowerAt(xCo-1,yCo);
 								this.InvokeRowPowerAt(xCo-2,yCo);
@@ -527,7 +527,7 @@ public partial class GameEngine : MonoBehaviour {
 								this.InvokeRowPowerAt(xCo,yCo);
 								this.InvokeRowPowerAt(xCo+1,yCo);
 								this.InvokeRowPowerAt(xCo+2,yCo);
-							}else if(xCo==this._currentWindowStartRow+10-1){
+							}else if(xCo==this._currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1){
 								this.InvokeRowPowerAt(xCo,yCo);
 								this.InvokeRowPowerAt(xCo-1,yCo);
 								this.InvokeRowPowerAt(xCo-2,yCo);
@@ -589,7 +589,7 @@ public partial class GameEngine : MonoBehaviour {
 								this.InvokeRowPowerAt(xCo,yCo);
 								this.InvokeRowPowerAt(xCo+1,yCo);
 								this.InvokeRowPowerAt(xCo+2,yCo);
-							}else if(xCo==this._currentWindowStartRow+10-1){
+							}else if(xCo==this._currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1){
 								this.InvokeRowPowerAt(xCo,yCo);
 								this.InvokeRowPowerAt(xCo-1,yCo);
 								this.InvokeRowPowerAt(xCo-2,yCo);

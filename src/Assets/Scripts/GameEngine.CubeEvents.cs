@@ -31,7 +31,7 @@ public partial class GameEngine : MonoBehaviour
             return;
         }
 
-        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+        if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
         {
             if (debugFLag)
             {
@@ -159,7 +159,7 @@ public partial class GameEngine : MonoBehaviour
         }
 
         // Just to protect 
-        if (tx < _currentWindowStartRow || tx >= _currentWindowStartRow + 10)
+        if (tx < _currentWindowStartRow || tx >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
         {
             if (debugFLag)
             {

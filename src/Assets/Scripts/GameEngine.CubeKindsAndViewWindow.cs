@@ -331,7 +331,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	public int CurrentTopRow {
-		get {return _currentWindowStartRow + 10;}
+		get {return _currentWindowStartRow + CURRENT_WINDOW_HEIGHT;}
 	}
 
 	// move window if there's background mud behind on the bottom row

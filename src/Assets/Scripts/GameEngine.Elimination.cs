@@ -25,7 +25,7 @@ public partial class GameEngine : MonoBehaviour {
 			return;
 		}
 		if(xCo < _currentWindowStartRow
-		   || xCo >= (_currentWindowStartRow+10)) 
+		   || xCo >= (_currentWindowStartRow+CURRENT_WINDOW_HEIGHT)) 
 		{
 			return;
 		}
@@ -252,7 +252,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	private bool IsMostTopCube(GameCube cubeScript){
-		for(int x=_currentWindowStartRow;x<(_currentWindowStartRow+10);x++)
+		for(int x=_currentWindowStartRow;x<(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);x++)
 		{
 			GameCube otherCube = GetCubeScriptWithTarget(x,cubeScript.GetCOY());
 			if(otherCube == null)
@@ -280,7 +280,7 @@ public partial class GameEngine : MonoBehaviour {
 	}
 
 	private bool IsMostBottomCube(GameCube cubeScript){
-		for(int x=_currentWindowStartRow;x<(_currentWindowStartRow+10);x++)
+		for(int x=_currentWindowStartRow;x<(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);x++)
 		{
 			GameCube otherCube = GetCubeScriptWithTarget(x,cubeScript.GetCOY());
 			if(otherCube == null)
@@ -375,7 +375,7 @@ public partial class GameEngine : MonoBehaviour {
 
 	public bool CheckFrameBorderColum(int c)
 	{
-		for(int r=_currentWindowStartRow;r<(_currentWindowStartRow+10);r++)
+		for(int r=_currentWindowStartRow;r<(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT);r++)
 		{
 			if(StageManager.GetInstance ().BackgroundFrameBorderBottom1 (r,c)
 			   || StageManager.GetInstance ().BackgroundFrameBorderBottom2 (r,c)
@@ -490,7 +490,7 @@ public partial class GameEngine : MonoBehaviour {
 	private int CheckCanEliminate(int xCo, int yCo, int type)
 	{
 		int count=0;
-		if(xCo<_currentWindowStartRow||xCo>=(_currentWindowStartRow+10))
+		if(xCo<_currentWindowStartRow||xCo>=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT))
 		{
 			return count;
 		}
@@ -592,7 +592,7 @@ public partial class GameEngine : MonoBehaviour {
 
 	private bool CubeOfType1(int xCo, int yCo, int type)
 	{
-		if(xCo<_currentWindowStartRow||xCo>=(_currentWindowStartRow+10))
+		if(xCo<_currentWindowStartRow||xCo>=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT))
 		{
 			return false;
 		}
@@ -774,7 +774,7 @@ public partial class GameEngine : MonoBehaviour {
 		{
 			return 0;
 		}
-		if(xCo<_currentWindowStartRow||xCo>=(_currentWindowStartRow+10))
+		if(xCo<_currentWindowStartRow||xCo>=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT))
 		{
 			return 0;
 		}
@@ -950,7 +950,7 @@ public partial class GameEngine : MonoBehaviour {
 
 	public void ResetAllCubesPowerTipsFlag()
 	{
-		for(int x=(_currentWindowStartRow+10-1);x>=_currentWindowStartRow;x--)
+		for(int x=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1);x>=_currentWindowStartRow;x--)
 		{
 			for(int y=0;y<colum;y++)
 			{
@@ -967,7 +967,7 @@ public partial class GameEngine : MonoBehaviour {
 
 	public void HideAllCubesPowerTips()
 	{
-		for(int x=(_currentWindowStartRow+10-1);x>=_currentWindowStartRow;x--)
+		for(int x=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1);x>=_currentWindowStartRow;x--)
 		{
 			for(int y=0;y<colum;y++)
 			{
@@ -985,7 +985,7 @@ public partial class GameEngine : MonoBehaviour {
 	{
 		ResetAllCubesPowerTipsFlag();
 		int checkResult;
-		for(int x=(_currentWindowStartRow+10-1);x>=_currentWindowStartRow;x--)
+		for(int x=(_currentWindowStartRow+CURRENT_WINDOW_HEIGHT-1);x>=_currentWindowStartRow;x--)
 		{
 			for(int y=0;y<colum;y++)
 			{

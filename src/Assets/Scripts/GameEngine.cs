@@ -636,7 +636,7 @@ public partial class GameEngine : MonoBehaviour
 	{
 		bool result = false;
 		
-		for (int ii = _currentWindowStartRow; ii < _currentWindowStartRow + 10; ++ii)
+		for (int ii = _currentWindowStartRow; ii < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT; ++ii)
 		{
 			for (int jj = 0; jj < colum; ++jj)
 			{
@@ -666,7 +666,7 @@ public partial class GameEngine : MonoBehaviour
 
     private void SuperPowerPieceFlyFromToCube1(int x1, int y1, GameObject cube)
     {
-        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 10) return;
+        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) return;
         if (y1 < 0 || y1 >= colum) return;
         GameObject obj;
         GameCube cubeScript0 = cube.GetComponent(typeof(GameCube)) as GameCube;
@@ -684,7 +684,7 @@ public partial class GameEngine : MonoBehaviour
 
     private void SuperPowerPieceFlyFromToCube(int x1, int y1, GameObject cube)
     {
-        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 10) return;
+        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) return;
         if (y1 < 0 || y1 >= colum) return;
         GameObject obj;
         GameCube cubeScript0 = cube.GetComponent(typeof(GameCube)) as GameCube;
@@ -712,8 +712,8 @@ public partial class GameEngine : MonoBehaviour
 
     private void SuperPowerPieceFlyFromTo1(int x1, int y1, int x2, int y2, GameCube cubeScript)
     {
-        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 10) return;
-        if (x2 < _currentWindowStartRow || x2 >= _currentWindowStartRow + 10) return;
+        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) return;
+        if (x2 < _currentWindowStartRow || x2 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) return;
         if (y1 < 0 || y1 >= colum) return;
         if (y2 < 0 || y2 >= colum) return;
         GameObject obj;
@@ -735,8 +735,8 @@ public partial class GameEngine : MonoBehaviour
 
     private void SuperPowerPieceFlyFromTo(int x1, int y1, int x2, int y2)
     {
-        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + 10) return;
-        if (x2 < _currentWindowStartRow || x2 >= _currentWindowStartRow + 10) return;
+        if (x1 < _currentWindowStartRow || x1 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) return;
+        if (x2 < _currentWindowStartRow || x2 >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) return;
         if (y1 < 0 || y1 >= colum) return;
         if (y2 < 0 || y2 >= colum) return;
         if (_cubeData[x2, y2] == null) return;
@@ -786,7 +786,7 @@ public partial class GameEngine : MonoBehaviour
             GameObject obj;
             Boost3BulletScript bs;
             GameCube targetCube;
-            for (int ii = CurrentWindowStartRow; ii < CurrentWindowStartRow + 10; ++ii)
+            for (int ii = CurrentWindowStartRow; ii < CurrentWindowStartRow + CURRENT_WINDOW_HEIGHT; ++ii)
             {
                 for (int jj = 0; jj < colum; ++jj)
                 {

@@ -5,7 +5,7 @@ public partial class GameEngine : MonoBehaviour
 	private int CheckPowerTips(int xCo, int yCo, int type, GameCube target)
 	{
 		int num = 0;
-		if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + 10)
+		if (xCo < _currentWindowStartRow || xCo >= _currentWindowStartRow + CURRENT_WINDOW_HEIGHT)
 		{
 			return num;
 		}

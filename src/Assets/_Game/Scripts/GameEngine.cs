@@ -74,7 +74,7 @@ public partial class GameEngine : MonoBehaviour
 					int x = script.GetCOX ();
 					int y = script.GetCOY ();
 					if (IsTheSameType(script.GetCubeType (), mType) && !script.IsPowerSuperBomb() 
-						&& x >= _currentWindowStartRow && x < _currentWindowStartRow + 10) {
+						&& x >= _currentWindowStartRow && x < _currentWindowStartRow + CURRENT_WINDOW_HEIGHT) {
 						SuperPowerPieceFlyFromTo1 (xCo, yCo, x, y, script);
 					}
 				}
