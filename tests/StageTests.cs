@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +19,19 @@ public class StageTests : GameTest {
 		Assert.False(mud.BackgroundBlockWall(0, 0));
 		Assert.False(mud.BackgroundMud4(-1, 0));
 		Assert.True(Stage(2).BackgroundBlockWall(9, 0));
+	}
+
+	// the chain target counts a chained cube of each level, plain (3..7) or deep yellow (659..663)
+	[Fact]
+	public void ChainedCubesOfEveryLevelCountTowardsTheChainTarget() {
+		StartGame();
+		Stage(2);
+		StageData data = StageData.GetInstance();
+		var cells = new int[data.GetStageRow() + 3, data.GetStageColum()];
+		for (int level = 0; level < 5; level++) { cells[0, level] = 3 + level; cells[1, level] = 659 + level; }
+		foreach (string layer in new[] { "_data", "_dataChain" })
+			typeof(StageData).GetField(layer, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, layer == "_data" ? cells : new int[cells.GetLength(0), cells.GetLength(1)]);
+		Assert.Equal(10, data.GetChainedTarget());
 	}
 
 	[Fact]

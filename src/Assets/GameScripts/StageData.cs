@@ -203,7 +203,7 @@ public partial class StageData
 		for (int nRow = 0; nRow < GetStageRow(); nRow++) {
 			for (int nColum = 0; nColum < GameEngine.GetInstance().colum; nColum++) {
 				if (_data [nRow, nColum] == 3 || _data [nRow, nColum] == 4 || _data [nRow, nColum] == 5 || _data [nRow, nColum] == 6 || _data [nRow, nColum] == 7
-				    || _data [nRow, nColum] == 659 || _data [nRow, nColum] == 659 || _data [nRow, nColum] == 659 || _data [nRow, nColum] == 659 || _data [nRow, nColum] == 659
+				    || _data [nRow, nColum] == 659 || _data [nRow, nColum] == 660 || _data [nRow, nColum] == 661 || _data [nRow, nColum] == 662 || _data [nRow, nColum] == 663
 				    || _dataChain [nRow, nColum] == 3 || _dataChain [nRow, nColum] == 4 || _dataChain [nRow, nColum] == 5 || _dataChain [nRow, nColum] == 6 || _dataChain [nRow, nColum] == 7) {
 					temp++;
 				}
