@@ -29,8 +29,9 @@ public class StageTests : GameTest {
 		StageData data = StageData.GetInstance();
 		var cells = new int[data.GetStageRow() + 3, data.GetStageColum()];
 		for (int level = 0; level < 5; level++) { cells[0, level] = 3 + level; cells[1, level] = 659 + level; }
-		foreach (string layer in new[] { "_data", "_dataChain" })
-			typeof(StageData).GetField(layer, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(data, layer == "_data" ? cells : new int[cells.GetLength(0), cells.GetLength(1)]);
+		BindingFlags layer = BindingFlags.NonPublic | BindingFlags.Instance;
+		typeof(StageData).GetField("_data", layer).SetValue(data, cells);
+		typeof(StageData).GetField("_dataChain", layer).SetValue(data, new int[cells.GetLength(0), cells.GetLength(1)]);
 		Assert.Equal(10, data.GetChainedTarget());
 	}
 
